@@ -158,7 +158,8 @@ namespace Update
         private void UpdateApplication_Load(object sender, EventArgs e)
         {
             lblMsg.ReadOnly = true;
-            new Thread(new ThreadStart(StartUpdate)).Start();
+            // Under Mono the form may not be drawn from another thread: the update runs on the UI thread once it is shown.
+            BeginInvoke(new MethodInvoker(StartUpdate));
         }
 
         /// <summary>

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using ZenveLin.NetTools.MonitorType;
 using System.Text.RegularExpressions;
 namespace ZenveLin.NetDetect.Core
 {

@@ -159,16 +159,17 @@ namespace ZenveLin.NetDetect.Core
             }
 
             // 是否全路径
-            if (fileName.IndexOf(":") > 0)
+            if (fileName.IndexOf(":") > 0 || fileName.StartsWith("/"))
             {
-                return fileName;
+                return fileName.Replace('\\', Path.DirectorySeparatorChar);
             }
+            fileName = fileName.Replace('\\', Path.DirectorySeparatorChar);
             // 是否为上层目录
-            if (fileName.IndexOf("\\") == 0)//上层目录，
+            if (fileName.IndexOf(Path.DirectorySeparatorChar) == 0)//上层目录，
             {
                 return string.Format("{0}{1}", AppPath, fileName);
             }
-            return string.Format("{0}\\{1}", AppPath, fileName);
+            return Path.Combine(AppPath, fileName);
         }
 
         /// <summary>

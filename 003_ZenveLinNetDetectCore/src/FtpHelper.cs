@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using System.Net;
 using ZenveLin.NetDetect.Core.Properties;
-using System.Net.FtpClient;
+using FluentFTP;
 using System.Threading;
 using System.Collections.Generic;
 
@@ -588,7 +588,7 @@ namespace ZenveLin.NetDetect.Core
                 }
                 else
                 {
-                    data.UploadFileName = FileHelper.GetNewNameByAddEndString(FileHelper.GetFileName(uploadFileName), DateTimeHelper.GetCurrentTimeFileString());
+                    data.UploadFileName = FileHelper.GetNewNameByAddEndString(FileHelper.GetFileName(uploadFileName), DateTimeHelper.GetCurrentTimeFileString(), "_");
                     uploadFilePath = uploadFileName;
                 }
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using ZenveLin.NetTools.MonitorType;
 namespace ZenveLin.NetDetect.Core
 {
     /// <summary>

@@ -51,5 +51,20 @@ namespace ZenveLin.NetDetect.Core
         {
             return str.Replace("_", ":").Replace("-", ":");
         }
+
+        public static bool IsNullOrWhiteSpace(this string str)
+        {
+            return StringHelper.IsNullOrWhiteSpace(str);
+        }
+
+        public static bool IsNeedFileNumInput(this string str)
+        {
+            return CustomTypeHepler.IsNeedFileNumInput(str);
+        }
+
+        public static string GetString(this byte[] bytes)
+        {
+            return EncodingHelper.GetEncoding().GetString(bytes);
+        }
     }
 }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ZenveLin.NetTools.MonitorType;
 namespace ZenveLin.NetDetect.Core
 {
     /// <summary>

@@ -1,0 +1,18 @@
+using System.Collections.Generic;
+
+namespace ZenveLin.NetDetect.Core
+{
+    /// <summary>
+    /// What one monitor found in one round.
+    /// </summary>
+    public class TimeMonitorDataHelper
+    {
+        public string Monitor_Name;
+        public string Monitor_Time;
+        public bool Monitor_Result;
+        public string Monitor_WarningMessage;
+        public string Monitor_SuggestMessage;
+        public List<string> Monitor_Position = new List<string>();
+        public List<string> Monitor_CollectCmd = new List<string>();
+    }
+}

@@ -1,0 +1,112 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace ZenveLin.Tests
+{
+    /// <summary>
+    /// Runs forms on a UI thread of their own, and the local servers the tests talk to.
+    /// </summary>
+    static class TestHelper
+    {
+        public static string AppPath => AppDomain.CurrentDomain.BaseDirectory;
+
+        static Control m_ui;
+
+        /// <summary>
+        /// One UI thread for the whole run: Mono's forms do not run a second message loop thread.
+        /// </summary>
+        public static Control Ui
+        {
+            get
+            {
+                if (m_ui != null) return m_ui;
+                var ready = new ManualResetEvent(false);
+                var thread = new Thread(() =>
+                {
+                    Application.SetUnhandledExceptionMode(UnhandledExceptionMode.CatchException);
+                    Application.ThreadException += (s, e) => Console.WriteLine(e.Exception);
+                    m_ui = new Control();
+                    m_ui.CreateControl();
+                    ready.Set();
+                    Application.Run();
+                }) { IsBackground = true };
+                thread.SetApartmentState(ApartmentState.STA);
+                thread.Start();
+                ready.WaitOne();
+                return m_ui;
+            }
+        }
+
+        public static T OnUi<T>(Func<T> func)
+        {
+            return (T)Ui.Invoke(func);
+        }
+
+        /// <summary>
+        /// Shows the form on the UI thread and waits until isDone holds for it (checked on the UI
+        /// thread), then disposes it.
+        /// </summary>
+        public static T RunForm<T>(Func<T> create, Func<T, bool> isDone, int seconds = 60) where T : Form
+        {
+            T form = OnUi(() => { var f = create(); f.Show(); return f; });
+            return WaitFor(form, isDone, seconds, true);
+        }
+
+        public static T WaitFor<T>(T form, Func<T, bool> isDone, int seconds = 60, bool isDispose = false) where T : Control
+        {
+            bool done = false;
+            var end = DateTime.Now.AddSeconds(seconds);
+            while (!done && DateTime.Now < end)
+            {
+                Thread.Sleep(200);
+                done = OnUi(() => isDone(form));
+            }
+            if (isDispose) OnUi(() => { form.Dispose(); return true; });
+            Assert.True(done, typeof(T).Name + " did not reach the awaited state");
+            return form;
+        }
+
+        public static string ControlText(Control parent, string name)
+        {
+            return parent.Controls.Find(name, true).First().Text;
+        }
+
+        /// <summary>
+        /// python3 -m http.server on 127.0.0.1:8080, serving folder. The update checks leave
+        /// their responses open, which a long test run must allow for.
+        /// </summary>
+        public static Process StartHttpServer(string folder)
+        {
+            System.Net.ServicePointManager.DefaultConnectionLimit = 100;
+            var process = Process.Start(new ProcessStartInfo("python3", "-m http.server 8080 --bind 127.0.0.1 --directory \"" + folder + "\"")
+            {
+                UseShellExecute = false,
+                RedirectStandardError = true,
+                RedirectStandardOutput = true
+            });
+            for (int i = 0; i < 50; i++)
+            {
+                try
+                {
+                    using (new System.Net.Sockets.TcpClient("127.0.0.1", 8080)) { return process; }
+                }
+                catch { Thread.Sleep(100); }
+            }
+            return process;
+        }
+
+        public static string NewFolder()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "zenvelin-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            return folder;
+        }
+    }
+}
