@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Net.Sockets;
 
 namespace ZenveLin.NetDetect.Core
 {
@@ -25,6 +27,87 @@ namespace ZenveLin.NetDetect.Core
                 }
             }
             return "";
+        }
+
+        /// <summary>
+        /// Collects the rule file's commands of the device type.
+        /// </summary>
+        public NetAssessState NetAssessConnectionOperation(BatchdataInfo data, ExcuteConnectionCallBack progress, ExcuteConnectionCallBack liveText, string folder)
+        {
+            return NetAssessConnectionCoreOperation(data, DevType.GetDevCommand(data.m_devType), progress, liveText, folder);
+        }
+
+        /// <summary>
+        /// Runs cmds over the link the port names and writes the device's answers to
+        /// folder\ip_port_time.txt (folder "" is workspace), which becomes data.m_fileName. A
+        /// link that fails while its port answers is a refused login.
+        /// </summary>
+        public NetAssessState NetAssessConnectionCoreOperation(BatchdataInfo data, string[] cmds, ExcuteConnectionCallBack progress, ExcuteConnectionCallBack liveText, string folder)
+        {
+            try
+            {
+                string port = PortHelper.GetRealPort(data.m_port);
+                string strFolder = StringHelper.IsNullOrWhiteSpace(folder) ? "workspace" : folder;
+                FileHelper.CreateFolder(strFolder);
+                data.m_fileName = FileHelper.GetPath(string.Format("{0}\\{1}_{2}_{3}.txt", strFolder, data.m_ipAddress, port, DateTimeHelper.GetCurrentTimeFileString()));
+                var conn = new ConnectObject(data.m_ipAddress, port, data.m_devType, data.m_userName, data.m_password, data.m_enablePwd, cmds, data.m_fileName, data.IsShowTelnetDetails)
+                {
+                    ProgressBarCallback = progress,
+                    SelectCollectionDevCallBack = liveText,
+                    IsThreadSleep = DevType.IsThreadSleep(data.m_devType)
+                };
+                IConnection connection;
+                switch (port)
+                {
+                    case "22":
+                        connection = new SSHConnection(conn);
+                        break;
+                    case "COM":
+                        connection = new COMConnection(conn);
+                        break;
+                    case "MIB":
+                        conn.SetPort("23");
+                        connection = new MIBConnection(conn);
+                        break;
+                    case "Mgmt":
+                        conn.SetPort("23");
+                        connection = new MgmtConnection(conn);
+                        break;
+                    default:
+                        connection = new TelnetConnection(conn);
+                        break;
+                }
+                if (connection.Excute() != NetAssessState.success)
+                {
+                    return IsPortOpen(conn.IP, conn.Port) ? NetAssessState.UsernameorPasswordCheckFail : NetAssessState.ConnectionFail;
+                }
+                return FileHelper.Exist(data.m_fileName) ? NetAssessState.Success : NetAssessState.FileCreateFail;
+            }
+            catch (Exception ex)
+            {
+                data.strException = ex.Message;
+                return NetAssessState.FileReadFail;
+            }
+        }
+
+        private static bool IsPortOpen(string ip, string port)
+        {
+            int portNum;
+            if (!int.TryParse(port, out portNum))
+            {
+                return false;
+            }
+            try
+            {
+                using (var client = new TcpClient())
+                {
+                    return client.ConnectAsync(ip, portNum).Wait(3000) && client.Connected;
+                }
+            }
+            catch (Exception)
+            {
+                return false;
+            }
         }
 
         public static void AddAssessFile(string fileName, int num)

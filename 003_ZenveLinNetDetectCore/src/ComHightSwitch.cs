@@ -408,7 +408,7 @@ namespace ZenveLin.NetDetect.Core
         /// lines from the first one containing cmd up to, but not including, the next line with
         /// "#". An empty read returns one empty string, so callers' loops run once.
         /// </summary>
-        private string[] GetResult(string cmd)
+        protected string[] GetResult(string cmd)
         {
             ThreadHelper.Sleep(1000);
             DateTime TimeCount = DateTime.Now.AddSeconds(20);

@@ -147,7 +147,7 @@ namespace ZenveLin.NetDetect.Core
         }
 
 
-        private void sendCmd(List<string> cmds)
+        protected void sendCmd(List<string> cmds)
         {
             foreach (string s in cmds)
             {
@@ -202,7 +202,7 @@ namespace ZenveLin.NetDetect.Core
         /// if still not accessible. An empty file gives one empty line; a command that never
         /// appears gives an empty array.
         /// </summary>
-        private String[] GetResult(string cmd)
+        protected String[] GetResult(string cmd)
         {
             ThreadHelper.Sleep(1000);
             DateTime endTime = DateTime.Now.AddSeconds(20);

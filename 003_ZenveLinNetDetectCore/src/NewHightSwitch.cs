@@ -177,7 +177,7 @@ namespace ZenveLin.NetDetect.Core
         /// returns the lines from the first one containing cmd up to the next line with "#", not
         /// counting that line. An empty file gives a single empty string.
         /// </summary>
-        private string[] GetResult(string cmd)
+        protected string[] GetResult(string cmd)
         {
             ThreadHelper.Sleep(1000);
             var stps = DateTime.Now.AddSeconds(20);

@@ -91,15 +91,35 @@ namespace ZenveLin.Tests
                 RedirectStandardError = true,
                 RedirectStandardOutput = true
             });
+            WaitForPort(8080);
+            return process;
+        }
+
+        /// <summary>
+        /// The device stand-in (stubs/device) serving Telnet on 127.0.0.1:23.
+        /// </summary>
+        public static Process StartDevice(params string[] options)
+        {
+            string root = AppPath;
+            while (!File.Exists(Path.Combine(root, "stubs", "device", "device.py"))) root = Path.GetDirectoryName(root.TrimEnd('/'));
+            var process = Process.Start(new ProcessStartInfo("python3", "\"" + Path.Combine(root, "stubs", "device", "device.py") + "\" --telnet 23 " + string.Join(" ", options))
+            {
+                UseShellExecute = false
+            });
+            WaitForPort(23);
+            return process;
+        }
+
+        static void WaitForPort(int port)
+        {
             for (int i = 0; i < 50; i++)
             {
                 try
                 {
-                    using (new System.Net.Sockets.TcpClient("127.0.0.1", 8080)) { return process; }
+                    using (new System.Net.Sockets.TcpClient("127.0.0.1", port)) { return; }
                 }
                 catch { Thread.Sleep(100); }
             }
-            return process;
         }
 
         public static string NewFolder()

@@ -1,0 +1,113 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Xunit;
+using ZenveLin.NetDetect.Core;
+
+namespace ZenveLin.Tests
+{
+    public class DeviceSessionTests
+    {
+        class Run
+        {
+            public NetAssessState State;
+            public BatchdataInfo Data;
+            public List<string> Progress = new List<string>();
+            public List<string> Live = new List<string>();
+            public string Log => File.ReadAllText(Data.m_fileName, EncodingHelper.GetEncoding());
+        }
+
+        static Run Collect(string port, string devType, string user = "admin", string password = "admin", string enable = "")
+        {
+            var run = new Run { Data = new BatchdataInfo { m_ipAddress = "127.0.0.1", m_port = port, m_devType = devType, m_userName = user, m_password = password, m_enablePwd = enable } };
+            run.State = new AssessHelper().NetAssessConnectionOperation(run.Data,
+                obj => { lock (run) run.Progress.Add(obj[0] + "/" + obj[1]); },
+                obj => { lock (run) run.Live.Add(obj[0] + ":" + obj[1] + ":" + obj[2]); }, "");
+            return run;
+        }
+
+        [Fact]
+        public void TelnetWritesTheRuleCommandsAnswersToTheLog()
+        {
+            var device = TestHelper.StartDevice("--enable", "en-pw");
+            try
+            {
+                var run = Collect("Telnet(23)", DevType.str_low, enable: "en-pw");
+
+                Assert.Equal(NetAssessState.Success, run.State);
+                Assert.Contains("RGOS 11.0(5)B9", run.Log);
+                Assert.Contains("hostname Ruijie", run.Log);
+                Assert.Contains("CPU utilization in five seconds", run.Log);
+                Assert.Equal(new[] { "5/1", "5/2", "5/3", "5/4", "5/5" }, run.Progress);
+                Assert.Contains(run.Live, text => text.StartsWith("127.0.0.1:23:") && text.Contains("Syslog logging"));
+                Assert.StartsWith(Path.Combine(TestHelper.AppPath, "workspace", "127.0.0.1_23_"), run.Data.m_fileName);
+            }
+            finally { device.Kill(); }
+        }
+
+        [Fact]
+        public void WrongPasswordIsARefusedLoginAndNoDeviceIsAConnectionFailure()
+        {
+            var device = TestHelper.StartDevice("--password", "right-pw");
+            try
+            {
+                Assert.Equal(NetAssessState.UsernameorPasswordCheckFail, Collect("Telnet(23)", DevType.str_low, password: "wrong-pw").State);
+            }
+            finally { device.Kill(); }
+            device.WaitForExit();
+            Assert.Equal(NetAssessState.ConnectionFail, Collect("Telnet(23)", DevType.str_low).State);
+            Assert.Equal(NetAssessState.UsernameorPasswordCheckFail, Collect("SSH(22)", DevType.str_router, "device", "wrong-pw").State);
+        }
+
+        [Fact]
+        public void SshCollectsThroughTheShell()
+        {
+            var run = Collect("SSH(22)", DevType.str_router, "device", "device");
+
+            Assert.Equal(NetAssessState.Success, run.State);
+            Assert.Contains("hostname Ruijie", run.Log);
+            Assert.Contains("% Unknown command.", run.Log);
+            Assert.Equal("4/4", run.Progress.Last());
+            Assert.Contains(run.Live, text => text.StartsWith("127.0.0.1:22:"));
+        }
+
+        [Fact]
+        public void MgmtPortHighEndSwitchAddsItsCommandsAndReloads()
+        {
+            var device = TestHelper.StartDevice();
+            try
+            {
+                var run = Collect("Mgmt", DevType.str_NewHigh);
+
+                Assert.Equal(NetAssessState.Success, run.State);
+                Assert.Contains("System description      : RG-S7808E", run.Log);
+                Assert.Contains("no logging console", run.Log);
+                Assert.Contains("Proceed with reload? [Y/N]:", run.Log);
+                Assert.Equal("8/8", run.Progress.Last());
+            }
+            finally { device.Kill(); }
+        }
+
+        [Fact]
+        public void MibPortCollectsFromTheWirelessController()
+        {
+            var device = TestHelper.StartDevice();
+            try
+            {
+                var run = Collect("MIB", DevType.str_wlan);
+
+                Assert.Equal(NetAssessState.Success, run.State);
+                Assert.Contains("AP-1            127.0.0.1       Run", run.Log);
+                Assert.Equal("4/4", run.Progress.Last());
+            }
+            finally { device.Kill(); }
+        }
+
+        [Fact]
+        public void ComPortWithoutASerialDeviceFailsToConnect()
+        {
+            Assert.Equal(NetAssessState.ConnectionFail, Collect("COM", DevType.str_NewHigh).State);
+        }
+    }
+}
