@@ -179,7 +179,7 @@ namespace ZenveLin.NetDetect.Core
         /// <returns></returns>
         public static string GetFileNameNoExt(string fileName)
         {
-            return Path.GetFileNameWithoutExtension(fileName);
+            return Path.GetFileNameWithoutExtension(fileName.Replace('\\', Path.DirectorySeparatorChar));
         }
         /// <summary>
         /// 获取文件后缀
@@ -188,7 +188,7 @@ namespace ZenveLin.NetDetect.Core
         /// <returns></returns>
         public static string GetExtension(string fileName)
         {
-            return Path.GetExtension(fileName);
+            return Path.GetExtension(fileName.Replace('\\', Path.DirectorySeparatorChar));
         }
 
         /// <summary>
@@ -198,7 +198,7 @@ namespace ZenveLin.NetDetect.Core
         /// <returns></returns>
         public static string GetFileName(string filename)
         {
-            return Path.GetFileName(filename);
+            return Path.GetFileName(filename.Replace('\\', Path.DirectorySeparatorChar));
         }
 
         /// <summary>
@@ -208,7 +208,7 @@ namespace ZenveLin.NetDetect.Core
         /// <returns></returns>
         public static string GetFilePathNotFileName(string filenamePath)
         {
-            return Path.GetDirectoryName(filenamePath);
+            return Path.GetDirectoryName(filenamePath.Replace('\\', Path.DirectorySeparatorChar));
         }
 
         /// <summary>

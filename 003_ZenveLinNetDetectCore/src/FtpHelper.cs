@@ -576,7 +576,7 @@ namespace ZenveLin.NetDetect.Core
                         data.m_CustomerRole);
 
                     // The local file is renamed in its own folder to match the server-side name.
-                    uploadFilePath = Path.GetDirectoryName(uploadFileName) + "\\" + data.UploadFileName;
+                    uploadFilePath = Path.Combine(Path.GetDirectoryName(uploadFileName), data.UploadFileName);
 
                     if (uploadFileName != uploadFilePath)
                     {

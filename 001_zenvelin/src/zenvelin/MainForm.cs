@@ -1,0 +1,42 @@
+using System;
+using System.Windows.Forms;
+
+namespace zenvelin
+{
+    /// <summary>
+    /// The main window: the screens in the left panel, a button for each top-level screen on the
+    /// right.
+    /// </summary>
+    public partial class MainForm : MainFormBase
+    {
+        public MainForm()
+        {
+            InitFormBaseLoad();
+        }
+
+        /// <summary>
+        /// The window's own layout comes right after the base's components, so that the buttons
+        /// and the clip region read its full size.
+        /// </summary>
+        public override void InitFolder()
+        {
+            InitializeComponent();
+            base.InitFolder();
+        }
+
+        public SplitterPanel LeftMainSplitterPanel
+        {
+            get { return splitContainer1.Panel1; }
+        }
+
+        /// <summary>
+        /// A button on the right that opens a screen.
+        /// </summary>
+        private void AddScreenButton(string text, EventHandler click)
+        {
+            var button = new Button { Text = text, Name = text, Width = flowLayoutPanel1.Width - 10, Height = 36 };
+            button.Click += click;
+            flowLayoutPanel1.Controls.Add(button);
+        }
+    }
+}

@@ -1,0 +1,246 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+using zenvelin;
+using ZenveLin.NetDetect.Core;
+
+namespace ZenveLin.Tests
+{
+    public class MainProgramTests
+    {
+        const string FtpRoot = "/srv/zenvelin-ftp";
+
+        static string Workspace => Path.Combine(TestHelper.AppPath, "workspace");
+
+        static string WriteLog(string name, string content)
+        {
+            Directory.CreateDirectory(Workspace);
+            string path = Path.Combine(Workspace, name);
+            File.WriteAllText(path, content, EncodingHelper.GetEncoding());
+            return path;
+        }
+
+        static bool WaitUntil(Func<bool> condition, int seconds = 60)
+        {
+            var end = DateTime.Now.AddSeconds(seconds);
+            while (!condition() && DateTime.Now < end) Thread.Sleep(200);
+            return condition();
+        }
+
+        static bool FtpHas(string text)
+        {
+            return Directory.GetFiles(FtpRoot).Any(f => File.ReadAllText(f, EncodingHelper.GetEncoding()).Contains(text));
+        }
+
+        [Fact]
+        public void MainWindowShowsAtFullSizeHidesToTheTrayAndComesBack()
+        {
+            StorageHelper.WriteLine("autoUpdateInfo.txt", false, DateTime.Now.ToString());
+            var form = TestHelper.OnUi(() => { var f = Program.CreateMainForm(); f.Show(); return f; });
+            TestHelper.OnUi(() =>
+            {
+                var tray = (NotifyIcon)typeof(MainFormBase).GetField("notifyIcon1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                Assert.Equal(new Size(800, 470), form.ClientSize);
+                Assert.InRange(form.Controls["PictureBox1"].Right, form.Width - 8, form.Width);
+                Assert.Equal(0, form.Controls["PictureBox0"].Top + 2);
+                Assert.Equal(new Size(644, 442), form.LeftMainSplitterPanel.ClientSize);
+                Assert.True(form.Region.IsVisible(form.Width - 4, 1) && !form.Region.IsVisible(form.Width - 1, 0));
+
+                form.Close();
+                Assert.False(form.Visible);
+                Assert.True(tray.Visible);
+
+                tray.ContextMenuStrip.Items.Cast<ToolStripItem>().First(i => i.Text.StartsWith("显示主界面")).PerformClick();
+                Assert.True(form.Visible);
+                Assert.False(tray.Visible);
+                return true;
+            });
+        }
+
+        [Fact]
+        public void DueScheduleCollectsEachWorkbookDeviceAndOneNotDueDoesNothing()
+        {
+            string workbook = ExcelHelper.FileAllName, error = "";
+            File.Copy(workbook, workbook + ".bak", true);
+            string host = "Sched" + DateTime.Now.Ticks;
+            var device = TestHelper.StartDevice("--host", host);
+            try
+            {
+                ExcelHelper.Write(new BatchdataInfo { m_ipAddress = "127.0.0.1", m_port = "Telnet(23)", m_devType = DevType.str_low, m_userName = "admin", m_password = "admin" }, ref error);
+                Func<string[]> logs = () => Directory.GetFiles(Workspace, "127.0.0.1_23_*.txt").Where(f => File.ReadAllText(f).Contains(host + "#")).ToArray();
+                if (DateTime.Now.Second > 50) Thread.Sleep((61 - DateTime.Now.Second) * 1000);
+                string xml = "<root><netAssess period=\"每天\" startTime=\"{0}\" endTime=\"{0}\" isStart=\"Y\" /></root>";
+
+                File.WriteAllText(Path.Combine(TestHelper.AppPath, "netAssess.xml"), string.Format(xml, DateTime.Now.AddHours(2).ToString("HH:mm")));
+                TimeAssess.Start();
+                Thread.Sleep(3000);
+                Assert.Empty(logs());
+
+                File.WriteAllText(Path.Combine(TestHelper.AppPath, "netAssess.xml"), string.Format(xml, DateTime.Now.ToString("HH:mm")));
+                TimeAssess.Start();
+                Assert.True(WaitUntil(() => logs().Any(f => File.ReadAllText(f).Contains("Syslog logging"))));
+            }
+            finally
+            {
+                device.Kill();
+                File.Copy(workbook + ".bak", workbook, true);
+                File.WriteAllText(Path.Combine(TestHelper.AppPath, "netAssess.xml"), "<root />");
+            }
+        }
+
+        /// <summary>
+        /// The sweep sends the logs whose upload failed ("_0"); others count as sent.
+        /// </summary>
+        [Fact]
+        public void HourlyUploadSendsWorkspaceLogsOnlyWithUserDetails()
+        {
+            string host = "Hourly" + DateTime.Now.Ticks;
+            string log = WriteLog("hourly-log_0.txt", "hostname " + host + "\r\nshow version\r\n");
+
+            TimeUploadLog.Instance().UploadWorkSpaceAllFile(new List<string>(), "", "", "", "非H", "", false, false, true);
+            Thread.Sleep(3000);
+            Assert.True(File.Exists(log));
+            Assert.False(FtpHas("hostname " + host));
+
+            TimeUploadLog.Instance().UploadWorkSpaceAllFile(new List<string>(), "tester", "13800000000", "end-user", "非H", "", false, false, true);
+            Assert.True(WaitUntil(() => FtpHas("hostname " + host)));
+            Assert.True(WaitUntil(() => Directory.GetFiles(Workspace, "*设备名(" + host + ")*_1.txt").Length == 1));
+            Assert.False(File.Exists(log));
+        }
+
+        [Fact]
+        public void SuccessfulUploadLeavesTheReportOfTheLog()
+        {
+            WriteLog("127.0.0.8_23_report.txt", "hostname Report1\r\n");
+            var data = new BatchdataInfo { m_fileName = "127.0.0.8_23_report.txt", m_addUser = "tester", m_phone = "13800000000", m_finnalUser = "end-user" };
+            NetAssessOperation.Init(2);
+
+            ExcuteHandler.Excute(new ftpUpload_logic(data));
+
+            Assert.True(WaitUntil(() => !StringHelper.IsNullOrWhiteSpace(data.UploadFileName) && File.Exists(WordReport_logic.GetReportFileName(data))));
+            Assert.True(FtpHas("hostname Report1"));
+        }
+
+        [Fact]
+        public void AutoUpdateOnThe1stStartsTheUpdaterWhichRestartsTheProgram()
+        {
+            string folder = TestHelper.NewFolder();
+            File.WriteAllText(Path.Combine(folder, "AutoUpdate.xml"), "<Source></Source>");
+            var server = TestHelper.StartHttpServer(folder);
+            StorageHelper.DeleteFile("autoUpdateInfo.txt");
+            Process.Start("pkill", "-f \"网络健康检查.exe auto\"").WaitForExit();
+            try
+            {
+                var main = Process.Start(new ProcessStartInfo("faketime", "-f \"@2027-01-01 10:00:00\" mono 网络健康检查.exe")
+                {
+                    UseShellExecute = false,
+                    WorkingDirectory = TestHelper.AppPath
+                });
+                Assert.True(main.WaitForExit(60000));
+                Assert.True(WaitUntil(() => Pgrep("网络健康检查.exe auto") && !Pgrep("Update.exe")));
+                Thread.Sleep(5000);
+                Assert.True(Pgrep("网络健康检查.exe auto"));
+                Assert.False(Pgrep("Update.exe"));
+            }
+            finally
+            {
+                server.Kill();
+                Process.Start("pkill", "-f \"网络健康检查.exe auto\"").WaitForExit();
+            }
+        }
+
+        [Fact]
+        public void NewRuleVersionDownloadsTheListedRuleFilesOnce()
+        {
+            string config = Path.Combine(TestHelper.AppPath, "UpdateConfig.ini"), original = File.ReadAllText(config);
+            string folder = TestHelper.NewFolder(), rule = Path.Combine(TestHelper.AppPath, "rule-test.ini");
+            File.WriteAllText(Path.Combine(folder, "RuleUpdate.xml"), "<Source><File name=\"rule-test.ini\" /></Source>");
+            File.WriteAllText(Path.Combine(folder, "rule-test.ini"), "show version\n");
+            var server = TestHelper.StartHttpServer(folder);
+            try
+            {
+                File.WriteAllText(config, original.Replace("[RuleUpdate]\nVersion=0", "[RuleUpdate]\nVersion=" + DateTime.Now.Ticks));
+                new RuleUpdate().AutoUpdate();
+                Assert.Equal("show version\n", File.ReadAllText(rule));
+
+                File.Delete(rule);
+                new RuleUpdate().AutoUpdate();
+                Assert.False(File.Exists(rule));
+            }
+            finally
+            {
+                server.Kill();
+                File.WriteAllText(config, original);
+            }
+        }
+
+        [Fact]
+        public void WhatsNewTextIsShownOncePerVersion()
+        {
+            string config = Path.Combine(TestHelper.AppPath, "UpdateConfig.ini"), original = File.ReadAllText(config);
+            try
+            {
+                File.WriteAllText(config, original.Replace("[VersionInstruction]\nVersion=0\nText=", "[VersionInstruction]\nVersion=" + DateTime.Now.Ticks + "\nText=新的检测项"));
+                TestHelper.Ui.BeginInvoke(new Action(() => versionHelper.CheckUpdateVersionInstruction()));
+                Form shown = null;
+                Assert.True(WaitUntil(() => (shown = TestHelper.OnUi(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text.StartsWith("更新内容")))) != null, 20));
+                TestHelper.OnUi(() => { shown.Close(); return true; });
+
+                Assert.False(TestHelper.OnUi(() => versionHelper.CheckUpdateVersionInstruction()));
+            }
+            finally
+            {
+                File.WriteAllText(config, original);
+            }
+        }
+
+        [Fact]
+        public void WorkbookRefreshReturnsTheChangedRows()
+        {
+            string workbook = ExcelHelper.FileAllName, error = "";
+            File.Copy(workbook, workbook + ".bak", true);
+            try
+            {
+                ExcelHelper.Write(new BatchdataInfo { m_ipAddress = "127.0.0.5", m_port = "Telnet(23)" }, ref error);
+                Refresh();
+                Assert.Contains(ExcelHelper.Read(), d => d.m_ipAddress == "127.0.0.5");
+                ExcelHelper.Write(new BatchdataInfo { m_ipAddress = "127.0.0.6", m_port = "SSH(22)" }, ref error);
+                ExcelHelper.AutoUpdateExcelData();
+                Assert.DoesNotContain(ExcelHelper.Read(), d => d.m_ipAddress == "127.0.0.6");
+
+                Refresh();
+
+                Assert.Contains(ExcelHelper.Read(), d => d.m_ipAddress == "127.0.0.6" && d.m_port == "SSH(22)");
+            }
+            finally
+            {
+                File.Copy(workbook + ".bak", workbook, true);
+                Refresh();
+            }
+        }
+
+        /// <summary>
+        /// The refresh of the minute loop once its hour is up.
+        /// </summary>
+        static void Refresh()
+        {
+            typeof(ExcelHelper).GetField("m_updateExcelDataTime", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, DateTime.Now.AddSeconds(-1));
+            ExcelHelper.AutoUpdateExcelData();
+        }
+
+        static bool Pgrep(string text)
+        {
+            var p = Process.Start(new ProcessStartInfo("pgrep", "-f \"" + text + "\"") { UseShellExecute = false, RedirectStandardOutput = true });
+            p.StandardOutput.ReadToEnd();
+            p.WaitForExit();
+            return p.ExitCode == 0;
+        }
+    }
+}
