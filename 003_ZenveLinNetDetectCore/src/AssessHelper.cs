@@ -39,8 +39,9 @@ namespace ZenveLin.NetDetect.Core
 
         /// <summary>
         /// Runs cmds over the link the port names and writes the device's answers to
-        /// folder\ip_port_time.txt (folder "" is workspace), which becomes data.m_fileName. A
-        /// link that fails while its port answers is a refused login.
+        /// folder\ip_port_time.txt. data.m_fileName becomes that path, or the bare name for folder
+        /// "", which is workspace, where the upload looks for it. A link that fails while its port
+        /// answers is a refused login.
         /// </summary>
         public NetAssessState NetAssessConnectionCoreOperation(BatchdataInfo data, string[] cmds, ExcuteConnectionCallBack progress, ExcuteConnectionCallBack liveText, string folder)
         {
@@ -49,8 +50,10 @@ namespace ZenveLin.NetDetect.Core
                 string port = PortHelper.GetRealPort(data.m_port);
                 string strFolder = StringHelper.IsNullOrWhiteSpace(folder) ? "workspace" : folder;
                 FileHelper.CreateFolder(strFolder);
-                data.m_fileName = FileHelper.GetPath(string.Format("{0}\\{1}_{2}_{3}.txt", strFolder, data.m_ipAddress, port, DateTimeHelper.GetCurrentTimeFileString()));
-                var conn = new ConnectObject(data.m_ipAddress, port, data.m_devType, data.m_userName, data.m_password, data.m_enablePwd, cmds, data.m_fileName, data.IsShowTelnetDetails)
+                string fileName = string.Format("{0}_{1}_{2}.txt", data.m_ipAddress, port, DateTimeHelper.GetCurrentTimeFileString());
+                data.m_fileName = StringHelper.IsNullOrWhiteSpace(folder) ? fileName : string.Format("{0}\\{1}", folder, fileName);
+                var conn = new ConnectObject(data.m_ipAddress, port, data.m_devType, data.m_userName, data.m_password, data.m_enablePwd, cmds,
+                    FileHelper.GetPath(string.Format("{0}\\{1}", strFolder, fileName)), data.IsShowTelnetDetails)
                 {
                     ProgressBarCallback = progress,
                     SelectCollectionDevCallBack = liveText,
@@ -81,7 +84,7 @@ namespace ZenveLin.NetDetect.Core
                 {
                     return IsPortOpen(conn.IP, conn.Port) ? NetAssessState.UsernameorPasswordCheckFail : NetAssessState.ConnectionFail;
                 }
-                return FileHelper.Exist(data.m_fileName) ? NetAssessState.Success : NetAssessState.FileCreateFail;
+                return FileHelper.Exist(conn.SaveFileName) ? NetAssessState.Success : NetAssessState.FileCreateFail;
             }
             catch (Exception ex)
             {

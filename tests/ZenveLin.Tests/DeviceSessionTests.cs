@@ -15,7 +15,7 @@ namespace ZenveLin.Tests
             public BatchdataInfo Data;
             public List<string> Progress = new List<string>();
             public List<string> Live = new List<string>();
-            public string Log => File.ReadAllText(Data.m_fileName, EncodingHelper.GetEncoding());
+            public string Log => File.ReadAllText(Path.Combine(TestHelper.AppPath, "workspace", Data.m_fileName), EncodingHelper.GetEncoding());
         }
 
         static Run Collect(string port, string devType, string user = "admin", string password = "admin", string enable = "")
@@ -41,7 +41,7 @@ namespace ZenveLin.Tests
                 Assert.Contains("CPU utilization in five seconds", run.Log);
                 Assert.Equal(new[] { "5/1", "5/2", "5/3", "5/4", "5/5" }, run.Progress);
                 Assert.Contains(run.Live, text => text.StartsWith("127.0.0.1:23:") && text.Contains("Syslog logging"));
-                Assert.StartsWith(Path.Combine(TestHelper.AppPath, "workspace", "127.0.0.1_23_"), run.Data.m_fileName);
+                Assert.StartsWith("127.0.0.1_23_", run.Data.m_fileName);
             }
             finally { device.Kill(); }
         }

@@ -19,7 +19,7 @@ namespace ZenveLin.Tests
 
         static string Workspace => Path.Combine(TestHelper.AppPath, "workspace");
 
-        static string WriteLog(string name, string content)
+        public static string WriteLog(string name, string content)
         {
             Directory.CreateDirectory(Workspace);
             string path = Path.Combine(Workspace, name);
@@ -27,14 +27,9 @@ namespace ZenveLin.Tests
             return path;
         }
 
-        static bool WaitUntil(Func<bool> condition, int seconds = 60)
-        {
-            var end = DateTime.Now.AddSeconds(seconds);
-            while (!condition() && DateTime.Now < end) Thread.Sleep(200);
-            return condition();
-        }
+        static bool WaitUntil(Func<bool> condition, int seconds = 60) => TestHelper.WaitUntil(condition, seconds);
 
-        static bool FtpHas(string text)
+        public static bool FtpHas(string text)
         {
             return Directory.GetFiles(FtpRoot).Any(f => File.ReadAllText(f, EncodingHelper.GetEncoding()).Contains(text));
         }
@@ -187,11 +182,10 @@ namespace ZenveLin.Tests
             string config = Path.Combine(TestHelper.AppPath, "UpdateConfig.ini"), original = File.ReadAllText(config);
             try
             {
-                File.WriteAllText(config, original.Replace("[VersionInstruction]\nVersion=0\nText=", "[VersionInstruction]\nVersion=" + DateTime.Now.Ticks + "\nText=新的检测项"));
+                string version = DateTime.Now.Ticks.ToString();
+                File.WriteAllText(config, original.Replace("[VersionInstruction]\nVersion=0\nText=", "[VersionInstruction]\nVersion=" + version + "\nText=新的检测项"));
                 TestHelper.Ui.BeginInvoke(new Action(() => versionHelper.CheckUpdateVersionInstruction()));
-                Form shown = null;
-                Assert.True(WaitUntil(() => (shown = TestHelper.OnUi(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text.StartsWith("更新内容")))) != null, 20));
-                TestHelper.OnUi(() => { shown.Close(); return true; });
+                Assert.Equal("新的检测项", TestHelper.AnswerMessageBox("更新内容 " + version, DialogResult.OK));
 
                 Assert.False(TestHelper.OnUi(() => versionHelper.CheckUpdateVersionInstruction()));
             }

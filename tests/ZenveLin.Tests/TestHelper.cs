@@ -73,6 +73,27 @@ namespace ZenveLin.Tests
             return form;
         }
 
+        public static bool WaitUntil(Func<bool> condition, int seconds = 60)
+        {
+            var end = DateTime.Now.AddSeconds(seconds);
+            while (!condition() && DateTime.Now < end) Thread.Sleep(200);
+            return condition();
+        }
+
+        /// <summary>
+        /// Answers the message box with this caption, shown by any thread, and gives its text.
+        /// </summary>
+        public static string AnswerMessageBox(string caption, DialogResult result, int seconds = 60)
+        {
+            Form box = null;
+            Assert.True(WaitUntil(() => (box = OnUi(() => Application.OpenForms.Cast<Form>().ToArray())
+                .FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Text == caption)) != null, seconds), "no message box " + caption);
+            string text = (string)box.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(box);
+            box.Invoke(new Action(() => box.DialogResult = result));
+            WaitUntil(() => OnUi(() => !Application.OpenForms.Cast<Form>().Contains(box)), 10);
+            return text;
+        }
+
         public static string ControlText(Control parent, string name)
         {
             return parent.Controls.Find(name, true).First().Text;

@@ -12,6 +12,7 @@ namespace zenvelin
         public MainForm()
         {
             InitFormBaseLoad();
+            AddScreenButton("上传云端", (sender, e) => Program.OpenDialog(new FuncWindow.FileUpload.FtpUploadLogForm(null)));
         }
 
         /// <summary>
