@@ -148,6 +148,8 @@ namespace ZenveLin.Tests
             {
                 server.Kill();
                 Process.Start("pkill", "-f \"网络健康检查.exe auto\"").WaitForExit();
+                // Today's update is marked done, so no main window of this run updates on a real 1st or 15th.
+                StorageHelper.WriteLine("autoUpdateInfo.txt", false, DateTime.Now.ToString());
             }
         }
 
