@@ -56,7 +56,8 @@ def session(read_line, write, args, login):
             write("\r\n%s%s" % (args.host, mode))
             continue
         cmd = line.strip()
-        echo = line + "\r\n"
+        # Over sshd the terminal echoes the line itself.
+        echo = line + "\r\n" if login else ""
         if cmd == "enable":
             if args.enable and mode == ">":
                 write(echo + "Password:")

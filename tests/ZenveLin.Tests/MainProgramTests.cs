@@ -225,7 +225,7 @@ namespace ZenveLin.Tests
         /// <summary>
         /// The refresh of the minute loop once its hour is up.
         /// </summary>
-        static void Refresh()
+        internal static void Refresh()
         {
             typeof(ExcelHelper).GetField("m_updateExcelDataTime", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, DateTime.Now.AddSeconds(-1));
             ExcelHelper.AutoUpdateExcelData();

@@ -121,6 +121,8 @@ namespace ZenveLin.Tests
         /// </summary>
         public static Process StartDevice(params string[] options)
         {
+            // The device of the test before may still be ending.
+            WaitUntil(() => !IsPortOpen(23), 10);
             string root = AppPath;
             while (!File.Exists(Path.Combine(root, "stubs", "device", "device.py"))) root = Path.GetDirectoryName(root.TrimEnd('/'));
             var process = Process.Start(new ProcessStartInfo("python3", "\"" + Path.Combine(root, "stubs", "device", "device.py") + "\" --telnet 23 " + string.Join(" ", options))
@@ -133,14 +135,16 @@ namespace ZenveLin.Tests
 
         static void WaitForPort(int port)
         {
-            for (int i = 0; i < 50; i++)
+            WaitUntil(() => IsPortOpen(port), 5);
+        }
+
+        static bool IsPortOpen(int port)
+        {
+            try
             {
-                try
-                {
-                    using (new System.Net.Sockets.TcpClient("127.0.0.1", port)) { return; }
-                }
-                catch { Thread.Sleep(100); }
+                using (new System.Net.Sockets.TcpClient("127.0.0.1", port)) { return true; }
             }
+            catch { return false; }
         }
 
         public static string NewFolder()

@@ -12,6 +12,7 @@ namespace zenvelin
         public MainForm()
         {
             InitFormBaseLoad();
+            AddScreenButton("联网评估", (sender, e) => Program.AddLeftMainControl(new FuncWindow.AssessSummary.NetAssessForm()));
             AddScreenButton("上传云端", (sender, e) => Program.OpenDialog(new FuncWindow.FileUpload.FtpUploadLogForm(null)));
         }
 

@@ -174,24 +174,25 @@ namespace zenvelin.FuncWindow.Result
             {
                 percentProgressBar1.Maximum = (int)obj[0];
             }
-            // Devices report independently, so a value at or below the bar's current value is
-            // dropped and the bar never moves backward.
-            if (percentProgressBar1.Value >= (int)obj[1])
-            {
-                return;
-            }
             //统计当前是否结束
             if ((int)obj[1] == (int)obj[0])
             {
                 CurrentMaxNum++;
-                // A device counts as finished when its current value equals its total. The bar is
-                // only set to that value once every device not dropped for an error has finished:
-                // with 3 devices and 1 failed, the first finish returns here and the second fills
-                // the bar.
+                // A device counts as finished when its current value equals its total, whatever
+                // the bar shows. The bar is only filled once every device not dropped for an
+                // error has finished: with 3 devices and 1 failed, the first finish returns here
+                // and the second fills the bar.
                 if (CurrentMaxNum < m_lstData.Count - m_lstDataRemove.Count)
                 {
                     return;
                 }
+                obj[1] = percentProgressBar1.Maximum;
+            }
+            // Devices report independently, so a value at or below the bar's current value is
+            // dropped and the bar never moves backward.
+            else if (percentProgressBar1.Value >= (int)obj[1])
+            {
+                return;
             }
             //执行值
             percentProgressBar1.Value = (int)obj[1];

@@ -1,0 +1,146 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using ZenveLin.NetDetect.Core;
+
+namespace zenvelin.FuncWindow.AssessSummary
+{
+    /// <summary>
+    /// 联网评估: on the first page one device is entered and assessed, with the devices checked in
+    /// the list (the device workbook, which 添加设备 adds to); the second page collects every
+    /// device of the workbook in one go.
+    /// </summary>
+    public partial class NetAssessForm : SubLeftFormBase
+    {
+        public NetAssessForm()
+        {
+            InitializeComponent();
+        }
+
+        private void NetAssessForm_Load(object sender, EventArgs e)
+        {
+            InitFormBaseLoad();
+            if (dev_type.Items.Count == 0)
+            {
+                dev_type.Items.AddRange(DevType.GetStrDevTypes());
+            }
+            if (dev_type.Text.Length == 0)
+            {
+                dev_type.SelectedIndex = 0;
+            }
+            foreach (BatchdataInfo data in ExcelHelper.Read())
+            {
+                AddDevice(data);
+            }
+        }
+
+        /// <summary>
+        /// The serial console offers its own device types.
+        /// </summary>
+        protected void InitComDevInfo()
+        {
+            dev_type.Items.Clear();
+            dev_type.Items.AddRange(DevType.GetComDevType());
+            dev_type.SelectedIndex = 0;
+        }
+
+        protected void InitMgmtDevInfo()
+        {
+            dev_type.Items.Clear();
+            dev_type.Items.AddRange(DevType.GetMgmtDevType());
+            dev_type.SelectedIndex = 0;
+        }
+
+        /// <summary>
+        /// The user and passwords are not asked on the MIB port.
+        /// </summary>
+        protected virtual void port_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            bool isMib = port.Text == "MIB";
+            userName.Enabled = !isMib;
+            enablePwd.Enabled = !isMib;
+        }
+
+        private BatchdataInfo GetEnteredDevice()
+        {
+            return new BatchdataInfo
+            {
+                m_ipAddress = ip.Text.Trim(),
+                m_port = port.Text,
+                m_devType = dev_type.Text,
+                m_userName = userName.Text,
+                m_password = password.Text,
+                m_enablePwd = enablePwd.Text
+            };
+        }
+
+        private static string GetDeviceText(BatchdataInfo data)
+        {
+            return string.Format("{0}:{1} {2}", data.m_ipAddress, data.m_port, data.m_devType);
+        }
+
+        private void AddDevice(BatchdataInfo data)
+        {
+            if (!checkedListBox1.Items.Cast<DeviceItem>().Any(item => GetDeviceText(item.Data) == GetDeviceText(data)))
+            {
+                checkedListBox1.Items.Add(new DeviceItem { Data = data });
+            }
+        }
+
+        private void 单台设备评估_添加设备_Click(object sender, EventArgs e)
+        {
+            BatchdataInfo data = GetEnteredDevice();
+            string error = "";
+            if (data.IsEmpty())
+            {
+                MessageBox.Show(Setting.strBlankNullTips, Setting.strTitleTips);
+                return;
+            }
+            if (ExcelHelper.Write(data, ref error) != ExcelStateResult.success)
+            {
+                MessageBox.Show(error, Setting.strTitleTips);
+                return;
+            }
+            AddDevice(data);
+        }
+
+        private void btn_start_Click(object sender, EventArgs e)
+        {
+            BatchdataInfo data = GetEnteredDevice();
+            if (data.IsEmpty())
+            {
+                MessageBox.Show(Setting.strBlankNullTips, Setting.strTitleTips);
+                return;
+            }
+            var lstData = new List<BatchdataInfo> { data };
+            lstData.AddRange(checkedListBox1.CheckedItems.Cast<DeviceItem>().Select(item => item.Data.Clone()));
+            Program.AddLeftMainControl(new Result.CollectProcessForm(lstData, DevType.IsIgnoreReport(data.m_devType)));
+        }
+
+        private void btn_oneKey_Click(object sender, EventArgs e)
+        {
+            List<BatchdataInfo> lstData = ExcelHelper.Read().Select(item => item.Clone()).ToList();
+            if (lstData.Count == 0)
+            {
+                MessageBox.Show("设备表格中没有设备", Setting.strTitleTips);
+                return;
+            }
+            lstData.ForEach(item => item.DataType = EBatchDataType.EOne);
+            Program.AddLeftMainControl(new Result.CollectProcessForm(lstData));
+        }
+
+        /// <summary>
+        /// A device of the list, shown as "ip:port type".
+        /// </summary>
+        private class DeviceItem
+        {
+            public BatchdataInfo Data;
+
+            public override string ToString()
+            {
+                return GetDeviceText(Data);
+            }
+        }
+    }
+}

@@ -1,0 +1,187 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using TreeViewExtend;
+using Xunit;
+using zenvelin;
+using zenvelin.FuncWindow.AssessSummary;
+using zenvelin.FuncWindow.FileUpload;
+using zenvelin.FuncWindow.Result;
+using ZenveLin.NetDetect.Core;
+
+namespace ZenveLin.Tests
+{
+    public class AssessScreenTests
+    {
+        /// <summary>
+        /// The 联网评估 screen in the main window's left panel.
+        /// </summary>
+        static NetAssessForm OpenAssess()
+        {
+            return TestHelper.OnUi(() =>
+            {
+                if (Program.MainForm == null)
+                {
+                    StorageHelper.WriteLine("autoUpdateInfo.txt", false, DateTime.Now.ToString());
+                    Program.CreateMainForm().Show();
+                }
+                ((Button)Program.MainForm.Controls.Find("联网评估", true).First()).PerformClick();
+                return (NetAssessForm)Screen();
+            });
+        }
+
+        static Form Screen() => Program.MainForm.LeftMainSplitterPanel.Controls.OfType<Form>().Single();
+
+        static T Find<T>(Control parent, string name) where T : Control => (T)parent.Controls.Find(name, true).First();
+
+        static void Enter(NetAssessForm form, string port, string devType, string user = "admin", string password = "admin")
+        {
+            TestHelper.OnUi(() =>
+            {
+                Find<TextBox>(form, "ip").Text = "127.0.0.1";
+                Find<ComboBox>(form, "port").Text = port;
+                Find<ComboBox>(form, "dev_type").Text = devType;
+                Find<TextBox>(form, "userName").Text = user;
+                Find<TextBox>(form, "password").Text = password;
+                return true;
+            });
+        }
+
+        static void Click(Control form, string name) => TestHelper.Ui.BeginInvoke(new Action(() => Find<Button>(form, name).PerformClick()));
+
+        /// <summary>
+        /// Waits for the analysis screen and gives the root node texts of its tree once scored.
+        /// </summary>
+        static AssessProcessForm WaitForAnalysis(int seconds = 120)
+        {
+            Assert.True(TestHelper.WaitUntil(() => TestHelper.OnUi(() => Screen() is AssessProcessForm form && Find<Label>(form, "lb_score").Text.StartsWith("分数")), seconds));
+            return (AssessProcessForm)TestHelper.OnUi(() => Screen());
+        }
+
+        [Fact]
+        public void TelnetDeviceReachesTheResultTreeAndAnItemShowsItsDetail()
+        {
+            var device = TestHelper.StartDevice();
+            try
+            {
+                var form = OpenAssess();
+                Enter(form, "Telnet(23)", DevType.str_low);
+                Click(form, "btn_start");
+
+                var result = WaitForAnalysis();
+                TestHelper.OnUi(() =>
+                {
+                    var tree = Find<TreeViewControl>(result, "treeViewControl1");
+                    Assert.Equal("分数：85", Find<Label>(result, "lb_score").Text);
+                    TreeNode problem = tree.Nodes.Find("有问题", true).Single();
+                    Assert.Equal("1项有问题", problem.Text);
+                    Assert.Equal("show interfaces status", problem.Nodes[0].Text);
+                    Assert.Equal("show cpu", tree.Nodes.Find("有风险", true).Single().Nodes[0].Text);
+                    Assert.Equal("无风险（4项）", tree.Nodes[1].Text);
+
+                    typeof(TreeViewControl).GetMethod("OnlyTitleClickHandler", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tree, new object[] { problem.Nodes[0] });
+                    Assert.Contains("风险ID：", Find<TextBox>(result, "tb_detail").Text);
+                    Assert.Contains("TenGigabitEthernet 1/2           down", Find<TextBox>(result, "tb_detail").Text);
+                    Assert.DoesNotContain("TenGigabitEthernet 1/1", Find<TextBox>(result, "tb_detail").Text);
+                    return true;
+                });
+            }
+            finally { device.Kill(); }
+        }
+
+        [Fact]
+        public void AddedDeviceWithFewerCommandsFinishesWithTheEnteredOne()
+        {
+            string workbook = ExcelHelper.FileAllName;
+            File.Copy(workbook, workbook + ".bak", true);
+            var device = TestHelper.StartDevice();
+            try
+            {
+                var form = OpenAssess();
+                Click(form, "btn_start");
+                Assert.Equal(Setting.strBlankNullTips, TestHelper.AnswerMessageBox(Setting.strTitleTips, DialogResult.OK));
+
+                Enter(form, "Telnet(23)", DevType.str_router);
+                Click(form, "单台设备评估_添加设备");
+                Assert.True(TestHelper.WaitUntil(() => TestHelper.OnUi(() => Find<CheckedListBox>(form, "checkedListBox1").Items.Cast<object>().Any(i => i.ToString() == "127.0.0.1:Telnet(23) " + DevType.str_router))));
+                string copy = Path.Combine(TestHelper.NewFolder(), "batchConfig.xlsx");
+                File.Copy(workbook, copy);
+                Assert.Contains(ExcelHelper.Read(copy), d => d.m_ipAddress == "127.0.0.1" && d.m_devType == DevType.str_router);
+
+                TestHelper.OnUi(() =>
+                {
+                    var list = Find<CheckedListBox>(form, "checkedListBox1");
+                    list.SetItemChecked(list.Items.Cast<object>().ToList().FindIndex(i => i.ToString().EndsWith(DevType.str_router)), true);
+                    return true;
+                });
+                Enter(form, "Telnet(23)", DevType.str_low);
+                Click(form, "btn_start");
+
+                var result = WaitForAnalysis();
+                Assert.Equal(2, TestHelper.OnUi(() => Find<ComboBox>(result, "cmb_dev").Items.Count));
+            }
+            finally
+            {
+                device.Kill();
+                File.Copy(workbook + ".bak", workbook, true);
+                MainProgramTests.Refresh();
+            }
+        }
+
+        [Fact]
+        public void SshDeviceReachesTheResultTree()
+        {
+            var form = OpenAssess();
+            Enter(form, "SSH(22)", DevType.str_low, "device", "device");
+            Click(form, "btn_start");
+
+            var result = WaitForAnalysis();
+            Assert.Equal("分数：85", TestHelper.OnUi(() => Find<Label>(result, "lb_score").Text));
+        }
+
+        [Fact]
+        public void OneClickCollectionEndsInTheUploadDialogWithTheLogs()
+        {
+            string workbook = ExcelHelper.FileAllName, error = "";
+            File.Copy(workbook, workbook + ".bak", true);
+            var device = TestHelper.StartDevice();
+            try
+            {
+                ExcelHelper.Write(new BatchdataInfo { m_ipAddress = "127.0.0.1", m_port = "Telnet(23)", m_devType = DevType.str_low, m_userName = "admin", m_password = "admin" }, ref error);
+                MainProgramTests.Refresh();
+                var form = OpenAssess();
+                TestHelper.OnUi(() => Find<TabControl>(form, "单台设备评估").SelectedIndex = 1);
+                Click(form, "btn_oneKey");
+
+                FtpUploadLogForm upload = null;
+                Assert.True(TestHelper.WaitUntil(() => (upload = TestHelper.OnUi(() => Application.OpenForms.OfType<FtpUploadLogForm>().FirstOrDefault())) != null, 120));
+                Assert.Matches(@"^127\.0\.0\.1_23_[0-9-]+\.txt;$", TestHelper.OnUi(() => Find<TextBox>(upload, "tb_uploadFileName").Text));
+                TestHelper.OnUi(() => { upload.Close(); return true; });
+            }
+            finally
+            {
+                device.Kill();
+                File.Copy(workbook + ".bak", workbook, true);
+                MainProgramTests.Refresh();
+            }
+        }
+
+        [Fact]
+        public void WrongPasswordShowsTheAccountErrorAndReturnsToTheAssessment()
+        {
+            var device = TestHelper.StartDevice("--password", "right-pw");
+            try
+            {
+                var form = OpenAssess();
+                Enter(form, "Telnet(23)", DevType.str_low, password: "wrong-pw");
+                Click(form, "btn_start");
+
+                Assert.Contains("用户名或者密码信息填写错误", TestHelper.AnswerMessageBox("账户错误提醒", DialogResult.OK, 120));
+                Assert.True(TestHelper.WaitUntil(() => TestHelper.OnUi(() => Screen() is NetAssessForm)));
+            }
+            finally { device.Kill(); }
+        }
+    }
+}
