@@ -18,7 +18,7 @@ namespace ZenveLin.Tests
         /// <summary>
         /// The 联网评估 screen in the main window's left panel.
         /// </summary>
-        static NetAssessForm OpenAssess()
+        static NetAssessForm OpenAssess(string button = "联网评估")
         {
             return TestHelper.OnUi(() =>
             {
@@ -27,7 +27,7 @@ namespace ZenveLin.Tests
                     StorageHelper.WriteLine("autoUpdateInfo.txt", false, DateTime.Now.ToString());
                     Program.CreateMainForm().Show();
                 }
-                ((Button)Program.MainForm.Controls.Find("联网评估", true).First()).PerformClick();
+                ((Button)Program.MainForm.Controls.Find(button, true).First()).PerformClick();
                 return (NetAssessForm)Screen();
             });
         }
@@ -156,9 +156,10 @@ namespace ZenveLin.Tests
                 Click(form, "btn_oneKey");
 
                 FtpUploadLogForm upload = null;
-                Assert.True(TestHelper.WaitUntil(() => (upload = TestHelper.OnUi(() => Application.OpenForms.OfType<FtpUploadLogForm>().FirstOrDefault())) != null, 120));
-                Assert.Matches(@"^127\.0\.0\.1_23_[0-9-]+\.txt;$", TestHelper.OnUi(() => Find<TextBox>(upload, "tb_uploadFileName").Text));
+                string files = "";
+                Assert.True(TestHelper.WaitUntil(() => (files = TestHelper.OnUi(() => (upload = Application.OpenForms.OfType<FtpUploadLogForm>().FirstOrDefault(f => f.Modal)) == null ? "" : Find<TextBox>(upload, "tb_uploadFileName").Text)) != "", 120));
                 TestHelper.OnUi(() => { upload.Close(); return true; });
+                Assert.Matches(@"^127\.0\.0\.1_23_[0-9-]+\.txt;$", files);
             }
             finally
             {
@@ -166,6 +167,37 @@ namespace ZenveLin.Tests
                 File.Copy(workbook + ".bak", workbook, true);
                 MainProgramTests.Refresh();
             }
+        }
+
+        [Fact]
+        public void MgmtPortCheckOfAHighEndSwitchReachesTheAnalysis()
+        {
+            var device = TestHelper.StartDevice();
+            try
+            {
+                var form = OpenAssess("mgmt口线下检测");
+                Assert.Equal(new[] { "Mgmt" }, TestHelper.OnUi(() => Find<ComboBox>(form, "port").Items.Cast<string>().ToArray()));
+                Enter(form, "Mgmt", DevType.str_NewHigh);
+                Click(form, "btn_start");
+
+                var result = WaitForAnalysis();
+                string log = Path.Combine(TestHelper.AppPath, "workspace", TestHelper.OnUi(() => Find<ComboBox>(result, "cmb_dev").Items[0].ToString()));
+                Assert.Contains("no logging console", File.ReadAllText(log));
+                Assert.Contains("Proceed with reload? [Y/N]:", File.ReadAllText(log));
+            }
+            finally { device.Kill(); }
+        }
+
+        [Fact]
+        public void SerialCheckWithoutADeviceShowsTheConnectionError()
+        {
+            var form = OpenAssess("串口线下检测");
+            Assert.Equal(DevType.GetComDevType(), TestHelper.OnUi(() => Find<ComboBox>(form, "dev_type").Items.Cast<string>().ToArray()));
+            Assert.Equal("COM", TestHelper.OnUi(() => Find<ComboBox>(form, "port").Text));
+            Click(form, "btn_start");
+
+            Assert.Contains("连接错误", TestHelper.AnswerMessageBox("连接错误提醒", DialogResult.OK));
+            Assert.True(TestHelper.WaitUntil(() => TestHelper.OnUi(() => Screen() is NetAssessForm)));
         }
 
         [Fact]
