@@ -10,6 +10,10 @@
 // output), the details of the items to look at, with the output lines that decided them, in
 // ProblemItem.txt, RiskItem.txt and UncomfirmItem.txt ("风险ID：<id>" blocks ending in a "----"
 // line), and last TotalItem.txt with the counts and the score on its last line after twenty "#".
+//
+//   tool.exe "<log before>,<log after>,<result folder>"
+// compares the two logs command by command and writes CheckResult.txt: a line per command,
+// "<command>：相同", "：有变化", "：仅调整前有" or "：仅调整后有".
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -26,8 +30,14 @@ static class Program
         string[] parts = string.Join(" ", args).Trim('"').Split(',');
         if (parts.Length < 2 || !File.Exists(parts[0]))
         {
-            Console.Error.WriteLine("usage: tool.exe \"<log file>,<result folder>\"");
+            Console.Error.WriteLine("usage: tool.exe \"<log file>,<result folder>\" or \"<log before>,<log after>,<result folder>\"");
             return 1;
+        }
+        if (parts.Length > 2)
+        {
+            Directory.CreateDirectory(parts[2]);
+            Compare(File.ReadAllLines(parts[0], Gb2312), File.ReadAllLines(parts[1], Gb2312), parts[2]);
+            return 0;
         }
         Directory.CreateDirectory(parts[1]);
         Analyse(File.ReadAllLines(parts[0], Gb2312), parts[1]);
@@ -60,6 +70,22 @@ static class Program
         int score = Math.Max(0, 100 - 10 * counts["有问题"] - 5 * counts["有风险"] - 2 * counts["待确认"]);
         File.WriteAllText(Path.Combine(folder, "TotalItem.txt"),
             string.Join("\r\n", counts.Select(c => c.Key + ":" + c.Value)) + "\r\n####################" + score + "\r\n", Gb2312);
+    }
+
+    static void Compare(string[] before, string[] after, string folder)
+    {
+        var beforeCommands = Commands(before).GroupBy(c => c.Key).ToDictionary(g => g.Key, g => string.Join("\n", g.First().Value));
+        var afterCommands = Commands(after).GroupBy(c => c.Key).ToDictionary(g => g.Key, g => string.Join("\n", g.First().Value));
+        var result = new StringBuilder();
+        foreach (var command in beforeCommands.Keys.Union(afterCommands.Keys))
+        {
+            string text;
+            if (!afterCommands.ContainsKey(command)) text = "仅调整前有";
+            else if (!beforeCommands.ContainsKey(command)) text = "仅调整后有";
+            else text = beforeCommands[command] == afterCommands[command] ? "相同" : "有变化";
+            result.AppendFormat("{0}：{1}\r\n", command, text);
+        }
+        File.WriteAllText(Path.Combine(folder, "CheckResult.txt"), result.ToString(), Gb2312);
     }
 
     static string Judge(string output)

@@ -22,12 +22,7 @@ namespace ZenveLin.Tests
         {
             return TestHelper.OnUi(() =>
             {
-                if (Program.MainForm == null)
-                {
-                    StorageHelper.WriteLine("autoUpdateInfo.txt", false, DateTime.Now.ToString());
-                    Program.CreateMainForm().Show();
-                }
-                ((Button)Program.MainForm.Controls.Find(button, true).First()).PerformClick();
+                ((Button)TestHelper.MainWindow().Controls.Find(button, true).First()).PerformClick();
                 return (NetAssessForm)Screen();
             });
         }

@@ -44,6 +44,20 @@ namespace ZenveLin.Tests
             }
         }
 
+        /// <summary>
+        /// The main window, shown once for the run (called on the UI thread); today's update is
+        /// marked done so that its minute loop starts no update.
+        /// </summary>
+        public static zenvelin.MainForm MainWindow()
+        {
+            if (zenvelin.Program.MainForm == null)
+            {
+                ZenveLin.NetDetect.Core.StorageHelper.WriteLine("autoUpdateInfo.txt", false, DateTime.Now.ToString());
+                zenvelin.Program.CreateMainForm().Show();
+            }
+            return zenvelin.Program.MainForm;
+        }
+
         public static T OnUi<T>(Func<T> func)
         {
             return (T)Ui.Invoke(func);

@@ -15,6 +15,7 @@ namespace zenvelin
             AddScreenButton("联网评估", (sender, e) => Program.AddLeftMainControl(new FuncWindow.AssessSummary.NetAssessForm()));
             AddScreenButton("串口线下检测", (sender, e) => Program.AddLeftMainControl(new FuncWindow.AssessSummary.OffLineAssessForm()));
             AddScreenButton("mgmt口线下检测", (sender, e) => Program.AddLeftMainControl(new FuncWindow.AssessSummary.OffLineMgmtForm()));
+            AddScreenButton("运行状态比对", (sender, e) => Program.AddLeftMainControl(new FuncWindow.FileCompare.StateCompareForm()));
             AddScreenButton("上传云端", (sender, e) => Program.OpenDialog(new FuncWindow.FileUpload.FtpUploadLogForm(null)));
         }
 
