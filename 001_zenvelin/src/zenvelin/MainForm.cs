@@ -39,7 +39,7 @@ namespace zenvelin
         /// </summary>
         private void AddScreenButton(string text, EventHandler click)
         {
-            var button = new Button { Text = text, Name = text, Width = flowLayoutPanel1.Width - 10, Height = 36 };
+            var button = new Button { Text = text, Name = text, Width = splitContainer1.Panel2.ClientSize.Width - 10, Height = 36 };
             button.Click += click;
             flowLayoutPanel1.Controls.Add(button);
         }
