@@ -231,6 +231,11 @@ namespace ZenveLin.NetDetect.Core
 
         public void WriteLog(string content)
         {
+            // The monitors write "设备：<ip>" only for a value past its alarm line: that is the alert.
+            if (content.StartsWith("设备："))
+            {
+                MonitorAlert(content);
+            }
             if (this.MonitorWriteLog != null)
             {
                 this.MonitorWriteLog(content);

@@ -10,12 +10,12 @@ namespace ZenveLin.NetDetect.Core
         public static void SaveLog(string cmd, string[] strResult, TimeMonitorDataHelper mdata, BatchdataInfo basedata)
         {
             FileHelper.CreateFolder("实时监控信息");
-            FileHelper.WriteFile("实时监控信息" + "\\" + basedata.m_ipAddress + "-" + mdata.Monitor_Name + ".txt", true, mdata.Monitor_Time + "\r\n");
+            FileHelper.WriteFile(FileHelper.GetPath("实时监控信息" + "\\" + basedata.m_ipAddress + "-" + mdata.Monitor_Name + ".txt"), true, mdata.Monitor_Time + "\r\n");
             foreach (var item in strResult)
             {
-                FileHelper.WriteFile("实时监控信息" + "\\" + basedata.m_ipAddress + "-" + mdata.Monitor_Name + ".txt", true, item + "\r\n");
+                FileHelper.WriteFile(FileHelper.GetPath("实时监控信息" + "\\" + basedata.m_ipAddress + "-" + mdata.Monitor_Name + ".txt"), true, item + "\r\n");
             }
-            FileHelper.WriteFile("实时监控信息" + "\\" + basedata.m_ipAddress + "-" + mdata.Monitor_Name + ".txt", true, "-------------------------------------------------------------\r\n");
+            FileHelper.WriteFile(FileHelper.GetPath("实时监控信息" + "\\" + basedata.m_ipAddress + "-" + mdata.Monitor_Name + ".txt"), true, "-------------------------------------------------------------\r\n");
         }
 
         /// <summary>
@@ -24,12 +24,12 @@ namespace ZenveLin.NetDetect.Core
         public static void SaveLogStr(string[] strResult, TimeMonitorDataHelper mdata, BatchdataInfo basedata)
         {
             FileHelper.CreateFolder("实时监控信息");
-            FileHelper.WriteFile("实时监控信息" + "\\" + basedata.m_ipAddress + "-" + mdata.Monitor_Name + ".txt", true, mdata.Monitor_Time + "\r\n");
+            FileHelper.WriteFile(FileHelper.GetPath("实时监控信息" + "\\" + basedata.m_ipAddress + "-" + mdata.Monitor_Name + ".txt"), true, mdata.Monitor_Time + "\r\n");
             foreach (var item in strResult)
             {
-                FileHelper.WriteFile("实时监控信息" + "\\" + basedata.m_ipAddress + "-" + mdata.Monitor_Name + ".txt", true, item + "\r\n");
+                FileHelper.WriteFile(FileHelper.GetPath("实时监控信息" + "\\" + basedata.m_ipAddress + "-" + mdata.Monitor_Name + ".txt"), true, item + "\r\n");
             }
-            FileHelper.WriteFile("实时监控信息" + "\\" + basedata.m_ipAddress + "-" + mdata.Monitor_Name + ".txt", true, "-------------------------------------------------------------\r\n");
+            FileHelper.WriteFile(FileHelper.GetPath("实时监控信息" + "\\" + basedata.m_ipAddress + "-" + mdata.Monitor_Name + ".txt"), true, "-------------------------------------------------------------\r\n");
         }
     }
 }

@@ -9,7 +9,10 @@ namespace ZenveLin.NetDetect.Core
     {
         public string Monitor_Name;
         public string Monitor_Time;
-        public bool Monitor_Result;
+        /// <summary>
+        /// A monitor only sets it false when a value passes its alarm line.
+        /// </summary>
+        public bool Monitor_Result = true;
         public string Monitor_WarningMessage;
         public string Monitor_SuggestMessage;
         public List<string> Monitor_Position = new List<string>();

@@ -9,7 +9,7 @@ confirmation and ends the session.
 
     device.py --telnet 23 [options]     serves Telnet on 127.0.0.1:23, a session per connection
     device.py --stdio [options]         one session on stdin/stdout (sshd ForceCommand)
-options: --user admin --password admin --enable "" --host Ruijie --outputs <folder>
+options: --user admin --password admin --enable "" --host Core-SW --outputs <folder>
 """
 import argparse
 import os
@@ -139,7 +139,7 @@ def main():
     parser.add_argument("--user", default="admin")
     parser.add_argument("--password", default="admin")
     parser.add_argument("--enable", default="")
-    parser.add_argument("--host", default="Ruijie")
+    parser.add_argument("--host", default="Core-SW")
     parser.add_argument("--outputs", default=os.path.join(HERE, "outputs"))
     args = parser.parse_args()
     if args.stdio:

@@ -33,8 +33,8 @@ namespace ZenveLin.Tests
         public void ChangedCommandIsNamedAndTheOthersAreTheSame()
         {
             string folder = TestHelper.NewFolder(), before = Path.Combine(folder, "before.txt"), after = Path.Combine(folder, "after.txt");
-            File.WriteAllText(before, "R#show version\r\nRGOS 11.0\r\nR#show cpu\r\nCPU 5%\r\nR#show clock\r\n10:00\r\nR#");
-            File.WriteAllText(after, "R#show version\r\nRGOS 11.0\r\nR#show cpu\r\nCPU 7%\r\nR#");
+            File.WriteAllText(before, "R#show version\r\nOS 11.0\r\nR#show cpu\r\nCPU 5%\r\nR#show clock\r\n10:00\r\nR#");
+            File.WriteAllText(after, "R#show version\r\nOS 11.0\r\nR#show cpu\r\nCPU 7%\r\nR#");
 
             Check(OpenCompare(before, after));
 

@@ -36,8 +36,8 @@ namespace ZenveLin.Tests
                 var run = Collect("Telnet(23)", DevType.str_low, enable: "en-pw");
 
                 Assert.Equal(NetAssessState.Success, run.State);
-                Assert.Contains("RGOS 11.0(5)B9", run.Log);
-                Assert.Contains("hostname Ruijie", run.Log);
+                Assert.Contains("11.0(5)B9", run.Log);
+                Assert.Contains("hostname Core-SW", run.Log);
                 Assert.Contains("CPU utilization in five seconds", run.Log);
                 Assert.Equal(new[] { "5/1", "5/2", "5/3", "5/4", "5/5" }, run.Progress);
                 Assert.Contains(run.Live, text => text.StartsWith("127.0.0.1:23:") && text.Contains("Syslog logging"));
@@ -66,7 +66,7 @@ namespace ZenveLin.Tests
             var run = Collect("SSH(22)", DevType.str_router, "device", "device");
 
             Assert.Equal(NetAssessState.Success, run.State);
-            Assert.Contains("hostname Ruijie", run.Log);
+            Assert.Contains("hostname Core-SW", run.Log);
             Assert.Contains("% Unknown command.", run.Log);
             Assert.Equal("4/4", run.Progress.Last());
             Assert.Contains(run.Live, text => text.StartsWith("127.0.0.1:22:"));
@@ -81,7 +81,7 @@ namespace ZenveLin.Tests
                 var run = Collect("Mgmt", DevType.str_NewHigh);
 
                 Assert.Equal(NetAssessState.Success, run.State);
-                Assert.Contains("System description      : RG-S7808E", run.Log);
+                Assert.Contains("System description      : S7808E", run.Log);
                 Assert.Contains("no logging console", run.Log);
                 Assert.Contains("Proceed with reload? [Y/N]:", run.Log);
                 Assert.Equal("8/8", run.Progress.Last());

@@ -16,6 +16,7 @@ namespace zenvelin
             AddScreenButton("串口线下检测", (sender, e) => Program.AddLeftMainControl(new FuncWindow.AssessSummary.OffLineAssessForm()));
             AddScreenButton("mgmt口线下检测", (sender, e) => Program.AddLeftMainControl(new FuncWindow.AssessSummary.OffLineMgmtForm()));
             AddScreenButton("运行状态比对", (sender, e) => Program.AddLeftMainControl(new FuncWindow.FileCompare.StateCompareForm()));
+            AddScreenButton("实时监控", (sender, e) => Program.AddLeftMainControl(new FuncWindow.Monitor.TimeMonitorForm()));
             AddScreenButton("上传云端", (sender, e) => Program.OpenDialog(new FuncWindow.FileUpload.FtpUploadLogForm(null)));
         }
 

@@ -204,7 +204,7 @@ namespace zenvelin.FuncWindow.Monitor
 
         private void btn_config_Click(object sender, EventArgs e)
         {
-            Program.AddLeftMainControl(new TimeMonitorConfigForm());
+            Program.AddLeftMainControl(new TimeMonitorMainForm());
         }
 
         private void btn_pre_Click(object sender, EventArgs e)
