@@ -5,16 +5,19 @@ It asks for a user and password (Telnet only; sshd has done the login for the st
 shows "<host>>", asks for the enable password after "enable" (when one is set) and then shows
 "<host>#". Each command is answered from a file of the outputs folder: "show version" reads
 outputs/show_version.txt; a command with no file gets "% Unknown command.". "reload" asks for
-confirmation and ends the session.
+confirmation and ends the session. "conf" enters "<host>(config)#", where "snmp-server community"
+adds or removes a community of the SNMP agent (stubs/snmp) through --community-file.
 
     device.py --telnet 23 [options]     serves Telnet on 127.0.0.1:23, a session per connection
     device.py --stdio [options]         one session on stdin/stdout (sshd ForceCommand)
 options: --user admin --password admin --enable "" --host Core-SW --outputs <folder>
+         --community-file /var/lib/zenvelin-snmp/community.conf
 """
 import argparse
 import os
 import re
 import socketserver
+import subprocess
 import sys
 
 HERE = os.path.dirname(os.path.abspath(__file__))
@@ -28,6 +31,22 @@ def output_of(outputs, cmd):
     with open(path, encoding="utf-8") as f:
         text = f.read()
     return text.replace("\r\n", "\n").replace("\n", "\r\n")
+
+
+def set_community(args, cmd):
+    """"snmp-server community <name> [ro|rw]" gives the SNMP agent (stubs/snmp) that community,
+    "no snmp-server community <name>" takes it away: the --community-file snmpd reads on SIGHUP."""
+    if not args.community_file:
+        return
+    words = cmd.split()
+    name = words[-1] if words[0] == "no" else words[2]
+    with open(args.community_file, encoding="utf-8") as f:
+        lines = [l for l in f if l.split()[1:2] != [name]]
+    if words[0] != "no":
+        lines.append("%scommunity %s 127.0.0.1\n" % ("rw" if words[-1] == "rw" else "ro", name))
+    with open(args.community_file, "w", encoding="utf-8") as f:
+        f.writelines(lines)
+    subprocess.run(["pkill", "-HUP", "-x", "snmpd"])
 
 
 def session(read_line, write, args, login):
@@ -66,6 +85,15 @@ def session(read_line, write, args, login):
                     continue
                 echo = "\r\n"
             mode = "#"
+            write(echo + "%s%s" % (args.host, mode))
+        elif cmd in ("conf", "configure terminal") and mode == "#":
+            mode = "(config)#"
+            write(echo + "Enter configuration commands, one per line.\r\n%s%s" % (args.host, mode))
+        elif cmd in ("end", "exit") and mode == "(config)#":
+            mode = "#"
+            write(echo + "%s%s" % (args.host, mode))
+        elif re.match(r"(no )?snmp-server community \S+", cmd) and mode == "(config)#":
+            set_community(args, cmd)
             write(echo + "%s%s" % (args.host, mode))
         elif cmd == "reload":
             write(echo + "Proceed with reload? [Y/N]:")
@@ -141,6 +169,7 @@ def main():
     parser.add_argument("--enable", default="")
     parser.add_argument("--host", default="Core-SW")
     parser.add_argument("--outputs", default=os.path.join(HERE, "outputs"))
+    parser.add_argument("--community-file", default="")
     args = parser.parse_args()
     if args.stdio:
         stdio(args)

@@ -113,6 +113,12 @@ namespace zenvelin.FuncWindow.AssessSummary
                 MessageBox.Show(Setting.strBlankNullTips, Setting.strTitleTips);
                 return;
             }
+            // The MIB port reads the wireless controller over SNMP on its own screen.
+            if (data.m_port == "MIB")
+            {
+                Program.AddLeftMainControl(new MIB.MIBForm(data));
+                return;
+            }
             var lstData = new List<BatchdataInfo> { data };
             lstData.AddRange(checkedListBox1.CheckedItems.Cast<DeviceItem>().Select(item => item.Data.Clone()));
             Program.AddLeftMainControl(new Result.CollectProcessForm(lstData, DevType.IsIgnoreReport(data.m_devType)));

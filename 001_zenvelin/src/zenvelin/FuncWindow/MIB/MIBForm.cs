@@ -214,7 +214,7 @@ namespace zenvelin.FuncWindow.MIB
             host.Community = this.Community;
 
             System.Data.DataTable tb1 = new System.Data.DataTable();
-            tb1 = excelIO.ImportExcel(System.IO.Directory.GetCurrentDirectory() + "\\读入MIB.xls");
+            tb1 = excelIO.ImportExcel(System.IO.Directory.GetCurrentDirectory() + "/读入MIB.xls");
 
             for (int i = 0; i < tb1.Rows.Count; i++)
             {
@@ -228,7 +228,7 @@ namespace zenvelin.FuncWindow.MIB
                 SNMPManager.SNMPCommunications snmp = new SNMPManager.SNMPCommunications(host, obj);
                 try
                 {                     
-                    snmp.Sendnext(obj, System.IO.Directory.GetCurrentDirectory() + "\\result/" + "一键搜集结果" + dataInfo.m_ipAddress + ".txt");
+                    snmp.Sendnext(obj, System.IO.Directory.GetCurrentDirectory() + "/result/" + "一键搜集结果" + dataInfo.m_ipAddress + ".txt");
                 }
                 catch (Exception ex)
                 {
@@ -244,7 +244,7 @@ namespace zenvelin.FuncWindow.MIB
             }
 
             // Takes the same base name as the .txt file written above, without the extension.
-            excelIO.ConvertTxtToExel(System.IO.Directory.GetCurrentDirectory() + "\\result/" + "一键搜集结果" + dataInfo.m_ipAddress);
+            excelIO.ConvertTxtToExel(System.IO.Directory.GetCurrentDirectory() + "/result/" + "一键搜集结果" + dataInfo.m_ipAddress);
 
             telnetCmd(del_community);
 
@@ -304,7 +304,7 @@ namespace zenvelin.FuncWindow.MIB
                     // timercount and address joined with no separator. For cycle 2 it is 周期处理结果2
                     // followed by the address and .xls, so timercount must not change between the
                     // two calls.
-                    analyseExel(System.IO.Directory.GetCurrentDirectory() + "\\result/" + "周期处理结果" + this.timercount + this.dataInfo.m_ipAddress + ".xls");//分析
+                    analyseExel(System.IO.Directory.GetCurrentDirectory() + "/result/" + "周期处理结果" + this.timercount + this.dataInfo.m_ipAddress + ".xls");//分析
                     
                     this.timercount++;
                     // This branch only runs when CNUM is above timercount, so CNUM is at least 1
@@ -320,7 +320,7 @@ namespace zenvelin.FuncWindow.MIB
                 else if (this.timercount == this.CNUM)
                 {
 
-                    excelIO.ExportExcel("考核指标", total, System.IO.Directory.GetCurrentDirectory() + "\\result/" + "考核指标" + this.dataInfo.m_ipAddress + ".xls");
+                    excelIO.ExportExcel("考核指标", total, System.IO.Directory.GetCurrentDirectory() + "/result/" + "考核指标" + this.dataInfo.m_ipAddress + ".xls");
                     telnetCmd(del_community);
                     MessageBox.Show("MIB周期收集完成！");
 
@@ -348,7 +348,7 @@ namespace zenvelin.FuncWindow.MIB
 
             System.Data.DataTable tb1 = new System.Data.DataTable();
             // Periodic collection reads its own OID list, laid out like 读入MIB.xls.
-            tb1 = excelIO.ImportExcel(System.IO.Directory.GetCurrentDirectory() + "\\周期读入MIB.xls");
+            tb1 = excelIO.ImportExcel(System.IO.Directory.GetCurrentDirectory() + "/周期读入MIB.xls");
             for (int i = 0; i < tb1.Rows.Count; i++)
             {
                 string a1 = tb1.Rows[i][1].ToString();
@@ -357,7 +357,7 @@ namespace zenvelin.FuncWindow.MIB
                 SNMPManager.SNMPCommunications snmp = new SNMPManager.SNMPCommunications(host, obj);
                 try
                 {
-                   snmp.Sendnext(obj, System.IO.Directory.GetCurrentDirectory() + "\\result/" + "周期处理结果" + this.timercount + this.dataInfo.m_ipAddress + ".txt");
+                   snmp.Sendnext(obj, System.IO.Directory.GetCurrentDirectory() + "/result/" + "周期处理结果" + this.timercount + this.dataInfo.m_ipAddress + ".txt");
                 }
                 catch (Exception ex)
                 {
@@ -367,7 +367,7 @@ namespace zenvelin.FuncWindow.MIB
             }
             
             // Same base name as the .txt written in the loop, including the current timercount.
-            excelIO.ConvertTxtToExel(System.IO.Directory.GetCurrentDirectory() + "\\result/" + "周期处理结果" + this.timercount + this.dataInfo.m_ipAddress);
+            excelIO.ConvertTxtToExel(System.IO.Directory.GetCurrentDirectory() + "/result/" + "周期处理结果" + this.timercount + this.dataInfo.m_ipAddress);
 
         }
         //单个数据分析
