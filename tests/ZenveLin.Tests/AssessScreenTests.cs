@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using TreeViewExtend;
 using Xunit;
+using static ZenveLin.Tests.TestHelper;
 using zenvelin;
 using zenvelin.FuncWindow.AssessSummary;
 using zenvelin.FuncWindow.FileUpload;
@@ -27,10 +28,6 @@ namespace ZenveLin.Tests
             });
         }
 
-        static Form Screen() => Program.MainForm.LeftMainSplitterPanel.Controls.OfType<Form>().Single();
-
-        static T Find<T>(Control parent, string name) where T : Control => (T)parent.Controls.Find(name, true).First();
-
         static void Enter(NetAssessForm form, string port, string devType, string user = "admin", string password = "admin")
         {
             TestHelper.OnUi(() =>
@@ -43,8 +40,6 @@ namespace ZenveLin.Tests
                 return true;
             });
         }
-
-        static void Click(Control form, string name) => TestHelper.Ui.BeginInvoke(new Action(() => Find<Button>(form, name).PerformClick()));
 
         /// <summary>
         /// Waits for the analysis screen and gives the root node texts of its tree once scored.

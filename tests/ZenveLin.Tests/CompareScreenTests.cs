@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
+using static ZenveLin.Tests.TestHelper;
 using zenvelin;
 using zenvelin.FuncWindow.FileCompare;
 using ZenveLin.NetDetect.Core;
@@ -20,14 +21,14 @@ namespace ZenveLin.Tests
             return TestHelper.OnUi(() =>
             {
                 ((Button)TestHelper.MainWindow().Controls.Find("运行状态比对", true).First()).PerformClick();
-                var form = (StateCompareForm)Program.MainForm.LeftMainSplitterPanel.Controls.OfType<Form>().Single();
+                var form = (StateCompareForm)Screen();
                 typeof(StateCompareForm).GetField("m_oldFileNamePath", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, before);
                 typeof(StateCompareForm).GetField("m_newFileNamePath", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, after);
                 return form;
             });
         }
 
-        static void Check(Form form) => TestHelper.Ui.BeginInvoke(new Action(() => ((Button)form.Controls.Find("btn_check", true).First()).PerformClick()));
+        static void Check(Form form) => Click(form, "btn_check");
 
         [Fact]
         public void ChangedCommandIsNamedAndTheOthersAreTheSame()

@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
+using static ZenveLin.Tests.TestHelper;
 using zenvelin;
 using zenvelin.FuncWindow.AssessSummary;
 using zenvelin.FuncWindow.MIB;
@@ -19,8 +20,6 @@ namespace ZenveLin.Tests
         const string CommunityFile = "/var/lib/zenvelin-snmp/community.conf";
 
         static string Result(string name) => Path.Combine(TestHelper.AppPath, "result", name);
-
-        static T Find<T>(Control parent, string name) where T : Control => (T)parent.Controls.Find(name, true).First();
 
         /// <summary>
         /// 联网评估 with port MIB opens the MIB screen; the program runs from its own folder.
@@ -44,8 +43,6 @@ namespace ZenveLin.Tests
                 return form;
             });
         }
-
-        static void Click(Control form, string name) => TestHelper.Ui.BeginInvoke(new Action(() => Find<Button>(form, name).PerformClick()));
 
         /// <summary>
         /// The progress dialog stays open when its bar is not full.

@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
+using static ZenveLin.Tests.TestHelper;
 using zenvelin;
 using zenvelin.FuncWindow.Monitor;
 using ZenveLin.NetDetect.Core;
@@ -11,12 +12,6 @@ namespace ZenveLin.Tests
 {
     public class MonitorScreenTests
     {
-        static Form Screen() => Program.MainForm.LeftMainSplitterPanel.Controls.OfType<Form>().Single();
-
-        static T Find<T>(Control parent, string name) where T : Control => (T)parent.Controls.Find(name, true).First();
-
-        static void Click(Control form, string name) => TestHelper.Ui.BeginInvoke(new Action(() => Find<Button>(form, name).PerformClick()));
-
         static string Records => Path.Combine(TestHelper.AppPath, "实时监控信息");
 
         /// <summary>

@@ -108,10 +108,17 @@ namespace ZenveLin.Tests
             return text;
         }
 
-        public static string ControlText(Control parent, string name)
-        {
-            return parent.Controls.Find(name, true).First().Text;
-        }
+        public static T Find<T>(Control parent, string name) where T : Control => (T)parent.Controls.Find(name, true).First();
+
+        /// <summary>
+        /// Clicks without waiting, since the click may open a message box.
+        /// </summary>
+        public static void Click(Control form, string name) => Ui.BeginInvoke(new Action(() => Find<Button>(form, name).PerformClick()));
+
+        /// <summary>
+        /// The screen in the main window's left panel.
+        /// </summary>
+        public static Form Screen() => zenvelin.Program.MainForm.LeftMainSplitterPanel.Controls.OfType<Form>().Single();
 
         /// <summary>
         /// python3 -m http.server on 127.0.0.1:8080, serving folder. The update checks leave

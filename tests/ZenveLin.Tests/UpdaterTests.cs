@@ -20,7 +20,7 @@ namespace ZenveLin.Tests
             {
                 string report = "";
                 TestHelper.RunForm(() => new UpdateApplication(false, true) { m_mainProgramName = "absent-main.exe" },
-                    f => (report = TestHelper.ControlText(f, "lblMsg")).Split('\n').Length > files.Length + 1);
+                    f => (report = TestHelper.Find<System.Windows.Forms.Control>(f, "lblMsg").Text).Split('\n').Length > files.Length + 1);
                 return report;
             }
             finally

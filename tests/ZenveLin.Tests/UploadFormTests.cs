@@ -5,6 +5,7 @@ using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
+using static ZenveLin.Tests.TestHelper;
 using zenvelin.FuncWindow.FileUpload;
 using ZenveLin.NetDetect.Core;
 
@@ -17,9 +18,7 @@ namespace ZenveLin.Tests
             return TestHelper.OnUi(() => { var f = new FtpUploadLogForm(files); f.Show(); return f; });
         }
 
-        static Control Find(Form form, string name) => form.Controls.Find(name, true).First();
-
-        static void Set(Form form, string name, string text) => TestHelper.OnUi(() => Find(form, name).Text = text);
+        static void Set(Form form, string name, string text) => TestHelper.OnUi(() => Find<Control>(form, name).Text = text);
 
         static void FillUser(Form form)
         {
@@ -28,11 +27,6 @@ namespace ZenveLin.Tests
             Set(form, "m_finnalname", "end-user");
             Set(form, "cb_uploaderType", "直接用户");
         }
-
-        /// <summary>
-        /// Clicks without waiting, since the click may open a message box.
-        /// </summary>
-        static void Click(Form form, string name) => TestHelper.Ui.BeginInvoke(new Action(() => ((Button)Find(form, name)).PerformClick()));
 
         static string Host() => "Up" + DateTime.Now.Ticks;
 
@@ -70,7 +64,7 @@ namespace ZenveLin.Tests
             MainProgramTests.WriteLog("one-click_0.txt", "hostname " + host + "\r\n");
             var form = Open();
             FillUser(form);
-            TestHelper.OnUi(() => ((CheckBox)Find(form, "cb_all_upload")).Checked = true);
+            TestHelper.OnUi(() => Find<CheckBox>(form, "cb_all_upload").Checked = true);
 
             Click(form, "确定");
             TestHelper.AnswerMessageBox("提示", DialogResult.OK);
@@ -78,7 +72,7 @@ namespace ZenveLin.Tests
             Assert.True(MainProgramTests.FtpHas("hostname " + host));
 
             form = Open();
-            TestHelper.OnUi(() => ((CheckBox)Find(form, "cb_all_upload")).Checked = true);
+            TestHelper.OnUi(() => Find<CheckBox>(form, "cb_all_upload").Checked = true);
             Click(form, "确定");
             Assert.Equal("工作目录没有未上传的LOG", TestHelper.AnswerMessageBox("提示", DialogResult.OK));
         }
@@ -127,12 +121,12 @@ namespace ZenveLin.Tests
             TestHelper.AnswerMessageBox("提示", DialogResult.No);
 
             form = Open();
-            Assert.Equal("tester", TestHelper.OnUi(() => Find(form, "m_userName").Text));
-            Assert.Equal("13800000000", TestHelper.OnUi(() => Find(form, "m_phone").Text));
+            Assert.Equal("tester", TestHelper.OnUi(() => Find<Control>(form, "m_userName").Text));
+            Assert.Equal("13800000000", TestHelper.OnUi(() => Find<Control>(form, "m_phone").Text));
             Assert.Equal("tester", StorageHelper.ReadLastLine(Setting.m_user_ini));
 
             Click(form, "重填");
-            Assert.True(TestHelper.WaitUntil(() => TestHelper.OnUi(() => Find(form, "m_userName").Text) == ""));
+            Assert.True(TestHelper.WaitUntil(() => TestHelper.OnUi(() => Find<Control>(form, "m_userName").Text) == ""));
             Assert.Equal("", StorageHelper.ReadLastLine(Setting.m_user_ini));
         }
     }
