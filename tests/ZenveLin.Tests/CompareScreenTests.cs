@@ -11,6 +11,7 @@ using ZenveLin.NetDetect.Core;
 
 namespace ZenveLin.Tests
 {
+    [Collection(ProgramRun.Name)]
     public class CompareScreenTests
     {
         /// <summary>

@@ -7,6 +7,7 @@ using ZenveLin.NetDetect.Core;
 
 namespace ZenveLin.Tests
 {
+    [Collection(ProgramRun.Name)]
     public class DeviceSessionTests
     {
         class Run

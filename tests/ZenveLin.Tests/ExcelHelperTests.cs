@@ -5,6 +5,7 @@ using ZenveLin.NetDetect.Core;
 
 namespace ZenveLin.Tests
 {
+    [Collection(ProgramRun.Name)]
     public class ExcelHelperTests
     {
         [Fact]

@@ -13,6 +13,7 @@ using ZenveLin.NetDetect.Core;
 
 namespace ZenveLin.Tests
 {
+    [Collection(ProgramRun.Name)]
     public class MainProgramTests
     {
         const string FtpRoot = "/srv/zenvelin-ftp";
@@ -37,10 +38,9 @@ namespace ZenveLin.Tests
         [Fact]
         public void MainWindowShowsAtFullSizeHidesToTheTrayAndComesBack()
         {
-            StorageHelper.WriteLine("autoUpdateInfo.txt", false, DateTime.Now.ToString());
-            var form = TestHelper.OnUi(() => { var f = Program.CreateMainForm(); f.Show(); return f; });
             TestHelper.OnUi(() =>
             {
+                var form = TestHelper.MainWindow();
                 var tray = (NotifyIcon)typeof(MainFormBase).GetField("notifyIcon1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
                 Assert.Equal(new Size(800, 470), form.ClientSize);
                 Assert.InRange(form.Controls["PictureBox1"].Right, form.Width - 8, form.Width);

@@ -15,6 +15,7 @@ namespace ZenveLin.Tests
     /// The MIB screen against the device stand-in (Telnet) and snmpd (stubs/snmp/snmpd.sh), whose
     /// community the device's "snmp-server community" writes.
     /// </summary>
+    [Collection(ProgramRun.Name)]
     public class MibScreenTests
     {
         const string CommunityFile = "/var/lib/zenvelin-snmp/community.conf";

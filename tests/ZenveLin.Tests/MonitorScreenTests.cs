@@ -10,6 +10,7 @@ using ZenveLin.NetDetect.Core;
 
 namespace ZenveLin.Tests
 {
+    [Collection(ProgramRun.Name)]
     public class MonitorScreenTests
     {
         static string Records => Path.Combine(TestHelper.AppPath, "实时监控信息");

@@ -11,6 +11,23 @@ using Xunit;
 namespace ZenveLin.Tests
 {
     /// <summary>
+    /// Every test class runs in this one collection, whose end disposes the main window of the
+    /// run. Disposing it takes it off the forms it owns (dialogs and message boxes shown over
+    /// it): a form finalized while it still has an owner makes Mono lay out that owner after its
+    /// images were finalized, and the run ends in a crash.
+    /// </summary>
+    [CollectionDefinition(Name)]
+    public class ProgramRun : ICollectionFixture<ProgramRun>, IDisposable
+    {
+        public const string Name = "Program";
+
+        public void Dispose()
+        {
+            if (zenvelin.Program.MainForm != null) TestHelper.OnUi(() => { zenvelin.Program.MainForm.Dispose(); return true; });
+        }
+    }
+
+    /// <summary>
     /// Runs forms on a UI thread of their own, and the local servers the tests talk to.
     /// </summary>
     static class TestHelper

@@ -4,6 +4,7 @@ using Xunit;
 
 namespace ZenveLin.Tests
 {
+    [Collection(ProgramRun.Name)]
     public class UpdaterTests
     {
         /// <summary>

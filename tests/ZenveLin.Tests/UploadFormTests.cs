@@ -11,11 +11,24 @@ using ZenveLin.NetDetect.Core;
 
 namespace ZenveLin.Tests
 {
-    public class UploadFormTests
+    [Collection(ProgramRun.Name)]
+    public class UploadFormTests : IDisposable
     {
-        static FtpUploadLogForm Open(List<string> files = null)
+        readonly List<Form> m_opened = new List<Form>();
+
+        FtpUploadLogForm Open(List<string> files = null)
         {
-            return TestHelper.OnUi(() => { var f = new FtpUploadLogForm(files); f.Show(); return f; });
+            var form = TestHelper.OnUi(() => { var f = new FtpUploadLogForm(files); f.Show(); return f; });
+            m_opened.Add(form);
+            return form;
+        }
+
+        /// <summary>
+        /// Disposes the upload screens the test opened, and with them the message boxes they own.
+        /// </summary>
+        public void Dispose()
+        {
+            TestHelper.OnUi(() => { m_opened.ForEach(f => f.Dispose()); return true; });
         }
 
         static void Set(Form form, string name, string text) => TestHelper.OnUi(() => Find<Control>(form, name).Text = text);
