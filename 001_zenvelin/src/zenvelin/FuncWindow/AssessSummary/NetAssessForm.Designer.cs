@@ -154,7 +154,7 @@ namespace zenvelin.FuncWindow.AssessSummary
             // 
             // label9
             // 
-            this.label9.Location = new System.Drawing.Point(20, 200);
+            this.label9.Location = new System.Drawing.Point(20, 240);
             this.label9.Name = "label9";
             this.label9.Size = new System.Drawing.Size(300, 20);
             this.label9.Text = "设备表格中的设备（勾选的与上面的设备一起评估）：";
@@ -162,14 +162,14 @@ namespace zenvelin.FuncWindow.AssessSummary
             // 
             // checkedListBox1
             // 
-            this.checkedListBox1.Location = new System.Drawing.Point(20, 222);
+            this.checkedListBox1.Location = new System.Drawing.Point(20, 262);
             this.checkedListBox1.Name = "checkedListBox1";
-            this.checkedListBox1.Size = new System.Drawing.Size(590, 140);
+            this.checkedListBox1.Size = new System.Drawing.Size(490, 64);
             this.tabPage1.Controls.Add(this.checkedListBox1);
             // 
             // label12
             // 
-            this.label12.Location = new System.Drawing.Point(20, 370);
+            this.label12.Location = new System.Drawing.Point(20, 332);
             this.label12.Name = "label12";
             this.label12.Size = new System.Drawing.Size(400, 20);
             this.label12.Text = "提示：带*项为必填";
@@ -177,7 +177,7 @@ namespace zenvelin.FuncWindow.AssessSummary
             // 
             // btn_start
             // 
-            this.btn_start.Location = new System.Drawing.Point(510, 365);
+            this.btn_start.Location = new System.Drawing.Point(110, 198);
             this.btn_start.Name = "btn_start";
             this.btn_start.Size = new System.Drawing.Size(100, 30);
             this.btn_start.Text = "开始评估";
@@ -222,6 +222,8 @@ namespace zenvelin.FuncWindow.AssessSummary
             // 
             // NetAssessForm
             // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(644, 442);
             this.Controls.Add(this.单台设备评估);
             this.Name = "NetAssessForm";
