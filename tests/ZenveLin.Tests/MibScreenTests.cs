@@ -35,8 +35,12 @@ namespace ZenveLin.Tests
                 Find<TextBox>(assess, "ip").Text = "127.0.0.1";
                 Find<ComboBox>(assess, "port").Text = "MIB";
                 Find<ComboBox>(assess, "dev_type").Text = DevType.str_wlan;
-                Find<TextBox>(assess, "userName").Text = "admin";
-                Find<TextBox>(assess, "password").Text = "admin";
+                // Typed as a user can: into enabled fields only, after the port is chosen.
+                foreach (var field in new[] { "userName", "password" })
+                {
+                    Assert.True(Find<TextBox>(assess, field).Enabled, field + " is disabled on port MIB");
+                    Find<TextBox>(assess, field).Text = "admin";
+                }
                 Find<Button>(assess, "btn_start").PerformClick();
                 var form = Program.MainForm.LeftMainSplitterPanel.Controls.OfType<MIBForm>().Single();
                 Find<TextBox>(form, "collectNumber").Text = cycles;

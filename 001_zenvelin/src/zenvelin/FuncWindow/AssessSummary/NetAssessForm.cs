@@ -53,13 +53,10 @@ namespace zenvelin.FuncWindow.AssessSummary
         }
 
         /// <summary>
-        /// The user and passwords are not asked on the MIB port.
+        /// Every port keeps the login fields: the MIB port's Telnet session logs in with them too.
         /// </summary>
         protected virtual void port_SelectedIndexChanged(object sender, EventArgs e)
         {
-            bool isMib = port.Text == "MIB";
-            userName.Enabled = !isMib;
-            enablePwd.Enabled = !isMib;
         }
 
         private BatchdataInfo GetEnteredDevice()
