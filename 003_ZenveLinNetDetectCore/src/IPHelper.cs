@@ -8,7 +8,7 @@ namespace ZenveLin.NetDetect.Core
         /// </summary>
         public static string ClientProvince
         {
-            get { return StorageHelper.ReadFirstLine(Setting.m_uploaderProvince_ini); }
+            get { return StorageHelper.ReadLastLine(Setting.m_uploaderProvince_ini); }
         }
     }
 }

@@ -94,9 +94,13 @@ namespace ZenveLin.Tests
                 Click(form, "btn_start");
                 Assert.Equal(Setting.strBlankNullTips, TestHelper.AnswerMessageBox(Setting.strTitleTips, DialogResult.OK));
 
+                // Added again with another type, the device replaces its entry, as in the workbook.
+                Enter(form, "Telnet(23)", DevType.str_wlan);
+                Click(form, "单台设备评估_添加设备");
                 Enter(form, "Telnet(23)", DevType.str_router);
                 Click(form, "单台设备评估_添加设备");
-                Assert.True(TestHelper.WaitUntil(() => TestHelper.OnUi(() => Find<CheckedListBox>(form, "checkedListBox1").Items.Cast<object>().Any(i => i.ToString() == "127.0.0.1:Telnet(23) " + DevType.str_router))));
+                Assert.True(TestHelper.WaitUntil(() => TestHelper.OnUi(() => Find<CheckedListBox>(form, "checkedListBox1").Items.Cast<object>().Select(i => i.ToString())
+                    .Where(i => i.StartsWith("127.0.0.1:Telnet(23) ")).SequenceEqual(new[] { "127.0.0.1:Telnet(23) " + DevType.str_router }))));
                 string copy = Path.Combine(TestHelper.NewFolder(), "batchConfig.xlsx");
                 File.Copy(workbook, copy);
                 Assert.Contains(ExcelHelper.Read(copy), d => d.m_ipAddress == "127.0.0.1" && d.m_devType == DevType.str_router);

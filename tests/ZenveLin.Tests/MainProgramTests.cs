@@ -104,9 +104,12 @@ namespace ZenveLin.Tests
             Assert.True(File.Exists(log));
             Assert.False(FtpHas("hostname " + host));
 
+            // The upload name takes the province saved last.
+            StorageHelper.WriteLine(Setting.m_uploaderProvince_ini, false, "旧省区");
+            StorageHelper.WriteLine(Setting.m_uploaderProvince_ini, true, "新省区");
             TimeUploadLog.Instance().UploadWorkSpaceAllFile(new List<string>(), "tester", "13800000000", "end-user", "非H", "", false, false, true);
             Assert.True(WaitUntil(() => FtpHas("hostname " + host)));
-            Assert.True(WaitUntil(() => Directory.GetFiles(Workspace, "*设备名(" + host + ")*_1.txt").Length == 1));
+            Assert.True(WaitUntil(() => Directory.GetFiles(Workspace, "*设备名(" + host + ")*省区(新省区)*_1.txt").Length == 1));
             Assert.False(File.Exists(log));
         }
 

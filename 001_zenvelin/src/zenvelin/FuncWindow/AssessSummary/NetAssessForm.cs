@@ -77,11 +77,19 @@ namespace zenvelin.FuncWindow.AssessSummary
             return string.Format("{0}:{1} {2}", data.m_ipAddress, data.m_port, data.m_devType);
         }
 
+        /// <summary>
+        /// As in the workbook, an entry of the same IP and port is replaced.
+        /// </summary>
         private void AddDevice(BatchdataInfo data)
         {
-            if (!checkedListBox1.Items.Cast<DeviceItem>().Any(item => GetDeviceText(item.Data) == GetDeviceText(data)))
+            int index = checkedListBox1.Items.Cast<DeviceItem>().ToList().FindIndex(item => item.Data.m_ipAddress == data.m_ipAddress && item.Data.m_port == data.m_port);
+            if (index < 0)
             {
                 checkedListBox1.Items.Add(new DeviceItem { Data = data });
+            }
+            else
+            {
+                checkedListBox1.Items[index] = new DeviceItem { Data = data };
             }
         }
 
