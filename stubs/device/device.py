@@ -6,7 +6,8 @@ shows "<host>>", asks for the enable password after "enable" (when one is set) a
 "<host>#". Each command is answered from a file of the outputs folder: "show version" reads
 outputs/show_version.txt; a command with no file gets "% Unknown command.". "reload" asks for
 confirmation and ends the session. "conf" enters "<host>(config)#", where "snmp-server community"
-adds or removes a community of the SNMP agent (stubs/snmp) through --community-file.
+adds or removes a community of the SNMP agent (stubs/snmp) through --community-file; the agent's
+id is in snmpd.pid beside that file.
 
     device.py --telnet 23 [options]     serves Telnet on 127.0.0.1:23, a session per connection
     device.py --stdio [options]         one session on stdin/stdout (sshd ForceCommand)
@@ -16,8 +17,8 @@ options: --user admin --password admin --enable "" --host Core-SW --outputs <fol
 import argparse
 import os
 import re
+import signal
 import socketserver
-import subprocess
 import sys
 
 HERE = os.path.dirname(os.path.abspath(__file__))
@@ -35,7 +36,8 @@ def output_of(outputs, cmd):
 
 def set_community(args, cmd):
     """"snmp-server community <name> [ro|rw]" gives the SNMP agent (stubs/snmp) that community,
-    "no snmp-server community <name>" takes it away: the --community-file snmpd reads on SIGHUP."""
+    "no snmp-server community <name>" takes it away: the --community-file snmpd reads on SIGHUP,
+    sent to the id snmpd.sh keeps in snmpd.pid beside it."""
     if not args.community_file:
         return
     words = cmd.split()
@@ -46,7 +48,8 @@ def set_community(args, cmd):
         lines.append("%scommunity %s 127.0.0.1\n" % ("rw" if words[-1] == "rw" else "ro", name))
     with open(args.community_file, "w", encoding="utf-8") as f:
         f.writelines(lines)
-    subprocess.run(["pkill", "-HUP", "-x", "snmpd"])
+    with open(os.path.join(os.path.dirname(args.community_file), "snmpd.pid")) as f:
+        os.kill(int(f.read()), signal.SIGHUP)
 
 
 def session(read_line, write, args, login):

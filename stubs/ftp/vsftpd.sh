@@ -7,7 +7,10 @@ dpkg -s vsftpd >/dev/null 2>&1 || { apt-get update -q; DEBIAN_FRONTEND=nonintera
 id zenvelin >/dev/null 2>&1 || useradd -d /srv/zenvelin-ftp -m -s /bin/sh zenvelin
 echo 'zenvelin:zenvelin' | chpasswd
 mkdir -p /var/run/vsftpd/empty
-pkill -x vsftpd 2>/dev/null || true
-sleep 1
+pid=/run/zenvelin-vsftpd.pid
+if [ -f "$pid" ] && kill -0 "$(cat "$pid")" 2>/dev/null; then
+  kill "$(cat "$pid")"; sleep 1
+fi
 vsftpd "$here/vsftpd.conf" &
+echo $! > "$pid"
 sleep 1

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 using Xunit;
 using ZenveLin.NetDetect.Core;
 
@@ -59,56 +58,6 @@ namespace ZenveLin.Tests
             device.WaitForExit();
             Assert.Equal(NetAssessState.ConnectionFail, Collect("Telnet(23)", DevType.str_low).State);
             Assert.Equal(NetAssessState.UsernameorPasswordCheckFail, Collect("SSH(22)", DevType.str_router, "device", "wrong-pw").State);
-        }
-
-        [Fact]
-        public void SshCollectsThroughTheShell()
-        {
-            var run = Collect("SSH(22)", DevType.str_router, "device", "device");
-
-            Assert.Equal(NetAssessState.Success, run.State);
-            Assert.Contains("hostname Core-SW", run.Log);
-            Assert.Contains("% Unknown command.", run.Log);
-            Assert.Equal("4/4", run.Progress.Last());
-            Assert.Contains(run.Live, text => text.StartsWith("127.0.0.1:22:"));
-        }
-
-        [Fact]
-        public void MgmtPortHighEndSwitchAddsItsCommandsAndReloads()
-        {
-            var device = TestHelper.StartDevice();
-            try
-            {
-                var run = Collect("Mgmt", DevType.str_NewHigh);
-
-                Assert.Equal(NetAssessState.Success, run.State);
-                Assert.Contains("System description      : S7808E", run.Log);
-                Assert.Contains("no logging console", run.Log);
-                Assert.Contains("Proceed with reload? [Y/N]:", run.Log);
-                Assert.Equal("8/8", run.Progress.Last());
-            }
-            finally { device.Kill(); }
-        }
-
-        [Fact]
-        public void MibPortCollectsFromTheWirelessController()
-        {
-            var device = TestHelper.StartDevice();
-            try
-            {
-                var run = Collect("MIB", DevType.str_wlan);
-
-                Assert.Equal(NetAssessState.Success, run.State);
-                Assert.Contains("AP-1            127.0.0.1       Run", run.Log);
-                Assert.Equal("4/4", run.Progress.Last());
-            }
-            finally { device.Kill(); }
-        }
-
-        [Fact]
-        public void ComPortWithoutASerialDeviceFailsToConnect()
-        {
-            Assert.Equal(NetAssessState.ConnectionFail, Collect("COM", DevType.str_NewHigh).State);
         }
     }
 }

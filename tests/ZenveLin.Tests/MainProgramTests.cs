@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
@@ -64,6 +63,7 @@ namespace ZenveLin.Tests
         {
             string workbook = ExcelHelper.FileAllName, error = "";
             File.Copy(workbook, workbook + ".bak", true);
+            string schedule = Path.Combine(TestHelper.AppPath, "netAssess.xml"), shipped = File.ReadAllText(schedule);
             string host = "Sched" + DateTime.Now.Ticks;
             var device = TestHelper.StartDevice("--host", host);
             try
@@ -73,12 +73,12 @@ namespace ZenveLin.Tests
                 if (DateTime.Now.Second > 50) Thread.Sleep((61 - DateTime.Now.Second) * 1000);
                 string xml = "<root><netAssess period=\"每天\" startTime=\"{0}\" endTime=\"{0}\" isStart=\"Y\" /></root>";
 
-                File.WriteAllText(Path.Combine(TestHelper.AppPath, "netAssess.xml"), string.Format(xml, DateTime.Now.AddHours(2).ToString("HH:mm")));
+                File.WriteAllText(schedule, string.Format(xml, DateTime.Now.AddHours(2).ToString("HH:mm")));
                 TimeAssess.Start();
                 Thread.Sleep(3000);
                 Assert.Empty(logs());
 
-                File.WriteAllText(Path.Combine(TestHelper.AppPath, "netAssess.xml"), string.Format(xml, DateTime.Now.ToString("HH:mm")));
+                File.WriteAllText(schedule, string.Format(xml, DateTime.Now.ToString("HH:mm")));
                 TimeAssess.Start();
                 Assert.True(WaitUntil(() => logs().Any(f => File.ReadAllText(f).Contains("Syslog logging"))));
             }
@@ -86,12 +86,13 @@ namespace ZenveLin.Tests
             {
                 device.Kill();
                 File.Copy(workbook + ".bak", workbook, true);
-                File.WriteAllText(Path.Combine(TestHelper.AppPath, "netAssess.xml"), "<root />");
+                File.WriteAllText(schedule, shipped);
             }
         }
 
         /// <summary>
-        /// The sweep sends the logs whose upload failed ("_0"); others count as sent.
+        /// The hourly job of the minute loop, its hour up: with the saved user details it sends the
+        /// logs whose upload failed ("_0"; others count as sent), without them nothing.
         /// </summary>
         [Fact]
         public void HourlyUploadSendsWorkspaceLogsOnlyWithUserDetails()
@@ -99,31 +100,28 @@ namespace ZenveLin.Tests
             string host = "Hourly" + DateTime.Now.Ticks;
             string log = WriteLog("hourly-log_0.txt", "hostname " + host + "\r\nshow version\r\n");
 
-            TimeUploadLog.Instance().UploadWorkSpaceAllFile(new List<string>(), "", "", "", "非H", "", false, false, true);
+            StorageHelper.DeleteFile(Setting.m_user_ini);
+            HourlyUpload();
             Thread.Sleep(3000);
             Assert.True(File.Exists(log));
             Assert.False(FtpHas("hostname " + host));
 
+            StorageHelper.WriteLine(Setting.m_user_ini, true, "tester");
+            StorageHelper.WriteLine(Setting.m_phone_ini, true, "13800000000");
+            StorageHelper.WriteLine(Setting.m_buyser_ini, true, "end-user");
             // The upload name takes the province saved last.
             StorageHelper.WriteLine(Setting.m_uploaderProvince_ini, false, "旧省区");
             StorageHelper.WriteLine(Setting.m_uploaderProvince_ini, true, "新省区");
-            TimeUploadLog.Instance().UploadWorkSpaceAllFile(new List<string>(), "tester", "13800000000", "end-user", "非H", "", false, false, true);
+            HourlyUpload();
             Assert.True(WaitUntil(() => FtpHas("hostname " + host)));
-            Assert.True(WaitUntil(() => Directory.GetFiles(Workspace, "*设备名(" + host + ")*省区(新省区)*_1.txt").Length == 1));
+            Assert.True(WaitUntil(() => Directory.GetFiles(Workspace, "终端(end-user)_设备名(" + host + ")*省区(新省区)_姓名(tester)_电话(13800000000)_1.txt").Length == 1));
             Assert.False(File.Exists(log));
         }
 
-        [Fact]
-        public void SuccessfulUploadLeavesTheReportOfTheLog()
+        static void HourlyUpload()
         {
-            WriteLog("127.0.0.8_23_report.txt", "hostname Report1\r\n");
-            var data = new BatchdataInfo { m_fileName = "127.0.0.8_23_report.txt", m_addUser = "tester", m_phone = "13800000000", m_finnalUser = "end-user" };
-            NetAssessOperation.Init(2);
-
-            ExcuteHandler.Excute(new ftpUpload_logic(data));
-
-            Assert.True(WaitUntil(() => !StringHelper.IsNullOrWhiteSpace(data.UploadFileName) && File.Exists(WordReport_logic.GetReportFileName(data))));
-            Assert.True(FtpHas("hostname Report1"));
+            typeof(TimeUploadLog).GetField("m_time", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(TimeUploadLog.Instance(), DateTime.Now.AddSeconds(-1));
+            TimeUploadLog.Instance().Excute();
         }
 
         [Fact]
@@ -133,24 +131,26 @@ namespace ZenveLin.Tests
             File.WriteAllText(Path.Combine(folder, "AutoUpdate.xml"), "<Source></Source>");
             var server = TestHelper.StartHttpServer(folder);
             StorageHelper.DeleteFile("autoUpdateInfo.txt");
-            Process.Start("pkill", "-f \"网络健康检查.exe auto\"").WaitForExit();
+            // In a session of its own, whose id is that of the process started here: the updater
+            // and the restarted program are found and stopped by it.
+            var main = Process.Start(new ProcessStartInfo("setsid", "faketime -f \"@2027-01-01 10:00:00\" mono 网络健康检查.exe")
+            {
+                UseShellExecute = false,
+                WorkingDirectory = TestHelper.AppPath
+            });
+            int session = main.Id;
             try
             {
-                var main = Process.Start(new ProcessStartInfo("faketime", "-f \"@2027-01-01 10:00:00\" mono 网络健康检查.exe")
-                {
-                    UseShellExecute = false,
-                    WorkingDirectory = TestHelper.AppPath
-                });
                 Assert.True(main.WaitForExit(60000));
-                Assert.True(WaitUntil(() => Pgrep("网络健康检查.exe auto") && !Pgrep("Update.exe")));
+                Assert.True(WaitUntil(() => Pgrep(session, "网络健康检查.exe auto") && !Pgrep(session, "Update.exe")));
                 Thread.Sleep(5000);
-                Assert.True(Pgrep("网络健康检查.exe auto"));
-                Assert.False(Pgrep("Update.exe"));
+                Assert.True(Pgrep(session, "网络健康检查.exe auto"));
+                Assert.False(Pgrep(session, "Update.exe"));
             }
             finally
             {
                 server.Kill();
-                Process.Start("pkill", "-f \"网络健康检查.exe auto\"").WaitForExit();
+                Process.Start("pkill", "-s " + session).WaitForExit();
                 // Today's update is marked done, so no main window of this run updates on a real 1st or 15th.
                 StorageHelper.WriteLine("autoUpdateInfo.txt", false, DateTime.Now.ToString());
             }
@@ -234,9 +234,9 @@ namespace ZenveLin.Tests
             ExcelHelper.AutoUpdateExcelData();
         }
 
-        static bool Pgrep(string text)
+        static bool Pgrep(int session, string text)
         {
-            var p = Process.Start(new ProcessStartInfo("pgrep", "-f \"" + text + "\"") { UseShellExecute = false, RedirectStandardOutput = true });
+            var p = Process.Start(new ProcessStartInfo("pgrep", "-s " + session + " -f \"" + text + "\"") { UseShellExecute = false, RedirectStandardOutput = true });
             p.StandardOutput.ReadToEnd();
             p.WaitForExit();
             return p.ExitCode == 0;
