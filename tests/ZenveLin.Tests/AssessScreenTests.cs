@@ -154,9 +154,8 @@ namespace ZenveLin.Tests
                 string files = "";
                 Assert.True(TestHelper.WaitUntil(() => (files = TestHelper.OnUi(() => (upload = Application.OpenForms.OfType<FtpUploadLogForm>().FirstOrDefault(f => f.Modal)) == null ? "" : Find<TextBox>(upload, "tb_uploadFileName").Text)) != "", 120));
                 TestHelper.OnUi(() => { upload.Close(); return true; });
-                // The dialog is disposed once its modal loop has ended.
-                Assert.True(TestHelper.WaitUntil(() => TestHelper.OnUi(() => !upload.Modal), 10));
-                TestHelper.OnUi(() => { upload.Dispose(); return true; });
+                // A closed dialog is only hidden: the program disposes it.
+                Assert.True(TestHelper.WaitUntil(() => TestHelper.OnUi(() => upload.IsDisposed), 10));
                 Assert.Matches(@"^127\.0\.0\.1_23_[0-9-]+\.txt;$", files);
             }
             finally

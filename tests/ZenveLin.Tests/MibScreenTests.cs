@@ -94,6 +94,8 @@ namespace ZenveLin.Tests
             try
             {
                 Click(OpenMib("2", "0"), "collectTimer");
+                MIBProgress progress = null;
+                Assert.True(TestHelper.WaitUntil(() => (progress = TestHelper.OnUi(() => Application.OpenForms.OfType<MIBProgress>().FirstOrDefault())) != null, 10));
 
                 Assert.Equal("MIB周期收集完成！", TestHelper.AnswerMessageBox("", DialogResult.OK, 120));
                 Assert.True(File.Exists(Result("周期处理结果0127.0.0.1.xls")));
@@ -105,7 +107,8 @@ namespace ZenveLin.Tests
                 Assert.Equal(interfaces, rates.Count(r => r.Split('|')[2] == ""));
                 Assert.All(rates, r => Assert.InRange(double.Parse(r.Split('|').Where(v => v != "").Last()), 0, 1));
                 Assert.DoesNotContain("zenvelinWlanMibTest111", File.ReadAllText(CommunityFile));
-                Assert.True(TestHelper.WaitUntil(() => TestHelper.OnUi(() => !Application.OpenForms.OfType<MIBProgress>().Any()), 5));
+                // The full bar closes the dialog, which is then disposed.
+                Assert.True(TestHelper.WaitUntil(() => TestHelper.OnUi(() => progress.IsDisposed), 5));
             }
             finally
             {

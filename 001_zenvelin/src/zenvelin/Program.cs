@@ -54,7 +54,8 @@ namespace zenvelin
         }
 
         /// <summary>
-        /// Shows form modally over the main window.
+        /// Shows form modally over the main window, and disposes it once it is closed: a closed
+        /// dialog is only hidden.
         /// </summary>
         public static void OpenDialog(Form form)
         {
@@ -65,6 +66,7 @@ namespace zenvelin
             }
             form.StartPosition = FormStartPosition.CenterParent;
             form.ShowDialog(MainForm);
+            form.Dispose();
         }
     }
 }

@@ -169,9 +169,10 @@ namespace zenvelin.FuncWindow.MIB
 
             // Modal, so this call blocks, while the Invoke calls from the worker are still handled
             // by the dialog's message loop. myIncrease keeps pointing at the dialog's Increase
-            // after myProcessBar is cleared.
+            // after the closed dialog is disposed and myProcessBar is cleared.
             myProcessBar.ShowDialog();
 
+            myProcessBar.Dispose();
             myProcessBar = null;
         }
 
