@@ -395,7 +395,12 @@ namespace ZenveLin.NetDetect.Core
                 return "";
             }
             //保证写的文件格式统一和读取格式统一
-            return File.ReadAllText(GetPath(fileName,isFullPath), EncodingHelper.GetEncoding());
+            // Reading shares writing: a session appends its chunks (WriteFile) to the log that is
+            // read here, and a write that meets a reader not sharing it fails and is dropped.
+            using (StreamReader reader = new StreamReader(new FileStream(GetPath(fileName, isFullPath), FileMode.Open, FileAccess.Read, FileShare.ReadWrite), EncodingHelper.GetEncoding()))
+            {
+                return reader.ReadToEnd();
+            }
         }
         #endregion
 
@@ -970,8 +975,10 @@ namespace ZenveLin.NetDetect.Core
         {
             try
             {
-                // Write errors are swallowed; callers get no sign that nothing was written.
-                using (StreamWriter writer = new StreamWriter(filename, isAppend, EncodingHelper.GetEncoding()))
+                // Write errors are swallowed; callers get no sign that nothing was written. Writing
+                // shares reading and writing, as ReadFileString does, so that a session's log takes
+                // its chunks while it is read.
+                using (StreamWriter writer = new StreamWriter(new FileStream(filename, isAppend ? FileMode.Append : FileMode.Create, FileAccess.Write, FileShare.ReadWrite), EncodingHelper.GetEncoding()))
                 {                    
                     writer.Write(content);
                     writer.Flush();

@@ -27,6 +27,24 @@ namespace ZenveLin.Tests
             return run;
         }
 
+        /// <summary>
+        /// A session appends each chunk to its log while the log is read (IsEndCollection waits for
+        /// the last commands in it): no chunk is lost.
+        /// </summary>
+        [Fact]
+        public void LogReadWhileWrittenKeepsEveryChunk()
+        {
+            string log = Path.Combine(TestHelper.NewFolder(), "session.txt");
+            FileHelper.WriteFile(log, false, "");
+            bool writing = true;
+            var reader = new System.Threading.Thread(() => { while (writing) FileHelper.ReadFileString(log); });
+            reader.Start();
+            for (int i = 0; i < 500; i++) FileHelper.WriteFile(log, true, i + ";");
+            writing = false;
+            reader.Join();
+            Assert.Equal(500, FileHelper.ReadFileString(log).Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries).Length);
+        }
+
         [Fact]
         public void TelnetWritesTheRuleCommandsAnswersToTheLog()
         {
