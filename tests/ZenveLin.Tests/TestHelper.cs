@@ -112,8 +112,7 @@ namespace ZenveLin.Tests
         }
 
         /// <summary>
-        /// Answers the message box with this caption, shown by any thread, and gives its text. Mono
-        /// never disposes a message box, so the test does once it is closed.
+        /// Answers the message box with this caption, shown by any thread, and gives its text.
         /// </summary>
         public static string AnswerMessageBox(string caption, DialogResult result, int seconds = 60)
         {
@@ -123,7 +122,6 @@ namespace ZenveLin.Tests
             string text = (string)box.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(box);
             box.Invoke(new Action(() => box.DialogResult = result));
             WaitUntil(() => OnUi(() => !Application.OpenForms.Cast<Form>().Contains(box)), 10);
-            OnUi(() => { box.Dispose(); return true; });
             return text;
         }
 
