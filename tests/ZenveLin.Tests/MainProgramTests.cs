@@ -69,8 +69,9 @@ namespace ZenveLin.Tests
             try
             {
                 ExcelHelper.Write(new BatchdataInfo { m_ipAddress = "127.0.0.1", m_port = "Telnet(23)", m_devType = DevType.str_low, m_userName = "admin", m_password = "admin" }, ref error);
-                // Read as the program reads, sharing the writes of the collection going on.
-                Func<string[]> logs = () => Directory.GetFiles(Workspace, "127.0.0.1_23_*.txt").Where(f => FileHelper.ReadFileString(f).Contains(host + "#")).ToArray();
+                // The texts of this device's logs, read as the program reads, sharing the writes of
+                // the collection going on.
+                Func<string[]> logs = () => Directory.GetFiles(Workspace, "127.0.0.1_23_*.txt").Select(FileHelper.ReadFileString).Where(text => text.Contains(host + "#")).ToArray();
                 if (DateTime.Now.Second > 50) Thread.Sleep((61 - DateTime.Now.Second) * 1000);
                 string xml = "<root><netAssess period=\"每天\" startTime=\"{0}\" endTime=\"{0}\" isStart=\"Y\" /></root>";
 
@@ -81,7 +82,7 @@ namespace ZenveLin.Tests
 
                 File.WriteAllText(schedule, string.Format(xml, DateTime.Now.ToString("HH:mm")));
                 TimeAssess.Start();
-                Assert.True(WaitUntil(() => logs().Any(f => FileHelper.ReadFileString(f).Contains("Syslog logging"))));
+                Assert.True(WaitUntil(() => logs().Any(text => text.Contains("Syslog logging"))));
             }
             finally
             {
