@@ -975,10 +975,8 @@ namespace ZenveLin.NetDetect.Core
         {
             try
             {
-                // Write errors are swallowed; callers get no sign that nothing was written. Writing
-                // shares reading and writing, as ReadFileString does, so that a session's log takes
-                // its chunks while it is read.
-                using (StreamWriter writer = new StreamWriter(new FileStream(filename, isAppend ? FileMode.Append : FileMode.Create, FileAccess.Write, FileShare.ReadWrite), EncodingHelper.GetEncoding()))
+                // Write errors are swallowed; callers get no sign that nothing was written.
+                using (StreamWriter writer = OpenSharedWriter(filename, isAppend))
                 {                    
                     writer.Write(content);
                     writer.Flush();
@@ -989,11 +987,21 @@ namespace ZenveLin.NetDetect.Core
             { }
         }
 
+        /// <summary>
+        /// Opens filename for writing, sharing reading and writing as ReadFileString does, so that a
+        /// log or record takes its lines while it is read: unless both sides share, a write that
+        /// meets a reader can fail (Mono) and is dropped.
+        /// </summary>
+        private static StreamWriter OpenSharedWriter(string filename, bool isAppend)
+        {
+            return new StreamWriter(new FileStream(filename, isAppend ? FileMode.Append : FileMode.Create, FileAccess.Write, FileShare.ReadWrite), EncodingHelper.GetEncoding());
+        }
+
         public static void WriteLineFile(string filename, bool isAppend, string content)
         {
             try
             {
-                using (StreamWriter writer = new StreamWriter(filename, isAppend, EncodingHelper.GetEncoding()))
+                using (StreamWriter writer = OpenSharedWriter(filename, isAppend))
                 {
                     writer.WriteLine(content);
                     writer.Flush();
@@ -1007,7 +1015,7 @@ namespace ZenveLin.NetDetect.Core
         {
             try
             {
-                using (StreamWriter writer = new StreamWriter(filename, isAppend, EncodingHelper.GetEncoding()))
+                using (StreamWriter writer = OpenSharedWriter(filename, isAppend))
                 {
                     // Writes the half-open range [startIndex, endIndex), clipped to the array
                     // length.
