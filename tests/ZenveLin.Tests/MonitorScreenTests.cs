@@ -65,8 +65,9 @@ namespace ZenveLin.Tests
                 string alert = TestHelper.AnswerMessageBox("监控告警", DialogResult.OK, 90);
                 Assert.Equal("设备：127.0.0.1\r\n管理板 CPU利用率太高！\r\n建议主从切换，如果无效，请联系客服！", alert);
                 string record = Path.Combine(Records, "127.0.0.1-CPU监控.txt");
-                Assert.True(TestHelper.WaitUntil(() => File.Exists(record) && FileHelper.ReadFileString(record).Contains("-----"), 10));
-                Assert.Contains("CPU utilization in five seconds: 85%", File.ReadAllText(record, EncodingHelper.GetEncoding()));
+                string text = "";
+                Assert.True(TestHelper.WaitUntil(() => File.Exists(record) && (text = FileHelper.ReadFileString(record)).Contains("-----"), 10));
+                Assert.Contains("CPU utilization in five seconds: 85%", text);
                 Assert.True(TestHelper.WaitUntil(() => Log(form).Contains("内存检测正常！"), 60));
                 Assert.Contains(alert, Log(form));
 
