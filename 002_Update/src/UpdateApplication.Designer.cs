@@ -49,7 +49,7 @@ namespace Update
             {
                 HttpWebRequest httpWebRequest = WebRequest.Create(xmlPath) as HttpWebRequest;
                 httpWebRequest.Timeout = 2000;
-                new StreamReader(httpWebRequest.GetResponse().GetResponseStream());
+                using (new StreamReader(httpWebRequest.GetResponse().GetResponseStream())) { }
                 
             }
             catch 
@@ -60,7 +60,7 @@ namespace Update
                 {
                     HttpWebRequest httpWebRequest2 = WebRequest.Create(xmlPath) as HttpWebRequest;
                     httpWebRequest2.Timeout = 2000;
-                    new StreamReader(httpWebRequest2.GetResponse().GetResponseStream());
+                    using (new StreamReader(httpWebRequest2.GetResponse().GetResponseStream())) { }
                 }
                 catch
                 {

@@ -85,7 +85,7 @@ namespace ZenveLin.NetDetect.Core
                         int total = int.Parse(array[1]);
                         // The warning fires when free entries are at or below 20% of capacity. For
                         // example, with a capacity of 16000, any total of 12800 or more warns.
-                        if (baseValue - total <= baseValue * (1 - 0.8))
+                        if (baseValue - total <= baseValue / 5)
                         {
 
 

@@ -11,6 +11,10 @@ namespace ZenveLin.NetDetect.Core
         TimeMonitorDataHelper CPU = new TimeMonitorDataHelper();
 
         /// <summary>
+        /// The slot listing, kept for GetSlot: the later callbacks only receive board output.
+        /// </summary>
+        string[] slotStr;
+        /// <summary>
         /// 板卡标识
         /// </summary>
         string Slot = "";
@@ -35,6 +39,7 @@ namespace ZenveLin.NetDetect.Core
         /// </summary>
         public void callback1(string cmd, string[] strResult)
         {
+            slotStr = strResult;
             // The result starts as true and is only ever set to false by a failing board, so any
             // single failure marks the whole run.
             CPU.Monitor_Name ="CPU监控";
@@ -81,7 +86,8 @@ namespace ZenveLin.NetDetect.Core
             // "su" step.
             for (int j = 0; j < GetssID.SuIDList.Count; j++)
             {
-                this.Slot = GetssID.GetSlot(int.Parse(GetssID.SuIDList[j]), strResult);
+                // The slot name is looked up in the saved listing, not in the board output.
+                this.Slot = GetssID.GetSlot(int.Parse(GetssID.SuIDList[j]), slotStr);
                 List<HightSwitchTime> list1 = new List<HightSwitchTime>();
                 list1.Add(new HightSwitchTime("debug ssp enable slot all", 0, ""));
                 list1.Add(new HightSwitchTime("sd", 0, ""));
@@ -91,6 +97,8 @@ namespace ZenveLin.NetDetect.Core
                 list1.Add(new HightSwitchTime("cons off", 0, ""));
                 list1.Add(new HightSwitchTime("dexit", 0, ""));
                 list1.Add(new HightSwitchTime("no debug ssp enable slot all", 0, ""));
+                // Cleared for each card, so the loop below waits for this card's reply.
+                isCanSend = false;
                 this.SendSpecial(list1, callbackCard);
                 // This loop blocks until callbackCard sets isCanSend, polling once a second.
                 while (!isCanSend)

@@ -170,8 +170,9 @@ namespace ZenveLin.NetDetect.Core
                 spaecialCmds.Add(new HightSwitchTime("reload", 1, "y\r"));
                 SendSpecailResponse(spaecialCmds);
             }
-            // suIDList must already be filled by an earlier "show interfaces status" pass.
-            if (cmd == "show logging")
+            // suIDList must already be filled by an earlier "show interfaces status" pass; when
+            // that pass skipped the chassis or has not run, this one is skipped too.
+            if (cmd == "show logging" && suIDList != null)
             {
                 var slotResults = this.GetResult("show version slot");
                 for (int iIndex = 0; iIndex < slotResults.Length; iIndex++)
@@ -321,7 +322,7 @@ namespace ZenveLin.NetDetect.Core
                 {
                     if (strArray.Length > 3)
                     {
-                        if (item.IndexOf("Ethernet") >= 0 && strArray[1].IndexOf(slotitem) >= 0)
+                        if (item.IndexOf("Ethernet") >= 0 && strArray[1].StartsWith(slotitem))
                         {
                             Ports.Add(strArray[0] + " " + strArray[1]);
                         }

@@ -25,10 +25,12 @@ namespace ZenveLin.NetDetect.Core
             if (DateTime.TryParse(startTime, out dtStart) && DateTime.TryParse(endTime, out dtEnd))
             {
                 long llRandom = 0;
+                // Drawn in whole seconds: a span in ticks passes int's range after about 214
+                // seconds.
                 if (dtStart.Ticks > dtEnd.Ticks)
-                    llRandom = RandomHelper.Next(1, (int)(dtStart.Ticks - dtEnd.Ticks)) + dtEnd.Ticks;
+                    llRandom = RandomHelper.Next(1, (int)((dtStart.Ticks - dtEnd.Ticks) / TimeSpan.TicksPerSecond)) * TimeSpan.TicksPerSecond + dtEnd.Ticks;
                 else
-                    llRandom = RandomHelper.Next(1, (int)(dtEnd.Ticks - dtStart.Ticks)) + dtStart.Ticks;
+                    llRandom = RandomHelper.Next(1, (int)((dtEnd.Ticks - dtStart.Ticks) / TimeSpan.TicksPerSecond)) * TimeSpan.TicksPerSecond + dtStart.Ticks;
 
                 if (llRandom == 0)
                     return DateTimeHelper.DefaultTime;

@@ -122,7 +122,8 @@ namespace ZenveLin.NetDetect.Core
             cmds.Add(new HightSwitchTime("show c", 0, ""));
             cmds.Add(new HightSwitchTime("0:", 0, "\x1D"));
             cmds.Add(new HightSwitchTime("e", 0, ""));
-            if (slotIDList.IndexOf("2/") >= 0)
+            // Any slot of device 2 ("2/<slot>/<card>") adds its debug step.
+            if (slotIDList.Exists(slotID => slotID.StartsWith("2/")))
             {
                 cmds.Add(new HightSwitchTime("debug-ssa 31", 2, ""));
                 cmds.Add(new HightSwitchTime("show c", 0, "\x1D"));
@@ -196,7 +197,8 @@ namespace ZenveLin.NetDetect.Core
             cmds.Add("show c");
             cmds.Add("0:");
             cmds.Add(m_cmdEndStr);
-            if (slotIDList.IndexOf("2/") >= 0)
+            // Any slot of device 2 ("2/<slot>/<card>") adds its debug step.
+            if (slotIDList.Exists(slotID => slotID.StartsWith("2/")))
             {
                 cmds.Add("debug-ssa 31");
                 cmds.Add("show c");

@@ -20,7 +20,7 @@ namespace ZenveLin.NetDetect.Core
         private static object m_objLockData = new object();
         private static DateTime m_updateExcelDataTime = DateTime.Now.AddHours(m_updateTimeHouse);
 
-        private static int m_updateTimeHouse = 1;
+        private const int m_updateTimeHouse = 1;
         private static Dictionary<string, List<BatchdataInfo>> m_dicBatchDataListInfo = new Dictionary<string, List<BatchdataInfo>>();
 
         /// <summary>
@@ -159,6 +159,12 @@ namespace ZenveLin.NetDetect.Core
                         FileHelper.DeleteFile(txtFileName);
                     }
                 }
+            }
+            // The cached lists are read again on their next use, so the written row is seen at
+            // once. Outside the Excel lock, which a refill takes inside this one.
+            lock (m_objLockData)
+            {
+                m_dicBatchDataListInfo.Clear();
             }
             return result;
         }

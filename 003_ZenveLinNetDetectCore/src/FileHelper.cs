@@ -259,11 +259,10 @@ namespace ZenveLin.NetDetect.Core
                 return true;
             }
 
-            // The name already has no extension, so GetExtension usually gives "" and this takes
-            // the last two characters, e.g. "report_0" gives "_0"; if the stem still contains a
-            // dot, the offset moves left by that extension's length.
+            // The name already has no extension, so this takes its last two characters, e.g.
+            // "report_0" gives "_0", a dot in the stem ("127.0.0.1_0") included.
             string startString1 = leftflieName.Substring(leftflieName.Length 
-                - GetExtension(leftflieName).Length - "_1".Length, "_1".Length);
+                - "_1".Length, "_1".Length);
             if (startString1 == "_1")
             {
                 return true;
@@ -298,7 +297,7 @@ namespace ZenveLin.NetDetect.Core
             }
             try
             {
-                FileCopyCoreOperation(filename, rename);
+                FileCopyCoreOperation(GetPath(filename, isFullPath), rename);
                 return true;
             }
             catch (Exception)
@@ -626,9 +625,8 @@ namespace ZenveLin.NetDetect.Core
             string tmpName;
             foreach (FileInfo fileName in folder.GetFiles(string.Format("*{0}*{1}", fileNameKeyWord, fileSuffix)))
             {
-                // Strips the last four characters, which assumes a four-character suffix such as
-                // the default ".txt".
-                tmpName = fileName.Name.Substring(0, fileName.Name.Length - 4);//处理掉.txt
+                // Strips the suffix, e.g. the default ".txt".
+                tmpName = fileName.Name.Substring(0, fileName.Name.Length - fileSuffix.Length);//处理掉.txt
                 arrFileName.Add(tmpName);
             }
             return arrFileName;
@@ -717,9 +715,8 @@ namespace ZenveLin.NetDetect.Core
                 return renamefileName;
             }
             string extension = Path.GetExtension(renamefileName);
-            // TrimEnd removes any trailing characters found in the extension's set, not the suffix
-            // as a string, e.g. "stat.txt" loses "t" to give "sta".
-            string tmpName = renamefileName.TrimEnd(extension.ToCharArray());
+            // Only the extension itself is cut off, so "stat.txt" gives "stat".
+            string tmpName = renamefileName.Substring(0, renamefileName.Length - extension.Length);
             return string.Format(@"{0}_{1}({2}){3}", tmpName,
                 "hostname", GetHostName(realFileName), extension);          
         }
@@ -734,7 +731,7 @@ namespace ZenveLin.NetDetect.Core
         public static string AddFinnalyUserNameToReNamefileName(string realFileName, string renamefileName,string finnalyUser)
         {            
             string extension = Path.GetExtension(renamefileName);
-            string tmpName = renamefileName.TrimEnd(extension.ToCharArray());
+            string tmpName = renamefileName.Substring(0, renamefileName.Length - extension.Length);
             return string.Format(@"{0}_{1}({2}){3}", tmpName, "客户名称", finnalyUser, extension);
         }
 
@@ -749,7 +746,7 @@ namespace ZenveLin.NetDetect.Core
         {
             // 添加结束语
             string extension = GetExtension(fileName);
-            string tmpName = fileName.TrimEnd(extension.ToCharArray());
+            string tmpName = fileName.Substring(0, fileName.Length - extension.Length);
             return string.Format(@"{0}{1}{2}{3}", tmpName, strDelimiter, addName, extension);
         }
 

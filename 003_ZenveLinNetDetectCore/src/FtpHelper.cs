@@ -69,9 +69,12 @@ namespace ZenveLin.NetDetect.Core
             var oldName = FileHelper.GetFileName(oldFileName);
 
             string hasUploadFileName;
-            if (m_dicFtpFileChange.TryGetValue(oldName, out hasUploadFileName))
+            lock (m_objDicFiles)
             {
-                return hasUploadFileName;
+                if (m_dicFtpFileChange.TryGetValue(oldName, out hasUploadFileName))
+                {
+                    return hasUploadFileName;
+                }
             }
 
             return oldFileName;
@@ -398,9 +401,9 @@ namespace ZenveLin.NetDetect.Core
             FileStream fileStream = null;
             try
             {
-                // File.Open with only FileMode.Open asks for read/write access with no sharing. A
-                // read-only file or one held open elsewhere therefore fails and returns false.
-                fileStream = File.Open(fileName, FileMode.Open);
+                // Opened for reading only, sharing it, so a read-only file or one held open
+                // elsewhere is uploaded too.
+                fileStream = File.Open(fileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                 var buffer = new byte[1024];
                 while (true)
                 {

@@ -71,7 +71,7 @@ namespace ZenveLin.NetDetect.Core
                 if (slotID_old == 7) slotID_new = 7;
                 if (slotID_old == 8) slotID_new = 8;
             }
-            else if (slotID_old <= 14)
+            else if (SlotCounts <= 14)
             {
                 if (slotID_old == 1) slotID_new = 1;
                 if (slotID_old == 2) slotID_new = 2;

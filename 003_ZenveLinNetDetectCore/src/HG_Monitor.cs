@@ -12,6 +12,10 @@ namespace ZenveLin.NetDetect.Core
         /// this one record.
         /// </summary>
         TimeMonitorDataHelper HG = new TimeMonitorDataHelper();
+        /// <summary>
+        /// The slot listing, kept for GetSlot: the later callbacks only receive board output.
+        /// </summary>
+        string[] slotStr;
         string Slot = "";
 
         /// <summary>
@@ -32,6 +36,7 @@ namespace ZenveLin.NetDetect.Core
         /// </summary>
         public void callback1(string cmd, string[] strResult)
         {
+            slotStr = strResult;
             HG.Monitor_Name = "HG监控";
             HG.Monitor_Time = System.DateTime.Now.ToString();
             HG.Monitor_WarningMessage = "检测到HG错误帧！";
@@ -68,12 +73,12 @@ namespace ZenveLin.NetDetect.Core
                 WriteLog("设备：" + data.m_ipAddress + "\r\n主管理板" + HG.Monitor_WarningMessage + "\r\n" + HG.Monitor_SuggestMessage);
                 SaveFile.SaveLogStr(strResult, HG, data);
             }
-            // The second run also uses "su 0" but with a different numeric argument, and its
-            // findings are reported as the standby management board.
+            // The second run selects unit 6, the standby management board, and waits longer
+            // for its "show c hg"; its findings are reported as the standby board.
             List<HightSwitchTime> list = new List<HightSwitchTime>();
             list.Add(new HightSwitchTime("debug ssp enable slot all", 0, ""));
             list.Add(new HightSwitchTime("sd", 0, ""));
-            list.Add(new HightSwitchTime("su 0", 0, ""));
+            list.Add(new HightSwitchTime("su 6", 0, ""));
             list.Add(new HightSwitchTime("cons on", 0, ""));
             list.Add(new HightSwitchTime("show c hg", 10, ""));
             list.Add(new HightSwitchTime("cons off", 0, ""));
@@ -97,7 +102,8 @@ namespace ZenveLin.NetDetect.Core
             // Line cards are checked only after both management board runs have finished.
             for (int j = 0; j < GetssID.SuIDList.Count; j++)
             {
-                this.Slot = GetssID.GetSlot(int.Parse(GetssID.SuIDList[j]), strResult);
+                // The slot name is looked up in the saved listing, not in the board output.
+                this.Slot = GetssID.GetSlot(int.Parse(GetssID.SuIDList[j]), slotStr);
                 List<HightSwitchTime> list1 = new List<HightSwitchTime>();
                 list1.Add(new HightSwitchTime("debug ssp enable slot all", 0, ""));
                 list1.Add(new HightSwitchTime("sd", 0, ""));
@@ -107,6 +113,8 @@ namespace ZenveLin.NetDetect.Core
                 list1.Add(new HightSwitchTime("cons off", 0, ""));
                 list1.Add(new HightSwitchTime("dexit", 0, ""));
                 list1.Add(new HightSwitchTime("no debug ssp enable slot all", 0, ""));
+                // Cleared for each card, so the loop below waits for this card's reply.
+                isCanSend = false;
                 this.SendSpecial(list1, callbackCard);
                 // The loop waits, polling once a second, until callbackCard sets isCanSend.
                 while (!isCanSend)

@@ -235,7 +235,7 @@ namespace ZenveLin.NetDetect.Core
                 int seconds;
                 if (int.TryParse(strArray[1], out seconds))
                 {
-                    ThreadHelper.Sleep(seconds);
+                    ThreadHelper.Sleep(seconds * 1000);
                 }
             }
             return true;

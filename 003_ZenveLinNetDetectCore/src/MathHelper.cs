@@ -90,9 +90,10 @@ namespace ZenveLin.NetDetect.Core
             }
             else
             {
-                // If nothing is at or below selectId, minnum is 0 and this lookup throws unless
-                // key 0 exists.
-                return dicBaseData[minnum];
+                // If nothing is at or below selectId, minnum is 0: without key 0 the default is
+                // returned.
+                string value;
+                return dicBaseData.TryGetValue(minnum, out value) ? value : defaultId;
             }
         }
         /// <summary>

@@ -15,6 +15,10 @@ namespace ZenveLin.NetDetect.Core
         TimeMonitorDataHelper Memo = new TimeMonitorDataHelper();
 
         /// <summary>
+        /// The slot listing, kept for GetSlot: the later callbacks only receive board output.
+        /// </summary>
+        string[] slotStr;
+        /// <summary>
         /// 板卡标识
         /// </summary>
         string Slot = "";
@@ -37,6 +41,7 @@ namespace ZenveLin.NetDetect.Core
         /// </summary>
         public void callback1(string cmd, string[] strResult)
         {
+            slotStr = strResult;
             Memo.Monitor_Name = "内存监控";
             Memo.Monitor_Time = System.DateTime.Now.ToString();
             Memo.Monitor_WarningMessage = " 内存不足！";
@@ -78,7 +83,8 @@ namespace ZenveLin.NetDetect.Core
             }
             for (int j = 0; j < GetssID.SuIDList.Count; j++)
             {
-                this.Slot = GetssID.GetSlot(int.Parse(GetssID.SuIDList[j]), strResult);
+                // The slot name is looked up in the saved listing, not in the board output.
+                this.Slot = GetssID.GetSlot(int.Parse(GetssID.SuIDList[j]), slotStr);
                 List<HightSwitchTime> list1 = new List<HightSwitchTime>();
                 list1.Add(new HightSwitchTime("debug ssp enable slot all", 0, ""));
                 list1.Add(new HightSwitchTime("sd", 0, ""));
@@ -88,6 +94,8 @@ namespace ZenveLin.NetDetect.Core
                 list1.Add(new HightSwitchTime("cons off", 0, ""));
                 list1.Add(new HightSwitchTime("dexit", 0, ""));
                 list1.Add(new HightSwitchTime("no debug ssp enable slot all", 0, ""));
+                // Cleared for each card, so the loop below waits for this card's reply.
+                isCanSend = false;
                 this.SendSpecial(list1, callbackCard);
                 // The loop waits, polling once a second, until callbackCard sets isCanSend.
                 while (!isCanSend)

@@ -42,7 +42,8 @@ namespace ZenveLin.NetDetect.Core
         #region 判定测试是否已执行完
         /// <summary>
         /// Waits for completion, then keeps waiting until no data has arrived for the timeout
-        /// period. The return value is true even if data keeps arriving.
+        /// period, at most m_MaxExpiredTimeSeconds. The return value is true even if data keeps
+        /// arriving.
         /// </summary>
         public override Boolean WaitForString(string endSymbol = "#", int delaySeconds = 0)
         {
@@ -60,7 +61,9 @@ namespace ZenveLin.NetDetect.Core
             // For example, with a 30 second timeout the method returns only after 30 seconds with
             // no data, checked every 2 seconds.
             int seconds = delaySeconds > 0 ? delaySeconds : m_expiredTimeSeconds;
-            while (true)
+            // A device that never falls quiet ends the wait at this bound.
+            dt = DateTime.Now.AddSeconds(m_MaxExpiredTimeSeconds);
+            while (DateTime.Now <= dt)
             {
                 if (m_WaitForDatetime.AddSeconds(seconds) < DateTime.Now)
                 {
@@ -146,7 +149,8 @@ namespace ZenveLin.NetDetect.Core
         {
             if (str == null || str.Length <= 0) { return m_baseSymbol; }
             if (str.IndexOf(m_baseSymbol) < 0) { return m_baseSymbol; }
-            var splitArry = str.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            // Line ends split too, so the word ending the line before the prompt stays apart.
+            var splitArry = str.Split(new char[] { ' ', '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
             if (splitArry.Length <= 0) { return m_baseSymbol; }
             for (int i = 0; i < splitArry.Length; i++)
             {

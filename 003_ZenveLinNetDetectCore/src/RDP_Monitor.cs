@@ -86,6 +86,8 @@ namespace ZenveLin.NetDetect.Core
                 list1.Add(new HightSwitchTime("cons off", 0, ""));
                 list1.Add(new HightSwitchTime("dexit", 0, ""));
                 list1.Add(new HightSwitchTime("no debug ssp enable slot all", 0, ""));
+                // Cleared for each card, so the loop below waits for this card's reply.
+                isCanSend = false;
                 this.SendSpecial(list1, callbackCard);
                 // The loop waits, polling once a second, until callbackCard sets isCanSend.
                 while (!isCanSend)

@@ -15,6 +15,10 @@ namespace ZenveLin.NetDetect.Core
         TimeMonitorDataHelper SKB = new TimeMonitorDataHelper();
 
         /// <summary>
+        /// The slot listing, kept for GetSlot: the later callbacks only receive board output.
+        /// </summary>
+        string[] slotStr;
+        /// <summary>
         /// 板卡标识
         /// </summary>
         string Slot = "";
@@ -34,6 +38,7 @@ namespace ZenveLin.NetDetect.Core
 
         public void callback1(string cmd, string[] strResult)
         {
+            slotStr = strResult;
             SKB.Monitor_Name = "SKB监控";
             SKB.Monitor_Time = System.DateTime.Now.ToString();
             SKB.Monitor_WarningMessage = " SKB不足！";
@@ -74,7 +79,8 @@ namespace ZenveLin.NetDetect.Core
             }
             for (int j = 0; j < GetssID.SuIDList.Count; j++)
             {
-                this.Slot = GetssID.GetSlot(int.Parse(GetssID.SuIDList[j]), strResult);
+                // The slot name is looked up in the saved listing, not in the board output.
+                this.Slot = GetssID.GetSlot(int.Parse(GetssID.SuIDList[j]), slotStr);
                 List<HightSwitchTime> list1 = new List<HightSwitchTime>();
                 list1.Add(new HightSwitchTime("debug ssp enable slot all", 0, ""));
                 list1.Add(new HightSwitchTime("sd", 0, ""));
@@ -84,6 +90,8 @@ namespace ZenveLin.NetDetect.Core
                 list1.Add(new HightSwitchTime("cons off", 0, ""));
                 list1.Add(new HightSwitchTime("dexit", 0, ""));
                 list1.Add(new HightSwitchTime("no debug ssp enable slot all", 0, ""));
+                // Cleared for each card, so the loop below waits for this card's reply.
+                isCanSend = false;
                 this.SendSpecial(list1, callbackCard);
                 // The loop waits, polling once a second, until callbackCard sets isCanSend.
                 while (!isCanSend)

@@ -456,11 +456,12 @@ namespace ZenveLin.NetDetect.Core
         /// </summary>
         private string GetTelnetEndSymbol(string str)
         {
-            // Returns the first space-separated token that contains the base symbol, with CR and
-            // LF removed. For example, "\r\nSwitch# " gives "Switch#".
+            // Returns the first space- or line-separated token that contains the base symbol. For
+            // example, "login ok\r\nSwitch# " gives "Switch#".
             if (str == null || str.Length <= 0) { return m_baseSymbol; }
             if (str.IndexOf(m_baseSymbol) < 0) { return m_baseSymbol; }
-            var splitArry = str.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            // Line ends split too, so the word ending the line before the prompt stays apart.
+            var splitArry = str.Split(new char[] { ' ', '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
             if (splitArry.Length <= 0) { return m_baseSymbol; }
             for (int i = 0; i < splitArry.Length; i++)
             {

@@ -90,6 +90,7 @@ namespace ZenveLin.NetDetect.Core
     public abstract class TimeMonitorBaseHanlder : ITimeMonitor
     {
         private string[] m_StrAllLines = null;
+        private string m_StrContent = null;
         public abstract void Excute(BatchdataInfo data, string content);
 
         /// <summary>
@@ -114,13 +115,14 @@ namespace ZenveLin.NetDetect.Core
 
         private string[] GetAllLines(string content)
         {
-            if (m_StrAllLines != null)
+            if (m_StrAllLines != null && content == m_StrContent)
             {
                 return m_StrAllLines;
             }
             // Splits on either CR or LF with empty entries dropped, so "\r\n" endings and blank
-            // lines both vanish. The result is cached for the instance, so later calls get the
-            // first content's lines whatever content they pass.
+            // lines both vanish. The result is cached for the content it was split from, so
+            // another reply is split anew.
+            m_StrContent = content;
             m_StrAllLines = content.Split(new string[] { "\r", "\n" }, StringSplitOptions.RemoveEmptyEntries);
             return m_StrAllLines;
         }

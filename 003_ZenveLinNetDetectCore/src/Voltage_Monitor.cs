@@ -101,14 +101,14 @@ namespace ZenveLin.NetDetect.Core
 
                     if (s[s.Length - 4].Trim() == "NORMAL" || s[s.Length - 4].Trim() == "FAIL")
                     {
-                        // float.Parse throws on non-numeric text and uses the current culture, so
-                        // an unexpected row ends the whole callback.
-                        float value = float.Parse(s[s.Length - 3].Trim());
-                        float LowThreshold = float.Parse(s[s.Length - 2].Trim());
-                        float HighThreshold = float.Parse(s[s.Length - 1].Trim());
-                        // A row passes only when low <= high <= value. With low 11.0, high 13.0
-                        // and value 12.1, it is flagged.
-                        if (!(LowThreshold <= HighThreshold && HighThreshold <= value))
+                        // float.Parse throws on non-numeric text, so an unexpected row ends the
+                        // whole callback. The device writes "12.1" whatever the host's culture.
+                        float value = float.Parse(s[s.Length - 3].Trim(), System.Globalization.CultureInfo.InvariantCulture);
+                        float LowThreshold = float.Parse(s[s.Length - 2].Trim(), System.Globalization.CultureInfo.InvariantCulture);
+                        float HighThreshold = float.Parse(s[s.Length - 1].Trim(), System.Globalization.CultureInfo.InvariantCulture);
+                        // A row passes only when low <= value <= high. With low 11.0, high 13.0
+                        // and value 12.1, it passes; 13.5 is flagged.
+                        if (!(LowThreshold <= value && value <= HighThreshold))
                         {
                             //存在电压异常则发出告警
                             voltage.Monitor_Result = false;

@@ -125,6 +125,45 @@ namespace ZenveLin.Tests
             }
         }
 
+        /// <summary>
+        /// The checked device fails after the entered one has finished: the analysis still opens.
+        /// </summary>
+        [Fact]
+        public void DeviceFailingAfterTheOtherFinishedStillEndsInTheAnalysis()
+        {
+            string workbook = ExcelHelper.FileAllName;
+            File.Copy(workbook, workbook + ".bak", true);
+            var device = TestHelper.StartDevice();
+            try
+            {
+                var form = OpenAssess();
+                Enter(form, "Telnet(23)", DevType.str_low);
+                TestHelper.OnUi(() =>
+                {
+                    Find<TextBox>(form, "ip").Text = "127.0.0.2";
+                    Find<Button>(form, "单台设备评估_添加设备").PerformClick();
+                    Find<CheckedListBox>(form, "checkedListBox1").SetItemChecked(Find<CheckedListBox>(form, "checkedListBox1").Items.Count - 1, true);
+                    Find<TextBox>(form, "ip").Text = "127.0.0.1";
+                    return true;
+                });
+                Click(form, "btn_start");
+
+                // The failed device's message holds its report until the other has finished.
+                Assert.True(TestHelper.WaitUntil(() => TestHelper.OnUi(() => Screen() is CollectProcessForm collect
+                    && (int)typeof(CollectProcessForm).GetField("CurrentMaxNum", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(collect) == 1), 120));
+                Assert.Contains("127.0.0.2", TestHelper.AnswerMessageBox("连接错误提醒", DialogResult.OK));
+
+                var result = WaitForAnalysis();
+                Assert.StartsWith("127.0.0.1_23_", TestHelper.OnUi(() => Find<ComboBox>(result, "cmb_dev").Items[0].ToString()));
+            }
+            finally
+            {
+                device.Kill();
+                File.Copy(workbook + ".bak", workbook, true);
+                MainProgramTests.Refresh();
+            }
+        }
+
         [Fact]
         public void SshDeviceReachesTheResultTree()
         {
@@ -145,7 +184,6 @@ namespace ZenveLin.Tests
             try
             {
                 ExcelHelper.Write(new BatchdataInfo { m_ipAddress = "127.0.0.1", m_port = "Telnet(23)", m_devType = DevType.str_low, m_userName = "admin", m_password = "admin" }, ref error);
-                MainProgramTests.Refresh();
                 var form = OpenAssess();
                 TestHelper.OnUi(() => Find<TabControl>(form, "单台设备评估").SelectedIndex = 1);
                 Click(form, "btn_oneKey");
@@ -174,6 +212,7 @@ namespace ZenveLin.Tests
             {
                 var form = OpenAssess("mgmt口线下检测");
                 Assert.Equal(new[] { "Mgmt" }, TestHelper.OnUi(() => Find<ComboBox>(form, "port").Items.Cast<string>().ToArray()));
+                Assert.Equal(DevType.GetMgmtDevType(), TestHelper.OnUi(() => Find<ComboBox>(form, "dev_type").Items.Cast<string>().ToArray()));
                 Enter(form, "Mgmt", DevType.str_NewHigh);
                 Click(form, "btn_start");
 

@@ -45,6 +45,20 @@ namespace ZenveLin.Tests
             Assert.Equal(500, FileHelper.ReadFileString(log).Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries).Length);
         }
 
+        /// <summary>
+        /// A slot of device 2 in the chassis listing adds device 2's debug step to the mgmt and
+        /// serial checks of a high-end switch.
+        /// </summary>
+        [Fact]
+        public void SlotOfTheSecondDeviceAddsItsDebugStep()
+        {
+            var slots = new List<string> { "1/1/M18000-40GX16GT-CF", "2/3/M18000-40GX16GT-CF" };
+
+            Assert.Contains("debug-ssa 31", DutInfoHepler.mgmtGetSlotCmdList(slots, false));
+            Assert.Contains(DutInfoHepler.comGetSlotCmdList(slots, false), cmd => cmd.cmd == "debug-ssa 31");
+            Assert.DoesNotContain("debug-ssa 31", DutInfoHepler.mgmtGetSlotCmdList(slots.GetRange(0, 1), false));
+        }
+
         [Fact]
         public void TelnetWritesTheRuleCommandsAnswersToTheLog()
         {

@@ -42,7 +42,8 @@ namespace ZenveLin.Tests
                 var form = TestHelper.MainWindow();
                 var tray = (NotifyIcon)typeof(MainFormBase).GetField("notifyIcon1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
                 Assert.Equal(new Size(800, 470), form.ClientSize);
-                Assert.InRange(form.Controls["PictureBox1"].Right, form.Width - 8, form.Width);
+                // 8 pixels in from the right edge of the window without its border.
+                Assert.Equal(form.Width - 8, form.Controls["PictureBox1"].Right);
                 Assert.Equal(0, form.Controls["PictureBox0"].Top + 2);
                 Assert.Equal(new Size(644, 442), form.LeftMainSplitterPanel.ClientSize);
                 Assert.True(form.Region.IsVisible(form.Width - 4, 1) && !form.Region.IsVisible(form.Width - 1, 0));
@@ -92,6 +93,15 @@ namespace ZenveLin.Tests
             }
         }
 
+        [Fact]
+        public void ScheduleTimeIsDrawnFromTheWholeWindow()
+        {
+            var times = Enumerable.Range(0, 40).Select(i => DateTimeHelper.GetRandomTime("02:00", "02:30").TimeOfDay).ToList();
+
+            Assert.All(times, time => Assert.InRange(time, TimeSpan.FromHours(2), TimeSpan.FromMinutes(150)));
+            Assert.Contains(times, time => time > TimeSpan.FromMinutes(125));
+        }
+
         /// <summary>
         /// The hourly job of the minute loop, its hour up: with the saved user details it sends the
         /// logs whose upload failed ("_0"; others count as sent), without them nothing.
@@ -99,8 +109,10 @@ namespace ZenveLin.Tests
         [Fact]
         public void HourlyUploadSendsWorkspaceLogsOnlyWithUserDetails()
         {
-            string host = "Hourly" + DateTime.Now.Ticks;
+            string host = "Hourly" + DateTime.Now.Ticks, dottedHost = host + "d";
             string log = WriteLog("hourly-log_0.txt", "hostname " + host + "\r\nshow version\r\n");
+            // A failed upload whose name has dots, as a device address gives it.
+            string dotted = WriteLog("hourly-127.0.0.1_0.txt", "hostname " + dottedHost + "\r\nshow version\r\n");
 
             StorageHelper.DeleteFile(Setting.m_user_ini);
             HourlyUpload();
@@ -115,9 +127,10 @@ namespace ZenveLin.Tests
             StorageHelper.WriteLine(Setting.m_uploaderProvince_ini, false, "旧省区");
             StorageHelper.WriteLine(Setting.m_uploaderProvince_ini, true, "新省区");
             HourlyUpload();
-            Assert.True(WaitUntil(() => FtpHas("hostname " + host)));
+            Assert.True(WaitUntil(() => FtpHas("hostname " + host) && FtpHas("hostname " + dottedHost)));
             Assert.True(WaitUntil(() => Directory.GetFiles(Workspace, "终端(end-user)_设备名(" + host + ")*省区(新省区)_姓名(tester)_电话(13800000000)_1.txt").Length == 1));
             Assert.False(File.Exists(log));
+            Assert.False(File.Exists(dotted));
         }
 
         static void HourlyUpload()
@@ -164,11 +177,15 @@ namespace ZenveLin.Tests
             string config = Path.Combine(TestHelper.AppPath, "UpdateConfig.ini"), original = File.ReadAllText(config);
             string folder = TestHelper.NewFolder(), rule = Path.Combine(TestHelper.AppPath, "rule-test.ini");
             File.WriteAllText(Path.Combine(folder, "RuleUpdate.xml"), "<Source><File name=\"rule-test.ini\" /></Source>");
-            File.WriteAllText(Path.Combine(folder, "rule-test.ini"), "show version\n");
             var server = TestHelper.StartHttpServer(folder);
             try
             {
                 File.WriteAllText(config, original.Replace("[RuleUpdate]\nVersion=0", "[RuleUpdate]\nVersion=" + DateTime.Now.Ticks));
+                // A file that cannot be fetched leaves the version to be tried again.
+                new RuleUpdate().AutoUpdate();
+                Assert.False(File.Exists(rule));
+
+                File.WriteAllText(Path.Combine(folder, "rule-test.ini"), "show version\n");
                 new RuleUpdate().AutoUpdate();
                 Assert.Equal("show version\n", File.ReadAllText(rule));
 
@@ -209,16 +226,20 @@ namespace ZenveLin.Tests
             File.Copy(workbook, workbook + ".bak", true);
             try
             {
-                ExcelHelper.Write(new BatchdataInfo { m_ipAddress = "127.0.0.5", m_port = "Telnet(23)" }, ref error);
-                Refresh();
-                Assert.Contains(ExcelHelper.Read(), d => d.m_ipAddress == "127.0.0.5");
-                ExcelHelper.Write(new BatchdataInfo { m_ipAddress = "127.0.0.6", m_port = "SSH(22)" }, ref error);
+                ExcelHelper.Write(new BatchdataInfo { m_ipAddress = "127.0.0.4", m_port = "Telnet(23)" }, ref error);
+                Assert.Contains(ExcelHelper.Read(), d => d.m_ipAddress == "127.0.0.4");
+                // A device the program writes is read at once.
+                ExcelHelper.Write(new BatchdataInfo { m_ipAddress = "127.0.0.5", m_port = "SSH(22)" }, ref error);
+                Assert.Contains(ExcelHelper.Read(), d => d.m_ipAddress == "127.0.0.5" && d.m_port == "SSH(22)");
+
+                // The workbook changed from outside (here: back as it was) comes with the refresh.
+                File.Copy(workbook + ".bak", workbook, true);
                 ExcelHelper.AutoUpdateExcelData();
-                Assert.DoesNotContain(ExcelHelper.Read(), d => d.m_ipAddress == "127.0.0.6");
+                Assert.Contains(ExcelHelper.Read(), d => d.m_ipAddress == "127.0.0.5");
 
                 Refresh();
 
-                Assert.Contains(ExcelHelper.Read(), d => d.m_ipAddress == "127.0.0.6" && d.m_port == "SSH(22)");
+                Assert.DoesNotContain(ExcelHelper.Read(), d => d.m_ipAddress == "127.0.0.5");
             }
             finally
             {

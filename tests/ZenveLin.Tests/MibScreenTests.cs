@@ -72,6 +72,10 @@ namespace ZenveLin.Tests
             {
                 Click(OpenMib(), "MIBResult");
 
+                // Read-only: the collection only reads.
+                string granted = "";
+                Assert.True(TestHelper.WaitUntil(() => (granted = File.ReadAllText(CommunityFile)).Contains("zenvelinWlanMibTest111"), 30));
+                Assert.StartsWith("rocommunity zenvelinWlanMibTest111", granted);
                 Assert.Equal("MIB一键收集完成！", TestHelper.AnswerMessageBox("", DialogResult.OK, 120));
                 string[] lines = File.ReadAllLines(Result("一键搜集结果127.0.0.1.txt"), EncodingHelper.GetEncoding());
                 var names = new ZFSoft.Joint.ExcelIO().ImportExcel(Path.Combine(TestHelper.AppPath, "读入MIB.xls")).Rows.Cast<System.Data.DataRow>().Select(r => r[0].ToString());
@@ -82,6 +86,27 @@ namespace ZenveLin.Tests
             }
             finally
             {
+                CloseProgress();
+                device.Kill();
+            }
+        }
+
+        [Fact]
+        public void OneClickWithoutItsOidListShowsTheErrorAndRemovesTheCommunity()
+        {
+            string list = Path.Combine(TestHelper.AppPath, "读入MIB.xls");
+            File.Move(list, list + ".bak");
+            var device = TestHelper.StartDevice("--community-file", CommunityFile);
+            try
+            {
+                Click(OpenMib(), "MIBResult");
+
+                TestHelper.AnswerMessageBox("Error", DialogResult.OK, 60);
+                Assert.DoesNotContain("zenvelinWlanMibTest111", File.ReadAllText(CommunityFile));
+            }
+            finally
+            {
+                File.Move(list + ".bak", list);
                 CloseProgress();
                 device.Kill();
             }
@@ -123,13 +148,20 @@ namespace ZenveLin.Tests
             var device = TestHelper.StartDevice("--community-file", CommunityFile);
             try
             {
-                Click(OpenMib("x", "0"), "collectTimer");
+                var form = OpenMib("x", "0");
+                Click(form, "collectTimer");
 
                 Assert.Equal("MIB周期收集完成！", TestHelper.AnswerMessageBox("", DialogResult.OK, 120));
                 var table = new ZFSoft.Joint.ExcelIO().ImportExcel(Result("考核指标127.0.0.1.xls"));
                 Assert.Equal(new[] { "指标", "名称" }, table.Columns.Cast<System.Data.DataColumn>().Select(c => c.ColumnName));
                 Assert.Empty(table.Rows);
                 Assert.False(File.Exists(Result("周期处理结果0127.0.0.1.txt")));
+
+                // A second run goes through again, and removes its community too.
+                CloseProgress();
+                Click(form, "collectTimer");
+                Assert.Equal("MIB周期收集完成！", TestHelper.AnswerMessageBox("", DialogResult.OK, 120));
+                Assert.DoesNotContain("zenvelinWlanMibTest111", File.ReadAllText(CommunityFile));
             }
             finally
             {

@@ -56,7 +56,6 @@ namespace ZenveLin.Tests
             try
             {
                 ExcelHelper.Write(new BatchdataInfo { m_ipAddress = "127.0.0.1", m_port = "Telnet(23)", m_devType = DevType.str_high, m_userName = "admin", m_password = "admin" }, ref error);
-                MainProgramTests.Refresh();
                 var form = OpenSettings("1");
                 Click(form, "btn_start");
                 TestHelper.AnswerMessageBox("开启成功", DialogResult.OK);
@@ -87,6 +86,53 @@ namespace ZenveLin.Tests
                 File.Copy(workbook + ".bak", workbook, true);
                 MainProgramTests.Refresh();
             }
+        }
+
+        /// <summary>
+        /// One monitor over a logged-in Telnet session, as the monitoring runs it, to the device
+        /// answering with the stand-in's outputs and those given; its log once its closing line
+        /// is written.
+        /// </summary>
+        static string RunMonitor(IMonitorBaseClassHandler monitor, params string[] outputs)
+        {
+            string folder = TestHelper.NewFolder();
+            foreach (var file in Directory.GetFiles(Path.Combine(TestHelper.DevicePath, "outputs"))) File.Copy(file, Path.Combine(folder, Path.GetFileName(file)));
+            for (int i = 0; i < outputs.Length; i += 2) File.WriteAllText(Path.Combine(folder, outputs[i]), outputs[i + 1]);
+            var device = TestHelper.StartDevice("--outputs", folder);
+            try
+            {
+                var data = new BatchdataInfo { m_ipAddress = "127.0.0.1", m_port = "Telnet(23)", m_devType = DevType.str_high, m_userName = "admin", m_password = "admin" };
+                var telnet = new TelnetClient(new ConnectObject("127.0.0.1", "23", data.m_devType, "admin", "admin", "", new string[0], "", false));
+                Assert.True(telnet.IsConnect());
+                var log = new System.Text.StringBuilder();
+                monitor.StartMonitor(data, telnet, null, line => { lock (log) log.AppendLine(line); });
+                Assert.True(TestHelper.WaitUntil(() => { lock (log) return log.ToString().Contains("-----"); }, 120));
+                lock (log) return log.ToString();
+            }
+            finally { device.Kill(); }
+        }
+
+        [Fact]
+        public void CpuMonitorWaitsForEachLineCard()
+        {
+            string log = RunMonitor(new CPU_Monitor(), "show_version_slots.txt",
+                "Dev  Slot Port Configured Module  Online Module  Software Status\n" +
+                "1    1    24   M8600-24GT   M8600-24GT   1.0   ok\n" +
+                "1    2    24   M8600-24GT   M8600-24GT   1.0   ok\n");
+
+            // Both cards are at 85%, each reported under its own slot before the closing line.
+            Assert.Contains("线卡 1/1 CPU利用率太高", log);
+            Assert.Contains("线卡 1/2 CPU利用率太高", log);
+        }
+
+        [Fact]
+        public void VoltageMonitorPassesAReadingInsideItsThresholds()
+        {
+            string log = RunMonitor(new Voltage_Monitor(), "show_version.txt", "Switch(N18010) Operating System\n",
+                "show_card_voltage.txt", "Slot  Sensor  Status  Value  Low  High\n1     V12     NORMAL  12.1   11.0  13.0\n");
+
+            Assert.Contains("电压监控正常！", log);
+            Assert.DoesNotContain("电压异常", log);
         }
 
         [Fact]

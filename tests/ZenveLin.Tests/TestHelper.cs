@@ -138,12 +138,10 @@ namespace ZenveLin.Tests
         public static Form Screen() => zenvelin.Program.MainForm.LeftMainSplitterPanel.Controls.OfType<Form>().Single();
 
         /// <summary>
-        /// python3 -m http.server on 127.0.0.1:8080, serving folder. The update checks leave
-        /// their responses open, which a long test run must allow for.
+        /// python3 -m http.server on 127.0.0.1:8080, serving folder.
         /// </summary>
         public static Process StartHttpServer(string folder)
         {
-            System.Net.ServicePointManager.DefaultConnectionLimit = 100;
             var process = Process.Start(new ProcessStartInfo("python3", "-m http.server 8080 --bind 127.0.0.1 --directory \"" + folder + "\"")
             {
                 UseShellExecute = false,
@@ -161,14 +159,25 @@ namespace ZenveLin.Tests
         {
             // The device of the test before may still be ending.
             WaitUntil(() => !IsPortOpen(23), 10);
-            string root = AppPath;
-            while (!File.Exists(Path.Combine(root, "stubs", "device", "device.py"))) root = Path.GetDirectoryName(root.TrimEnd('/'));
-            var process = Process.Start(new ProcessStartInfo("python3", "\"" + Path.Combine(root, "stubs", "device", "device.py") + "\" --telnet 23 " + string.Join(" ", options))
+            var process = Process.Start(new ProcessStartInfo("python3", "\"" + Path.Combine(DevicePath, "device.py") + "\" --telnet 23 " + string.Join(" ", options))
             {
                 UseShellExecute = false
             });
             WaitForPort(23);
             return process;
+        }
+
+        /// <summary>
+        /// stubs/device of the checkout.
+        /// </summary>
+        public static string DevicePath
+        {
+            get
+            {
+                string root = AppPath;
+                while (!File.Exists(Path.Combine(root, "stubs", "device", "device.py"))) root = Path.GetDirectoryName(root.TrimEnd('/'));
+                return Path.Combine(root, "stubs", "device");
+            }
         }
 
         static void WaitForPort(int port)

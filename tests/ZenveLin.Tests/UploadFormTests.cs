@@ -86,8 +86,11 @@ namespace ZenveLin.Tests
 
             form = Open();
             TestHelper.OnUi(() => Find<CheckBox>(form, "cb_all_upload").Checked = true);
+            // A topology file that cannot be sent is reported, though the form then closes.
+            Set(form, "m_moreFilePath", Path.Combine(TestHelper.NewFolder(), "missing-topo.png") + ";");
             Click(form, "确定");
             Assert.Equal("工作目录没有未上传的LOG", TestHelper.AnswerMessageBox("提示", DialogResult.OK));
+            Assert.Contains("missing-topo.png", TestHelper.AnswerMessageBox("提示", DialogResult.OK));
         }
 
         [Fact]

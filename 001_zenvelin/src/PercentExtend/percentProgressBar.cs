@@ -110,25 +110,35 @@ namespace PercentExtend
                     {
                         return;
                     }
-                    Graphics g = Graphics.FromHdc(hdc);
-                    // Integer division truncates. For example, Value 37 and Maximum 200 give 3700
-                    // / 200 = 18.
-                    int percent = (Value * m_maxPercent) / Maximum;
-                    // TextEndPercent is used as the prefix only when the result is exactly 100;
-                    // otherwise TextPercent is used. A null prefix formats as empty.
-                    string str = string.Format("{0}{1}%", percent == m_maxPercent ? TextEndPercent:TextPercent, percent);
-                    SizeF stringSize = g.MeasureString(str, _TextFont);//文本的宽度和高度  
-                    // This centres the text. For example, a Width of 200 and a text width of 60
-                    // give x = 70.
-                    float wid = (Width - stringSize.Width) / 2;
-                    float hei = (Height - stringSize.Height) / 2;
-                    using (SolidBrush drawBrush = new SolidBrush(_TextColor))
+                    // The DC is released and the graphics disposed even when measuring or drawing
+                    // fails.
+                    try
                     {
-                        g.DrawString(str, _TextFont, drawBrush, wid, hei);
-                    }
+                        using (Graphics g = Graphics.FromHdc(hdc))
+                        {
+                            // Integer division truncates, over the range from Minimum. For example,
+                            // Value 37, Minimum 0 and Maximum 200 give 3700 / 200 = 18.
+                            int percent = ((Value - Minimum) * m_maxPercent) / (Maximum - Minimum);
+                            // TextEndPercent is used as the prefix only when the result is exactly 100;
+                            // otherwise TextPercent is used. A null prefix formats as empty.
+                            string str = string.Format("{0}{1}%", percent == m_maxPercent ? TextEndPercent:TextPercent, percent);
+                            SizeF stringSize = g.MeasureString(str, _TextFont);//文本的宽度和高度  
+                            // This centres the text. For example, a Width of 200 and a text width of 60
+                            // give x = 70.
+                            float wid = (Width - stringSize.Width) / 2;
+                            float hei = (Height - stringSize.Height) / 2;
+                            using (SolidBrush drawBrush = new SolidBrush(_TextColor))
+                            {
+                                g.DrawString(str, _TextFont, drawBrush, wid, hei);
+                            }
+                        }
 
-                    m.Result = IntPtr.Zero;
-                    ReleaseDC(m.HWnd, hdc);
+                        m.Result = IntPtr.Zero;
+                    }
+                    finally
+                    {
+                        ReleaseDC(m.HWnd, hdc);
+                    }
                 }
             }
             catch (Exception)

@@ -51,9 +51,9 @@ namespace TreeViewExtend
         /// </summary>
         /// <param name="container"></param>
         public TreeViewControl(System.ComponentModel.IContainer container)
+            : this()
         {
             container.Add(this);
-            InitializeComponent();
         }
 
 
@@ -328,10 +328,10 @@ namespace TreeViewExtend
             Size ts = TextRenderer.MeasureText(e.Node.Text, this.Font);
             Rectangle r = new Rectangle(this.startIndex, e.Bounds.Y, ts.Width, ts.Height * 2);
             TextRenderer.DrawText(gp, e.Node.Text, this.Font, r, this.GroupTitleColor, TextFormatFlags.EndEllipsis | TextFormatFlags.VerticalCenter);
-            // This runs on every paint of the row, so the selection keeps returning to it.
-            this.SelectedNode = e.Node;//使添加后自动定位到添加的位置 
             if (!e.Node.IsExpanded)
             {
+                // Only when the row is first shown, so a paint does not take the user's selection.
+                this.SelectedNode = e.Node;//使添加后自动定位到添加的位置 
                 e.Node.Expand();
             }
         }
@@ -341,9 +341,9 @@ namespace TreeViewExtend
         /// <param name="e"></param>
         private void DrawFalseChildTitle(DrawTreeNodeEventArgs e)
         {
-            // The parent's tag is only checked when the row already has a Tag. An untagged level-1
-            // row is always drawn here and tagged onlyTitle.
-            if (e.Node.Level != 1 || (e.Node.Tag != null && (TreeViewNodeType)e.Node.Parent.Tag != TreeViewNodeType.parentFalseTitle))
+            // The parent's tag decides, whether or not the row has a Tag yet. An untagged level-1
+            // row under an untagged or false title is drawn here and tagged onlyTitle.
+            if (e.Node.Level != 1 || (e.Node.Parent.Tag != null && (TreeViewNodeType)e.Node.Parent.Tag != TreeViewNodeType.parentFalseTitle))
             {
                 return;
             }
@@ -371,7 +371,7 @@ namespace TreeViewExtend
         /// <param name="e"></param>
         private void DrawFalseChildTitleContent(DrawTreeNodeEventArgs e)
         {
-            if (e.Node.Level != 2 || (e.Node.Tag != null && (TreeViewNodeType)e.Node.Parent.Tag != TreeViewNodeType.onlyTitle))
+            if (e.Node.Level != 2 || (e.Node.Parent.Tag != null && (TreeViewNodeType)e.Node.Parent.Tag != TreeViewNodeType.onlyTitle))
             {
                 return;
             }
@@ -407,7 +407,7 @@ namespace TreeViewExtend
         private void DrawTrueChildTitle(DrawTreeNodeEventArgs e)
         {
 
-            if (e.Node.Level != 1 || (e.Node.Tag != null && (TreeViewNodeType)e.Node.Parent.Tag != TreeViewNodeType.parentTrueTitle))
+            if (e.Node.Level != 1 || (e.Node.Parent.Tag != null && (TreeViewNodeType)e.Node.Parent.Tag != TreeViewNodeType.parentTrueTitle))
             {
                 return;
             }
@@ -458,7 +458,7 @@ namespace TreeViewExtend
         /// <param name="e"></param>
         private void DrawTrueChildTitleContent(DrawTreeNodeEventArgs e)
         {
-            if (e.Node.Level != 2 || (e.Node.Tag != null && (TreeViewNodeType)e.Node.Parent.Tag != TreeViewNodeType.contentTitle))
+            if (e.Node.Level != 2 || (e.Node.Parent.Tag != null && (TreeViewNodeType)e.Node.Parent.Tag != TreeViewNodeType.contentTitle))
             {
                 return;
             }

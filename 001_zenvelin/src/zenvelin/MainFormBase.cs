@@ -36,12 +36,12 @@ namespace zenvelin
         {
             // InitializeComponent must run first because it creates notifyIcon1 and the tray menu.
             // The button and region steps read the form size, so the size must be final before
-            // they run, and the timer starts last.
+            // they run: the border is removed first. The timer starts last.
             this.InitializeComponent();
             this.InitFolder();
+            this.InitFormUI();
             this.InitCloseButton();
             this.InitMinimizeButton();
-            this.InitFormUI();
             this.InitFormBaseMouseDown();
             this.InitFormRegion();
             this.InitThreadTimer();
@@ -329,6 +329,7 @@ namespace zenvelin
             Point[] pArray = { point1, point2, point3, point4, point5, point6, point7, point8 };
             graphicsPath.AddPolygon(pArray);
             this.Region = new Region(graphicsPath);
+            graphicsPath.Dispose();
         }
         public virtual void sendmessage()
         {

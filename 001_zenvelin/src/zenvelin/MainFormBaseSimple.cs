@@ -22,12 +22,13 @@ namespace zenvelin
         #endregion
         public virtual void InitFormBaseLoad()
         {
+            // The border is removed first: the buttons are placed from the final width.
+            //初始化FORM的显示
+            InitFormUI();
             //添加关闭按钮
             InitCloseButton();
             //添加最小化按钮
             InitMinimizeButton();
-            //初始化FORM的显示
-            InitFormUI();
             //初始化FORM的MouseDown事件
             InitFormBaseMouseDown();
 
@@ -139,6 +140,7 @@ namespace zenvelin
             GraphicsPath gp = new GraphicsPath();
             gp.AddPolygon(pPoint);
             this.Region = new Region(gp);
+            gp.Dispose();
         }
 
         public virtual void sendmessage()

@@ -23,10 +23,11 @@ namespace zenvelin
             string curVersion = versionHelper.GetRuleUpdateVersion();
             if (prevVersion != curVersion)
             {
-                if (!versionHelper.IsDefaultVersion(curVersion))
+                // The version is recorded only once its files are all fetched, so a failed update
+                // is tried again at the next check.
+                if (!versionHelper.IsDefaultVersion(curVersion) && UpdateFromServer())
                 {
                     WriteVersion(curVersion);
-                    UpdateFromServer();
                 }
             }
         }
@@ -48,7 +49,7 @@ namespace zenvelin
             {
                 req = WebRequest.Create(updateFilePath1) as HttpWebRequest;
                 req.Timeout = 2000;
-                var reasder = new StreamReader(req.GetResponse().GetResponseStream());
+                using (var reasder = new StreamReader(req.GetResponse().GetResponseStream())) { }
             }
             catch (Exception)
             {
@@ -58,7 +59,7 @@ namespace zenvelin
                 {
                     req = WebRequest.Create(updateFilePath1) as HttpWebRequest;
                     req.Timeout = 2000;
-                    var reasder = new StreamReader(req.GetResponse().GetResponseStream());
+                    using (var reasder = new StreamReader(req.GetResponse().GetResponseStream())) { }
                 }
                 catch (Exception)
                 {

@@ -50,6 +50,7 @@ namespace zenvelin
 
             //设置窗体区域
             Region = new Region(gp);
+            gp.Dispose();
         }
         /// <summary>
         /// 初始化界面

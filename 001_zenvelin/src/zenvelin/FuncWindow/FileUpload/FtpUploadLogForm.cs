@@ -141,6 +141,8 @@ namespace zenvelin.FuncWindow.FileUpload
             {
                 errorFiles += "上传失败";
                 lb_Error.Text = errorFiles;
+                // The form closes right after the upload, so the failure is also shown here.
+                MessageBox.Show(errorFiles, @"提示");
             }
         }
         private void btn_uploadInfos_Click(object sender, EventArgs e)

@@ -23,7 +23,7 @@ namespace zenvelin.FuncWindow.MIB
         private IncreaseHandle myIncrease;
         /// <summary>
         /// Zero-based index of the current periodic cycle; the column header uses it plus one.
-        /// After the export it sits at CNUM + 1.
+        /// After the export it sits at CNUM + 1, until the next run sets it back to 0.
         /// </summary>
         private int timercount = 0;
         #endregion
@@ -93,8 +93,8 @@ namespace zenvelin.FuncWindow.MIB
             {
                 int num;
                 
-                // Non-numeric text gives 0, meaning no wait between cycles.
-                if (int.TryParse(this.collectmin.Text, out num))
+                // Non-numeric or negative text gives 0, meaning no wait between cycles.
+                if (int.TryParse(this.collectmin.Text, out num) && num >= 0)
                 {
                     return num;
                 }
@@ -197,55 +197,65 @@ namespace zenvelin.FuncWindow.MIB
 
             string[] add_community = new string[] {
                 "conf", 
-                "snmp-server community zenvelinWlanMibTest111 rw" 
+                "snmp-server community zenvelinWlanMibTest111 ro" 
             };
             string[] del_community = new string[] {
                 "conf", 
                 "no snmp-server community zenvelinWlanMibTest111" 
             };
-            // Enables the rw community before any SNMP request. It is removed only after all rows
-            // are read and the results converted.
+            // Enables the read-only community before any SNMP request (the collection only reads).
+            // It is removed after all rows are read and the results converted, or when reading
+            // or converting fails.
             telnetCmd(add_community);
 
-            ZFSoft.Joint.ExcelIO excelIO = new ZFSoft.Joint.ExcelIO();
-
-            SNMPManager.SNMPHost host = new SNMPManager.SNMPHost();
-            host.IP = this.IPAddr;
-            host.Port = this.PortNum;
-            host.Community = this.Community;
-
-            System.Data.DataTable tb1 = new System.Data.DataTable();
-            tb1 = excelIO.ImportExcel(System.IO.Directory.GetCurrentDirectory() + "/读入MIB.xls");
-
-            for (int i = 0; i < tb1.Rows.Count; i++)
+            try
             {
-                string a1 =tb1.Rows[i][1].ToString();
-                string a2 =tb1.Rows[i][0].ToString();
-                // The MIB list keeps the name in column 0 and the OID in column 1.
-                SNMPManager.MibObject obj = new SNMPManager.MibObject { OID = tb1.Rows[i][1].ToString(), Name = tb1.Rows[i][0].ToString(), CanSet = true };
-              
-                Console.WriteLine(a1);
-                Console.WriteLine(a2);
-                SNMPManager.SNMPCommunications snmp = new SNMPManager.SNMPCommunications(host, obj);
-                try
-                {                     
-                    snmp.Sendnext(obj, System.IO.Directory.GetCurrentDirectory() + "/result/" + "一键搜集结果" + dataInfo.m_ipAddress + ".txt");
-                }
-                catch (Exception ex)
+                ZFSoft.Joint.ExcelIO excelIO = new ZFSoft.Joint.ExcelIO();
+
+                SNMPManager.SNMPHost host = new SNMPManager.SNMPHost();
+                host.IP = this.IPAddr;
+                host.Port = this.PortNum;
+                host.Community = this.Community;
+
+                System.Data.DataTable tb1 = new System.Data.DataTable();
+                tb1 = excelIO.ImportExcel(System.IO.Directory.GetCurrentDirectory() + "/读入MIB.xls");
+
+                for (int i = 0; i < tb1.Rows.Count; i++)
                 {
-                    // A failed request shows a message, and the loop goes on with the next row.
-                    // The progress bar still advances.
-                    MessageBox.Show(ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    string a1 =tb1.Rows[i][1].ToString();
+                    string a2 =tb1.Rows[i][0].ToString();
+                    // The MIB list keeps the name in column 0 and the OID in column 1.
+                    SNMPManager.MibObject obj = new SNMPManager.MibObject { OID = tb1.Rows[i][1].ToString(), Name = tb1.Rows[i][0].ToString(), CanSet = true };
+              
+                    Console.WriteLine(a1);
+                    Console.WriteLine(a2);
+                    SNMPManager.SNMPCommunications snmp = new SNMPManager.SNMPCommunications(host, obj);
+                    try
+                    {                     
+                        snmp.Sendnext(obj, System.IO.Directory.GetCurrentDirectory() + "/result/" + "一键搜集结果" + dataInfo.m_ipAddress + ".txt");
+                    }
+                    catch (Exception ex)
+                    {
+                        // A failed request shows a message, and the loop goes on with the next row.
+                        // The progress bar still advances.
+                        MessageBox.Show(ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    }
+
+                    // One progress step per MIB row. Invoke runs Increase on the UI thread and waits
+                    // for it to finish.
+                    this.Invoke(this.myIncrease, new object[] { 1 });
+                    System.Threading.Thread.Sleep(50);
                 }
 
-                // One progress step per MIB row. Invoke runs Increase on the UI thread and waits
-                // for it to finish.
-                this.Invoke(this.myIncrease, new object[] { 1 });
-                System.Threading.Thread.Sleep(50);
+                // Takes the same base name as the .txt file written above, without the extension.
+                excelIO.ConvertTxtToExel(System.IO.Directory.GetCurrentDirectory() + "/result/" + "一键搜集结果" + dataInfo.m_ipAddress);
             }
-
-            // Takes the same base name as the .txt file written above, without the extension.
-            excelIO.ConvertTxtToExel(System.IO.Directory.GetCurrentDirectory() + "/result/" + "一键搜集结果" + dataInfo.m_ipAddress);
+            catch (Exception ex)
+            {
+                telnetCmd(del_community);
+                MessageBox.Show(ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
 
             telnetCmd(del_community);
 
@@ -254,8 +264,11 @@ namespace zenvelin.FuncWindow.MIB
 
         private void collectTimer_Click(object sender, EventArgs e)
         {
-            // total is a field kept across clicks, so the fixed columns are added only once.
-            // Adding an existing name would throw DuplicateNameException.
+            // total is a field kept across clicks: each run empties it and starts again from the
+            // first cycle, with only the rows it reads itself. Adding an existing name would
+            // throw DuplicateNameException.
+            this.timercount = 0;
+            total.Reset();
             if (!total.Columns.Contains("指标"))
             {
                 total.Columns.Add(new System.Data.DataColumn("指标", typeof(string)));
@@ -281,57 +294,65 @@ namespace zenvelin.FuncWindow.MIB
             //SNMP协议通信
             string[] add_community = new string[] {
                 "conf", 
-                "snmp-server community zenvelinWlanMibTest111 rw" 
+                "snmp-server community zenvelinWlanMibTest111 ro" 
             };
             string[] del_community = new string[] {
                 "conf", 
                 "no snmp-server community zenvelinWlanMibTest111" 
             };
             // The community stays enabled for the whole periodic run, waits included. It is
-            // removed only in the export branch.
+            // removed in the export branch, or when a cycle fails.
             telnetCmd(add_community);
 
 
-            while (true)
+            try
             {
-                // Three-state loop: while timercount is below CNUM it reads and analyses one
-                // cycle. When timercount equals CNUM it exports once and steps past CNUM, so the
-                // next pass breaks. With CNUM 0 the first pass exports a table holding only the 指标
-                // and 名称 columns.
-                if (this.timercount < this.CNUM)
+                while (true)
                 {
-                    readMib();//读取MIB
-                    // The name must match the workbook readMib has just produced: the same prefix,
-                    // timercount and address joined with no separator. For cycle 2 it is 周期处理结果2
-                    // followed by the address and .xls, so timercount must not change between the
-                    // two calls.
-                    analyseExel(System.IO.Directory.GetCurrentDirectory() + "/result/" + "周期处理结果" + this.timercount + this.dataInfo.m_ipAddress + ".xls");//分析
+                    // Three-state loop: while timercount is below CNUM it reads and analyses one
+                    // cycle. When timercount equals CNUM it exports once and steps past CNUM, so the
+                    // next pass breaks. With CNUM 0 the first pass exports a table holding only the 指标
+                    // and 名称 columns.
+                    if (this.timercount < this.CNUM)
+                    {
+                        readMib();//读取MIB
+                        // The name must match the workbook readMib has just produced: the same prefix,
+                        // timercount and address joined with no separator. For cycle 2 it is 周期处理结果2
+                        // followed by the address and .xls, so timercount must not change between the
+                        // two calls.
+                        analyseExel(System.IO.Directory.GetCurrentDirectory() + "/result/" + "周期处理结果" + this.timercount + this.dataInfo.m_ipAddress + ".xls");//分析
                     
-                    this.timercount++;
-                    // This branch only runs when CNUM is above timercount, so CNUM is at least 1
-                    // here and the division cannot be by zero. With vMax 346 and CNUM 5, each
-                    // cycle adds 346 / 5 = 69, plus 1, i.e. 70.
-                    this.Invoke(this.myIncrease, new object[] { Convert.ToInt16(vMax / this.CNUM)+1 });
-                    // Waits CTIME minutes, e.g. 5 gives 300000 ms, and 0 means no wait. This also
-                    // runs after the last cycle, so the export comes one full period after the
-                    // final read.
-                    System.Threading.Thread.Sleep(this.CTIME * 1000 * 60);
+                        this.timercount++;
+                        // This branch only runs when CNUM is above timercount, so CNUM is at least 1
+                        // here and the division cannot be by zero. With vMax 346 and CNUM 5, each
+                        // cycle adds 346 / 5 = 69, plus 1, i.e. 70.
+                        this.Invoke(this.myIncrease, new object[] { Convert.ToInt16(vMax / this.CNUM)+1 });
+                        // Waits CTIME minutes, e.g. 5 gives 300000 ms, and 0 means no wait. This also
+                        // runs after the last cycle, so the export comes one full period after the
+                        // final read.
+                        System.Threading.Thread.Sleep(this.CTIME * 1000 * 60);
+
+                    }
+                    else if (this.timercount == this.CNUM)
+                    {
+
+                        excelIO.ExportExcel("考核指标", total, System.IO.Directory.GetCurrentDirectory() + "/result/" + "考核指标" + this.dataInfo.m_ipAddress + ".xls");
+                        telnetCmd(del_community);
+                        MessageBox.Show("MIB周期收集完成！");
+
+                        this.timercount++;//排除等于
+                    }
+                    else
+                    {
+                        break;
+                    }
 
                 }
-                else if (this.timercount == this.CNUM)
-                {
-
-                    excelIO.ExportExcel("考核指标", total, System.IO.Directory.GetCurrentDirectory() + "/result/" + "考核指标" + this.dataInfo.m_ipAddress + ".xls");
-                    telnetCmd(del_community);
-                    MessageBox.Show("MIB周期收集完成！");
-
-                    this.timercount++;//排除等于
-                }
-                else
-                {
-                    break;
-                }
-
+            }
+            catch (Exception ex)
+            {
+                telnetCmd(del_community);
+                MessageBox.Show(ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             
         }

@@ -32,7 +32,9 @@ namespace zenvelin.FuncWindow.Monitor
                 MessageBox.Show("填写错误！监控频率应填写数字", "提示");
                 return;
             }
-            MonitorBaseContainer.AddSimilaData(@"C:\MonitorTest.txt");
+            // A recorded session is replayed only from the program's own folder, not from a
+            // drive root that any user may write to.
+            MonitorBaseContainer.AddSimilaData(FileHelper.GetPath("MonitorTest.txt"));
             // Load reads these two files back, so the interval and on/off state survive a restart
             // of the window.
             StorageHelper.WriteLine("timeMonitorInterval.ini", false, interval.ToString());

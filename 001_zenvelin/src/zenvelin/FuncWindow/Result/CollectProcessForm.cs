@@ -285,8 +285,18 @@ namespace zenvelin.FuncWindow.Result
             if (m_state != NetAssessState.Success)
             {
                 // A failed device is counted here so the finish check in ExcutePercentBarInfo
-                // stops waiting for it, and its entry leaves the device list.
-                m_lstDataRemove.Add(data);
+                // stops waiting for it, and its entry leaves the device list. The lock orders
+                // this with the progress reports of the other devices' threads.
+                lock (m_collectObj)
+                {
+                    m_lstDataRemove.Add(data);
+                    // The devices left may all have finished already, their last report waiting
+                    // for this one: a final report fills the bar for them.
+                    if (m_lstDataRemove.Count < m_lstData.Count && CurrentMaxNum >= m_lstData.Count - m_lstDataRemove.Count)
+                    {
+                        ProgressBarCallback(percentProgressBar1.Maximum, percentProgressBar1.Maximum);
+                    }
+                }
                 RemoveDevTextThread(GetIPPortString(data));
             }
             //判断是否执行完全
