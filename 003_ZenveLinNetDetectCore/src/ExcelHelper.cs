@@ -15,7 +15,8 @@ namespace ZenveLin.NetDetect.Core
         /// </summary>
         private static object m_excelObj = new object();
         /// <summary>
-        /// Guards cache refills in GetData. Cache hits are read without it.
+        /// Guards cache refills in GetData and the clearing after a write. Cache hits are read
+        /// without it.
         /// </summary>
         private static object m_objLockData = new object();
         private static DateTime m_updateExcelDataTime = DateTime.Now.AddHours(m_updateTimeHouse);
