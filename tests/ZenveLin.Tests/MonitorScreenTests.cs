@@ -160,7 +160,7 @@ namespace ZenveLin.Tests
                 var shown = Enumerable.Range(1, 12).Select(i => Find<Control>(list, "glassButton" + i)).Where(b => b.Visible).Select(b => b.Text).ToList();
                 Assert.Equal(12, shown.Count);
                 Assert.Equal("总页数：2", Find<Label>(list, "lb_total").Text);
-                Find<Button>(list, "btn_end").PerformClick();
+                Find<Button>(list, "btn_next").PerformClick();
                 Assert.Equal("当前页：2", Find<Label>(list, "lb_current").Text);
                 string last = Find<Control>(list, "glassButton1").Text;
                 Assert.False(Find<Control>(list, "glassButton2").Visible);

@@ -43,23 +43,23 @@ namespace zenvelin
             bool retFlag = true;
             string serverrootPath = Ini.IniHelper.IniReadValue("AutoUpdate", "serverRootPath",
                 Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "UpdateConfig.ini"));
-            string updateFilePath1 = string.Format("{0}//{1}", serverrootPath, "RuleUpdate.xml");
+            string ruleUpdateXmlPath = string.Format("{0}//{1}", serverrootPath, "RuleUpdate.xml");
             HttpWebRequest req;
             try
             {
-                req = WebRequest.Create(updateFilePath1) as HttpWebRequest;
+                req = WebRequest.Create(ruleUpdateXmlPath) as HttpWebRequest;
                 req.Timeout = 2000;
-                using (var reasder = new StreamReader(req.GetResponse().GetResponseStream())) { }
+                using (var reader = new StreamReader(req.GetResponse().GetResponseStream())) { }
             }
             catch (Exception)
             {
-                updateFilePath1 = "http://updates.example:8080//update//RuleUpdate.xml";
+                ruleUpdateXmlPath = "http://updates.example:8080//update//RuleUpdate.xml";
                 serverrootPath = "http://updates.example:8080//update";
                 try
                 {
-                    req = WebRequest.Create(updateFilePath1) as HttpWebRequest;
+                    req = WebRequest.Create(ruleUpdateXmlPath) as HttpWebRequest;
                     req.Timeout = 2000;
-                    using (var reasder = new StreamReader(req.GetResponse().GetResponseStream())) { }
+                    using (var reader = new StreamReader(req.GetResponse().GetResponseStream())) { }
                 }
                 catch (Exception)
                 {
@@ -68,13 +68,13 @@ namespace zenvelin
             }
 
             var doc = new XmlDocument();
-            doc.Load(updateFilePath1);
+            doc.Load(ruleUpdateXmlPath);
             XmlNodeList sourceNodeList = doc.SelectNodes("Source/File");
             foreach (XmlElement item in sourceNodeList)
             {
                 try
                 {
-                    DownloadFormServer(item.Attributes["name"].Value, serverrootPath);
+                    DownloadFromServer(item.Attributes["name"].Value, serverrootPath);
                 }
                 catch (Exception)
                 {
@@ -84,7 +84,7 @@ namespace zenvelin
             return retFlag;
         }
 
-        private bool DownloadFormServer(string fileName, string serverRootPath)
+        private bool DownloadFromServer(string fileName, string serverRootPath)
         {
             bool retFlag = false;
             try

@@ -30,7 +30,7 @@ namespace zenvelin.FuncWindow.AssessSummary
             
         }
 
-        private void OffLineMgmtForm_Load_1(object sender, EventArgs e)
+        private void OffLineMgmtForm_Load(object sender, EventArgs e)
         {
             this.InitMgmtDevInfo();
             // Drops the Telnet, SSH and MIB entries added in InitializeComponent so Mgmt is the
@@ -92,7 +92,7 @@ namespace zenvelin.FuncWindow.AssessSummary
             this.Name = "OffLineMgmtForm";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "OffLineMgmtForm";
-            this.Load += new System.EventHandler(this.OffLineMgmtForm_Load_1);
+            this.Load += new System.EventHandler(this.OffLineMgmtForm_Load);
             this.单台设备评估.ResumeLayout(false);
             this.tabPage1.ResumeLayout(false);
             this.tabPage1.PerformLayout();

@@ -145,7 +145,7 @@ namespace zenvelin.FuncWindow.MIB
 
         #region #主函数
 
-        private void HostAddForm_FormClosing(object sender, FormClosingEventArgs e)
+        private void MIBForm_FormClosing(object sender, FormClosingEventArgs e)
 		{
 			if (!this.IsValid)
 			{
@@ -441,37 +441,37 @@ namespace zenvelin.FuncWindow.MIB
             System.Collections.Generic.List<Int64> RequesSucNum = new System.Collections.Generic.List<Int64>();
             System.Collections.Generic.List<Int64> RequestNum = new System.Collections.Generic.List<Int64>();
 
-            System.Collections.Generic.List<Int64> ReceptAuthNumFail = new System.Collections.Generic.List<Int64>();
-            System.Collections.Generic.List<Int64> ReceptAuthNumFaila = new System.Collections.Generic.List<Int64>();
-            System.Collections.Generic.List<Int64> ReceptAuthNumFailb = new System.Collections.Generic.List<Int64>();
+            System.Collections.Generic.List<Int64> rejectedAssociateNum = new System.Collections.Generic.List<Int64>();
+            System.Collections.Generic.List<Int64> authTotalNum = new System.Collections.Generic.List<Int64>();
+            System.Collections.Generic.List<Int64> onlineUserNum = new System.Collections.Generic.List<Int64>();
             System.Collections.Generic.List<Int64> ReceptAuthNumFailc = new System.Collections.Generic.List<Int64>();
-            System.Collections.Generic.List<Int64> ReceptAuthNumFaild = new System.Collections.Generic.List<Int64>();
-            System.Collections.Generic.List<Int64> ReceptAuthNumFaile = new System.Collections.Generic.List<Int64>();
-            System.Collections.Generic.List<Int64> ReceptAuthNumFailf = new System.Collections.Generic.List<Int64>();
+            System.Collections.Generic.List<Int64> connectedApNum = new System.Collections.Generic.List<Int64>();
+            System.Collections.Generic.List<Int64> packetSentBytes = new System.Collections.Generic.List<Int64>();
+            System.Collections.Generic.List<Int64> packetReceivedBytes = new System.Collections.Generic.List<Int64>();
             System.Collections.Generic.List<Int64> maxApNum = new System.Collections.Generic.List<Int64>();
 
             System.Collections.Generic.List<Int64> ReceptAuthNumSuccess = new System.Collections.Generic.List<Int64>();
 
             System.Collections.Generic.List<Int64> DisconnectWireless = new System.Collections.Generic.List<Int64>();
             System.Collections.Generic.List<Int64> ErrorDownuserNum = new System.Collections.Generic.List<Int64>();//AP上终端异常掉线数
-            System.Collections.Generic.List<Int64> ErrorDownuserNuma = new System.Collections.Generic.List<Int64>();
-            System.Collections.Generic.List<double> acNum = new System.Collections.Generic.List<double>();
-            System.Collections.Generic.List<double> acNumS = new System.Collections.Generic.List<double>();
-            System.Collections.Generic.List<double> byacNum = new System.Collections.Generic.List<double>();
-            System.Collections.Generic.List<double> acNuma = new System.Collections.Generic.List<double>();
-            System.Collections.Generic.List<double> apConnectNum = new System.Collections.Generic.List<double>();
-            System.Collections.Generic.List<double> acNumd = new System.Collections.Generic.List<double>();
-            System.Collections.Generic.List<double> acNumc = new System.Collections.Generic.List<double>();
-            System.Collections.Generic.List<double> acNume = new System.Collections.Generic.List<double>();
-            System.Collections.Generic.List<double> acNumf = new System.Collections.Generic.List<double>();
+            System.Collections.Generic.List<Int64> portReceivedBytes = new System.Collections.Generic.List<Int64>();
+            System.Collections.Generic.List<double> associateSuccessRate = new System.Collections.Generic.List<double>();
+            System.Collections.Generic.List<double> dhcpSuccessRate = new System.Collections.Generic.List<double>();
+            System.Collections.Generic.List<double> associateCongestionRate = new System.Collections.Generic.List<double>();
+            System.Collections.Generic.List<double> authSuccessRate = new System.Collections.Generic.List<double>();
+            System.Collections.Generic.List<double> apConnectRate = new System.Collections.Generic.List<double>();
+            System.Collections.Generic.List<double> disconnectRate = new System.Collections.Generic.List<double>();
+            System.Collections.Generic.List<double> abnormalDropRate = new System.Collections.Generic.List<double>();
+            System.Collections.Generic.List<double> portalUrlRate = new System.Collections.Generic.List<double>();
+            System.Collections.Generic.List<double> portalChallengeSuccessRate = new System.Collections.Generic.List<double>();
 
             #region 考核指标
-            System.Collections.Generic.List<Int64> onlineUsersCpuNum = new System.Collections.Generic.List<Int64>();
-            System.Collections.Generic.List<Int64> onlineUsersMemNum = new System.Collections.Generic.List<Int64>();
-            System.Collections.Generic.List<Int64> onlineUsersCpuRealNum = new System.Collections.Generic.List<Int64>();
-            System.Collections.Generic.List<Int64> onlineUsersMemRealNum = new System.Collections.Generic.List<Int64>();
-            System.Collections.Generic.List<double> onlineApCpuNum = new System.Collections.Generic.List<double>();
-            System.Collections.Generic.List<double> onlineApMemNum = new System.Collections.Generic.List<double>();
+            System.Collections.Generic.List<Int64> apCpuAverage = new System.Collections.Generic.List<Int64>();
+            System.Collections.Generic.List<Int64> apMemAverage = new System.Collections.Generic.List<Int64>();
+            System.Collections.Generic.List<Int64> apCpuRealtime = new System.Collections.Generic.List<Int64>();
+            System.Collections.Generic.List<Int64> apMemRealtime = new System.Collections.Generic.List<Int64>();
+            System.Collections.Generic.List<double> acCpuAverage = new System.Collections.Generic.List<double>();
+            System.Collections.Generic.List<double> acMemAverage = new System.Collections.Generic.List<double>();
 
             System.Collections.Generic.List<Int64> Portal1 = new System.Collections.Generic.List<Int64>();
             System.Collections.Generic.List<Int64> Portal2 = new System.Collections.Generic.List<Int64>();
@@ -490,8 +490,8 @@ namespace zenvelin.FuncWindow.MIB
 
             //实例化一个String类型链表对象
             System.Collections.Generic.List<string> apNames = new System.Collections.Generic.List<string>();
-            System.Collections.Generic.List<string> apNamesa = new System.Collections.Generic.List<string>();
-            System.Collections.Generic.List<string> apNamesb = new System.Collections.Generic.List<string>();
+            System.Collections.Generic.List<string> acPortNames = new System.Collections.Generic.List<string>();
+            System.Collections.Generic.List<string> dhcpNames = new System.Collections.Generic.List<string>();
 
             // When the import gives null, no rows are added for this cycle, though its column
             // already exists.
@@ -523,11 +523,11 @@ namespace zenvelin.FuncWindow.MIB
                         if (item.ToString() == "DHCP请求次数")
                         {
                             RequestNum.Add(Convert.ToInt64(((System.Data.DataRow)row).ItemArray[4]));
-                            apNamesb.Add(((System.Data.DataRow)row).ItemArray[3].ToString());
+                            dhcpNames.Add(((System.Data.DataRow)row).ItemArray[3].ToString());
                         }
                         if (item.ToString() == "由于接入点资源有限而拒绝关联的总次数")
                         {
-                            ReceptAuthNumFail.Add(Convert.ToInt64(((System.Data.DataRow)row).ItemArray[4]));
+                            rejectedAssociateNum.Add(Convert.ToInt64(((System.Data.DataRow)row).ItemArray[4]));
                         }
                         if (item.ToString() == "认证成功次数")
                         {
@@ -535,33 +535,33 @@ namespace zenvelin.FuncWindow.MIB
                         }
                         if (item.ToString() == "认证总次数")
                         {
-                            ReceptAuthNumFaila.Add(Convert.ToInt64(((System.Data.DataRow)row).ItemArray[4]));
+                            authTotalNum.Add(Convert.ToInt64(((System.Data.DataRow)row).ItemArray[4]));
                         }
 
                         if (item.ToString() == "AC端口发送的总字节数")
                         {
                             APWirelessUpFlow.Add(Convert.ToInt64(((System.Data.DataRow)row).ItemArray[4]));
-                            apNamesa.Add(((System.Data.DataRow)row).ItemArray[3].ToString());
+                            acPortNames.Add(((System.Data.DataRow)row).ItemArray[3].ToString());
                         }
                         if (item.ToString() == "在线用户数")
                         {
                             
-                            ReceptAuthNumFailb.Add(Convert.ToInt64(((System.Data.DataRow)row).ItemArray[4]));
+                            onlineUserNum.Add(Convert.ToInt64(((System.Data.DataRow)row).ItemArray[4]));
                         }
                         if (item.ToString() == "发送的数据包字节数")
                         {
                             
-                            ReceptAuthNumFaile.Add(Convert.ToInt64(((System.Data.DataRow)row).ItemArray[4]));
+                            packetSentBytes.Add(Convert.ToInt64(((System.Data.DataRow)row).ItemArray[4]));
                         }
                         if (item.ToString() == "接收的数据包字节数")
                         {
                             
-                            ReceptAuthNumFailf.Add(Convert.ToInt64(((System.Data.DataRow)row).ItemArray[4]));
+                            packetReceivedBytes.Add(Convert.ToInt64(((System.Data.DataRow)row).ItemArray[4]));
                         }
                         if (item.ToString() == "当前连接到AC的AP数量")
                         {
                             
-                            ReceptAuthNumFaild.Add(Convert.ToInt64(((System.Data.DataRow)row).ItemArray[4]));
+                            connectedApNum.Add(Convert.ToInt64(((System.Data.DataRow)row).ItemArray[4]));
                         }
                         if (item.ToString() == "最大允许的AP连接数")
                         {
@@ -569,27 +569,27 @@ namespace zenvelin.FuncWindow.MIB
                         }
                         if (item.ToString() == "CPU利用率平均值")
                         {
-                            onlineApCpuNum.Add(Convert.ToInt64(((System.Data.DataRow)row).ItemArray[4]));
+                            acCpuAverage.Add(Convert.ToInt64(((System.Data.DataRow)row).ItemArray[4]));
                         }
                         if (item.ToString() == "内存利用率平均值")
                         {
-                            onlineApMemNum.Add(Convert.ToInt64(((System.Data.DataRow)row).ItemArray[4]));
+                            acMemAverage.Add(Convert.ToInt64(((System.Data.DataRow)row).ItemArray[4]));
                         }
                         if (item.ToString() == "AP上CPU实时利用率")
                         {
-                            onlineUsersCpuRealNum.Add(Convert.ToInt64(((System.Data.DataRow)row).ItemArray[4]));
+                            apCpuRealtime.Add(Convert.ToInt64(((System.Data.DataRow)row).ItemArray[4]));
                         }
                         if (item.ToString() == "AP上CPU利用率平均值")
                         {
-                            onlineUsersCpuNum.Add(Convert.ToInt64(((System.Data.DataRow)row).ItemArray[4]));
+                            apCpuAverage.Add(Convert.ToInt64(((System.Data.DataRow)row).ItemArray[4]));
                         }
                         if (item.ToString() == "AP上内存利用率平均值")
                         {
-                            onlineUsersMemNum.Add(Convert.ToInt64(((System.Data.DataRow)row).ItemArray[4]));
+                            apMemAverage.Add(Convert.ToInt64(((System.Data.DataRow)row).ItemArray[4]));
                         }
                         if (item.ToString() == "AP上内存实时利用率")
                         {
-                            onlineUsersMemRealNum.Add(Convert.ToInt64(((System.Data.DataRow)row).ItemArray[4]));
+                            apMemRealtime.Add(Convert.ToInt64(((System.Data.DataRow)row).ItemArray[4]));
                         }
                         if (item.ToString() == "在线用户异常断开连接的总次数")
                         {
@@ -625,7 +625,7 @@ namespace zenvelin.FuncWindow.MIB
                         }
                         if (item.ToString() == "端口接收的总字节数")
                         {
-                            ErrorDownuserNuma.Add(Convert.ToInt64(((System.Data.DataRow)row).ItemArray[4]));
+                            portReceivedBytes.Add(Convert.ToInt64(((System.Data.DataRow)row).ItemArray[4]));
                         }
                         if (item.ToString() == "端口发送的总字节数")
                         {
@@ -655,11 +655,11 @@ namespace zenvelin.FuncWindow.MIB
                     {
                         double ma = ((associateNumAll[i] - associateNumFault[i]) / associateNumAll[i]);
                        
-                        acNum.Add(ma);
+                        associateSuccessRate.Add(ma);
                     }
                     else
                     {
-                        acNum.Add(0);
+                        associateSuccessRate.Add(0);
                     }
 
                 }
@@ -671,11 +671,11 @@ namespace zenvelin.FuncWindow.MIB
                     if (RequestNum[i] != 0)
                     {
                         double mb = ((double)RequesSucNum[i] / RequestNum[i]);
-                        acNumS.Add(mb);
+                        dhcpSuccessRate.Add(mb);
                     }
                     else
                     {
-                        acNumS.Add(0);
+                        dhcpSuccessRate.Add(0);
                     }
                 }
                 for (int i = 0; i < associateNumAll.Count; i++)
@@ -685,25 +685,25 @@ namespace zenvelin.FuncWindow.MIB
                         // Congestion rate: resource rejections over total associations, e.g. 4 of
                         // 200 gives 0.02. The denominator is a double, so the division is not
                         // integral.
-                        double mc = (ReceptAuthNumFail[i] / associateNumAll[i]);
-                        byacNum.Add(mc);
+                        double mc = (rejectedAssociateNum[i] / associateNumAll[i]);
+                        associateCongestionRate.Add(mc);
                     }
                     else
                     {
-                        byacNum.Add(0);
+                        associateCongestionRate.Add(0);
                     }
                 }
 
-                for (int i = 0; i < ReceptAuthNumFaila.Count; i++)
+                for (int i = 0; i < authTotalNum.Count; i++)
                 {
-                    if (ReceptAuthNumFaila[i] != 0)
+                    if (authTotalNum[i] != 0)
                     {
-                        double md = ((double)ReceptAuthNumSuccess[i] / ReceptAuthNumFaila[i]);
-                        acNuma.Add(md);
+                        double md = ((double)ReceptAuthNumSuccess[i] / authTotalNum[i]);
+                        authSuccessRate.Add(md);
                     }
                     else
                     {
-                        acNuma.Add(0);
+                        authSuccessRate.Add(0);
                     }
                 }
 
@@ -711,25 +711,25 @@ namespace zenvelin.FuncWindow.MIB
                 {
                     if (maxApNum[i] != 0)
                     {
-                        double mg = ((double)ReceptAuthNumFaild[i] / maxApNum[i]);
-                        apConnectNum.Add(mg);
+                        double mg = ((double)connectedApNum[i] / maxApNum[i]);
+                        apConnectRate.Add(mg);
                     }
                     else
                     {
-                        apConnectNum.Add(0);
+                        apConnectRate.Add(0);
                     }
                 }
 
-                for (int i = 0; i < ReceptAuthNumFaila.Count; i++)
+                for (int i = 0; i < authTotalNum.Count; i++)
                 {
-                    if (ReceptAuthNumFaila[i] != 0)
+                    if (authTotalNum[i] != 0)
                     {
-                        double mf = ((double)DisconnectWireless[i] / ReceptAuthNumFaila[i]);
-                        acNumd.Add(mf);
+                        double mf = ((double)DisconnectWireless[i] / authTotalNum[i]);
+                        disconnectRate.Add(mf);
                     }
                     else
                     {
-                        acNumd.Add(0);
+                        disconnectRate.Add(0);
                     }
                 }
                 // Abnormal drop rate over successful associations: 19 drops with 200 total and 10
@@ -739,11 +739,11 @@ namespace zenvelin.FuncWindow.MIB
                     if (associateNumAll[i] - associateNumFault[i] != 0)
                     {
                         double me = (ErrorDownuserNum[i] / (associateNumAll[i] - associateNumFault[i]));
-                        acNumc.Add(me);
+                        abnormalDropRate.Add(me);
                     }
                     else
                     {
-                        acNumc.Add(0);
+                        abnormalDropRate.Add(0);
                     }
                 }
 
@@ -752,11 +752,11 @@ namespace zenvelin.FuncWindow.MIB
                     if (Portal2[i] != 0)
                     {
                         double mh = ((double)Portal1[i] / Portal2[i]);
-                        acNume.Add(mh);
+                        portalUrlRate.Add(mh);
                     }
                     else
                     {
-                        acNume.Add(0);
+                        portalUrlRate.Add(0);
                     }
                 }
                 for (int i = 0; i < Portal3.Count; i++)
@@ -764,34 +764,34 @@ namespace zenvelin.FuncWindow.MIB
                     if (Portal3[i] != 0)
                     {
                         double md = ((double)Portal4[i] / Portal3[i]);
-                        acNumf.Add(md);
+                        portalChallengeSuccessRate.Add(md);
                     }
                     else
                     {
-                        acNumf.Add(0);
+                        portalChallengeSuccessRate.Add(0);
                     }
                 }
                 
                 // Each call appends new rows to total with only this cycle's column filled. Every
                 // cycle therefore adds its own block of rows instead of filling in earlier rows.
-                compareArray(acNum, apNames, "关联成功率");
-                compareArray(byacNum, apNames, "关联拥塞率");
-                compareArray(acNumc, apNames, "关联终端异常掉线率");
+                compareArray(associateSuccessRate, apNames, "关联成功率");
+                compareArray(associateCongestionRate, apNames, "关联拥塞率");
+                compareArray(abnormalDropRate, apNames, "关联终端异常掉线率");
                 // Counter values from column 4 are written as read; nothing here converts units.
                 // The names come from the AC port sent-bytes rows.
-                compareInt64Array(ReceptAuthNumFailf, apNamesa, "无线上行流量(KB)");
-                compareInt64Array(ReceptAuthNumFaile, apNamesa, "无线下行流量(KB)");
+                compareInt64Array(packetReceivedBytes, acPortNames, "无线上行流量(KB)");
+                compareInt64Array(packetSentBytes, acPortNames, "无线下行流量(KB)");
                 // DHCP rates are paired with names from the DHCP request rows, not with apNames.
-                compareArray(acNumS, apNamesb, "DHCP成功率");
+                compareArray(dhcpSuccessRate, dhcpNames, "DHCP成功率");
                 compareArray(onlineAP, apNames, "AP峰值用户数");
                 compareArray(onlineAPUser, apNames, "AP峰值在线用户数");
-                compareInt64Array(onlineUsersCpuRealNum, apNames, "AP上CPU实时利用率");
-                compareInt64Array(onlineUsersCpuNum, apNames, "AP上CPU利用率平均值");
-                compareInt64Array(onlineUsersMemRealNum, apNames, "AP上内存实时利用率");
-                compareInt64Array(onlineUsersMemNum, apNames, "AP上内存利用率平均值");
+                compareInt64Array(apCpuRealtime, apNames, "AP上CPU实时利用率");
+                compareInt64Array(apCpuAverage, apNames, "AP上CPU利用率平均值");
+                compareInt64Array(apMemRealtime, apNames, "AP上内存实时利用率");
+                compareInt64Array(apMemAverage, apNames, "AP上内存利用率平均值");
                 // Not sorted and written with an empty name, one row per value read.
-                nocomparArray(onlineApCpuNum, "", "AC CPU平均利用率");
-                nocomparArray(onlineApMemNum, "", "AC 内存平均利用率");
+                nocomparArray(acCpuAverage, "", "AC CPU平均利用率");
+                nocomparArray(acMemAverage, "", "AC 内存平均利用率");
             }
 
         }

@@ -26,7 +26,7 @@ namespace zenvelin.FuncWindow.Monitor
             this.splitContainer1 = new System.Windows.Forms.SplitContainer();
             this.lb_total = new System.Windows.Forms.Label();
             this.lb_current = new System.Windows.Forms.Label();
-            this.btn_end = new System.Windows.Forms.Button();
+            this.btn_next = new System.Windows.Forms.Button();
             this.btn_pre = new System.Windows.Forms.Button();
             this.btn_config = new System.Windows.Forms.Button();
             this.glassButton9 = new GlassButton.GlassButton();
@@ -58,7 +58,7 @@ namespace zenvelin.FuncWindow.Monitor
             // 
             this.splitContainer1.Panel1.Controls.Add(this.lb_total);
             this.splitContainer1.Panel1.Controls.Add(this.lb_current);
-            this.splitContainer1.Panel1.Controls.Add(this.btn_end);
+            this.splitContainer1.Panel1.Controls.Add(this.btn_next);
             this.splitContainer1.Panel1.Controls.Add(this.btn_pre);
             this.splitContainer1.Panel1.Controls.Add(this.btn_config);
             // 
@@ -98,15 +98,15 @@ namespace zenvelin.FuncWindow.Monitor
             this.lb_current.TabIndex = 3;
             this.lb_current.Text = "当前页：{0}";
             // 
-            // btn_end
+            // btn_next
             // 
-            this.btn_end.Location = new System.Drawing.Point(386, 12);
-            this.btn_end.Name = "btn_end";
-            this.btn_end.Size = new System.Drawing.Size(75, 23);
-            this.btn_end.TabIndex = 2;
-            this.btn_end.Text = "下一页";
-            this.btn_end.UseVisualStyleBackColor = true;
-            this.btn_end.Click += new System.EventHandler(this.btn_end_Click);
+            this.btn_next.Location = new System.Drawing.Point(386, 12);
+            this.btn_next.Name = "btn_next";
+            this.btn_next.Size = new System.Drawing.Size(75, 23);
+            this.btn_next.TabIndex = 2;
+            this.btn_next.Text = "下一页";
+            this.btn_next.UseVisualStyleBackColor = true;
+            this.btn_next.Click += new System.EventHandler(this.btn_next_Click);
             // 
             // btn_pre
             // 
@@ -293,7 +293,7 @@ namespace zenvelin.FuncWindow.Monitor
         private System.Windows.Forms.SplitContainer splitContainer1;
         private System.Windows.Forms.Label lb_total;
         private System.Windows.Forms.Label lb_current;
-        private System.Windows.Forms.Button btn_end;
+        private System.Windows.Forms.Button btn_next;
         private System.Windows.Forms.Button btn_pre;
         private System.Windows.Forms.Button btn_config;
         private GlassButton.GlassButton glassButton1;

@@ -185,7 +185,7 @@ namespace zenvelin.FuncWindow.Monitor
             // Both buttons are re-enabled first, so each page change starts from a clean state
             // before the edge checks.
             btn_pre.Enabled = true;
-            btn_end.Enabled = true;
+            btn_next.Enabled = true;
 
             //当前页为第一页 
             if (m_CurrentPage <= 1)
@@ -195,7 +195,7 @@ namespace zenvelin.FuncWindow.Monitor
 
             if (m_TotalPage <= 1 || m_CurrentPage == m_TotalPage)
             {
-                btn_end.Enabled = false;
+                btn_next.Enabled = false;
             }
         }
         #endregion
@@ -214,7 +214,7 @@ namespace zenvelin.FuncWindow.Monitor
             PageChangeCoreOperation();
         }
 
-        private void btn_end_Click(object sender, EventArgs e)
+        private void btn_next_Click(object sender, EventArgs e)
         {
             m_CurrentPage += 1;
 
