@@ -53,16 +53,7 @@ namespace zenvelin.FuncWindow.MIB
 		{
 			get
 			{
-                System.Net.IPAddress ret = System.Net.IPAddress.Parse(this.dataInfo.m_ipAddress );
-
-				if (ret != null)
-				{
-					return ret;
-				}
-				else
-				{
-					return null;
-				}
+                return System.Net.IPAddress.Parse(this.dataInfo.m_ipAddress);
 			}
 		}
 
@@ -79,12 +70,9 @@ namespace zenvelin.FuncWindow.MIB
 		{
 			get
 			{
-                string s;
                 // Must match the community string in the telnet add and delete commands of both
                 // collectors. Otherwise SNMP requests use a community the device never enabled.
-                s = "zenvelinWlanMibTest111";
-
-                return s;
+                return "zenvelinWlanMibTest111";
             }
 		}
         internal int CTIME
@@ -217,8 +205,7 @@ namespace zenvelin.FuncWindow.MIB
                 host.Port = this.PortNum;
                 host.Community = this.Community;
 
-                System.Data.DataTable tb1 = new System.Data.DataTable();
-                tb1 = excelIO.ImportExcel(System.IO.Directory.GetCurrentDirectory() + "/读入MIB.xls");
+                System.Data.DataTable tb1 = excelIO.ImportExcel(System.IO.Directory.GetCurrentDirectory() + "/读入MIB.xls");
 
                 for (int i = 0; i < tb1.Rows.Count; i++)
                 {
@@ -326,7 +313,7 @@ namespace zenvelin.FuncWindow.MIB
                         // This branch only runs when CNUM is above timercount, so CNUM is at least 1
                         // here and the division cannot be by zero. With vMax 346 and CNUM 5, each
                         // cycle adds 346 / 5 = 69, plus 1, i.e. 70.
-                        this.Invoke(this.myIncrease, new object[] { Convert.ToInt16(vMax / this.CNUM)+1 });
+                        this.Invoke(this.myIncrease, new object[] { vMax / this.CNUM + 1 });
                         // Waits CTIME minutes, e.g. 5 gives 300000 ms, and 0 means no wait. This also
                         // runs after the last cycle, so the export comes one full period after the
                         // final read.
@@ -368,13 +355,10 @@ namespace zenvelin.FuncWindow.MIB
             host.Port = this.PortNum;
             host.Community = this.Community;
 
-            System.Data.DataTable tb1 = new System.Data.DataTable();
             // Periodic collection reads its own OID list, laid out like 读入MIB.xls.
-            tb1 = excelIO.ImportExcel(System.IO.Directory.GetCurrentDirectory() + "/周期读入MIB.xls");
+            System.Data.DataTable tb1 = excelIO.ImportExcel(System.IO.Directory.GetCurrentDirectory() + "/周期读入MIB.xls");
             for (int i = 0; i < tb1.Rows.Count; i++)
             {
-                string a1 = tb1.Rows[i][1].ToString();
-                string a2 = tb1.Rows[i][0].ToString();
                 SNMPManager.MibObject obj = new SNMPManager.MibObject { OID = tb1.Rows[i][1].ToString(), Name = tb1.Rows[i][0].ToString(), CanSet = true };
                 SNMPManager.SNMPCommunications snmp = new SNMPManager.SNMPCommunications(host, obj);
                 try
@@ -398,14 +382,13 @@ namespace zenvelin.FuncWindow.MIB
             System.Collections.Generic.List<double> associateNumAlls = new System.Collections.Generic.List<double>();
             
             ZFSoft.Joint.ExcelIO excelIO = new ZFSoft.Joint.ExcelIO();
-            System.Data.DataTable table = new System.Data.DataTable();
-            table = excelIO.ImportExcel(exelFileName);
+            System.Data.DataTable table = excelIO.ImportExcel(exelFileName);
 
             if (table != null)
             {
-                foreach (var row in table.Rows)
+                foreach (System.Data.DataRow row in table.Rows)
                 {
-                    foreach (var item in ((System.Data.DataRow)row).ItemArray)
+                    foreach (var item in row.ItemArray)
                     {
                         if (item.ToString() == "关联成功率")
                         {
@@ -431,8 +414,7 @@ namespace zenvelin.FuncWindow.MIB
 
             
             ZFSoft.Joint.ExcelIO excelIO = new ZFSoft.Joint.ExcelIO();
-            System.Data.DataTable table = new System.Data.DataTable();
-            table = excelIO.ImportExcel(exelFileName);
+            System.Data.DataTable table = excelIO.ImportExcel(exelFileName);
             System.Collections.Generic.List<double> associateNumAll = new System.Collections.Generic.List<double>();
             System.Collections.Generic.List<double> associateNumFault = new System.Collections.Generic.List<double>();
             System.Collections.Generic.List<Int64> UserOverNum = new System.Collections.Generic.List<Int64>();
@@ -497,151 +479,151 @@ namespace zenvelin.FuncWindow.MIB
             // already exists.
             if (table != null)
             {
-                foreach (var row in table.Rows)
+                foreach (System.Data.DataRow row in table.Rows)
                 {
                     // Every cell of a row is compared with the labels, so a row adds one entry per
                     // matching cell. In a matched row, column 3 holds the object name and column 4
                     // the value.
-                    foreach (var item in ((System.Data.DataRow)row).ItemArray)
+                    foreach (var item in row.ItemArray)
                     {
                         if (item.ToString() == "关联总次数")
                         {
-                            associateNumAll.Add(Convert.ToDouble(((System.Data.DataRow)row).ItemArray[4]));
+                            associateNumAll.Add(Convert.ToDouble(row.ItemArray[4]));
                             // Drops the first two characters of the name. The cell needs at least
                             // two characters, otherwise Remove throws ArgumentOutOfRangeException.
-                            apNames.Add(((System.Data.DataRow)row).ItemArray[3].ToString().Remove(0, 2));
+                            apNames.Add(row.ItemArray[3].ToString().Remove(0, 2));
                             
                         }
                         if (item.ToString() == "关联失败总次数")
                         {
-                            associateNumFault.Add(Convert.ToDouble(((System.Data.DataRow)row).ItemArray[4]));
+                            associateNumFault.Add(Convert.ToDouble(row.ItemArray[4]));
                         }
                         if (item.ToString() == "DHCP请求成功数")
                         {
-                            RequesSucNum.Add(Convert.ToInt64(((System.Data.DataRow)row).ItemArray[4]));
+                            RequesSucNum.Add(Convert.ToInt64(row.ItemArray[4]));
                         }
                         if (item.ToString() == "DHCP请求次数")
                         {
-                            RequestNum.Add(Convert.ToInt64(((System.Data.DataRow)row).ItemArray[4]));
-                            dhcpNames.Add(((System.Data.DataRow)row).ItemArray[3].ToString());
+                            RequestNum.Add(Convert.ToInt64(row.ItemArray[4]));
+                            dhcpNames.Add(row.ItemArray[3].ToString());
                         }
                         if (item.ToString() == "由于接入点资源有限而拒绝关联的总次数")
                         {
-                            rejectedAssociateNum.Add(Convert.ToInt64(((System.Data.DataRow)row).ItemArray[4]));
+                            rejectedAssociateNum.Add(Convert.ToInt64(row.ItemArray[4]));
                         }
                         if (item.ToString() == "认证成功次数")
                         {
-                            ReceptAuthNumSuccess.Add(Convert.ToInt64(((System.Data.DataRow)row).ItemArray[4]));
+                            ReceptAuthNumSuccess.Add(Convert.ToInt64(row.ItemArray[4]));
                         }
                         if (item.ToString() == "认证总次数")
                         {
-                            authTotalNum.Add(Convert.ToInt64(((System.Data.DataRow)row).ItemArray[4]));
+                            authTotalNum.Add(Convert.ToInt64(row.ItemArray[4]));
                         }
 
                         if (item.ToString() == "AC端口发送的总字节数")
                         {
-                            APWirelessUpFlow.Add(Convert.ToInt64(((System.Data.DataRow)row).ItemArray[4]));
-                            acPortNames.Add(((System.Data.DataRow)row).ItemArray[3].ToString());
+                            APWirelessUpFlow.Add(Convert.ToInt64(row.ItemArray[4]));
+                            acPortNames.Add(row.ItemArray[3].ToString());
                         }
                         if (item.ToString() == "在线用户数")
                         {
                             
-                            onlineUserNum.Add(Convert.ToInt64(((System.Data.DataRow)row).ItemArray[4]));
+                            onlineUserNum.Add(Convert.ToInt64(row.ItemArray[4]));
                         }
                         if (item.ToString() == "发送的数据包字节数")
                         {
                             
-                            packetSentBytes.Add(Convert.ToInt64(((System.Data.DataRow)row).ItemArray[4]));
+                            packetSentBytes.Add(Convert.ToInt64(row.ItemArray[4]));
                         }
                         if (item.ToString() == "接收的数据包字节数")
                         {
                             
-                            packetReceivedBytes.Add(Convert.ToInt64(((System.Data.DataRow)row).ItemArray[4]));
+                            packetReceivedBytes.Add(Convert.ToInt64(row.ItemArray[4]));
                         }
                         if (item.ToString() == "当前连接到AC的AP数量")
                         {
                             
-                            connectedApNum.Add(Convert.ToInt64(((System.Data.DataRow)row).ItemArray[4]));
+                            connectedApNum.Add(Convert.ToInt64(row.ItemArray[4]));
                         }
                         if (item.ToString() == "最大允许的AP连接数")
                         {
-                            maxApNum.Add(Convert.ToInt64(((System.Data.DataRow)row).ItemArray[4]));
+                            maxApNum.Add(Convert.ToInt64(row.ItemArray[4]));
                         }
                         if (item.ToString() == "CPU利用率平均值")
                         {
-                            acCpuAverage.Add(Convert.ToInt64(((System.Data.DataRow)row).ItemArray[4]));
+                            acCpuAverage.Add(Convert.ToInt64(row.ItemArray[4]));
                         }
                         if (item.ToString() == "内存利用率平均值")
                         {
-                            acMemAverage.Add(Convert.ToInt64(((System.Data.DataRow)row).ItemArray[4]));
+                            acMemAverage.Add(Convert.ToInt64(row.ItemArray[4]));
                         }
                         if (item.ToString() == "AP上CPU实时利用率")
                         {
-                            apCpuRealtime.Add(Convert.ToInt64(((System.Data.DataRow)row).ItemArray[4]));
+                            apCpuRealtime.Add(Convert.ToInt64(row.ItemArray[4]));
                         }
                         if (item.ToString() == "AP上CPU利用率平均值")
                         {
-                            apCpuAverage.Add(Convert.ToInt64(((System.Data.DataRow)row).ItemArray[4]));
+                            apCpuAverage.Add(Convert.ToInt64(row.ItemArray[4]));
                         }
                         if (item.ToString() == "AP上内存利用率平均值")
                         {
-                            apMemAverage.Add(Convert.ToInt64(((System.Data.DataRow)row).ItemArray[4]));
+                            apMemAverage.Add(Convert.ToInt64(row.ItemArray[4]));
                         }
                         if (item.ToString() == "AP上内存实时利用率")
                         {
-                            apMemRealtime.Add(Convert.ToInt64(((System.Data.DataRow)row).ItemArray[4]));
+                            apMemRealtime.Add(Convert.ToInt64(row.ItemArray[4]));
                         }
                         if (item.ToString() == "在线用户异常断开连接的总次数")
                         {
-                            DisconnectWireless.Add(Convert.ToInt64(((System.Data.DataRow)row).ItemArray[4]));
+                            DisconnectWireless.Add(Convert.ToInt64(row.ItemArray[4]));
                         }
                         if (item.ToString() == "终端异常断开连接的总次数")
                         {
-                            ErrorDownuserNum.Add(Convert.ToInt64(((System.Data.DataRow)row).ItemArray[4]));
+                            ErrorDownuserNum.Add(Convert.ToInt64(row.ItemArray[4]));
                         }
                         if (item.ToString() == "Portal收到AC的HTTP Request Portal_url次数")
                         {
-                            Portal1.Add(Convert.ToInt64(((System.Data.DataRow)row).ItemArray[4]));
+                            Portal1.Add(Convert.ToInt64(row.ItemArray[4]));
                         }
                         if (item.ToString() == "Portal向用户推送的HTTP Response Portal_url次数")
                         {
-                            Portal2.Add(Convert.ToInt64(((System.Data.DataRow)row).ItemArray[4]));
+                            Portal2.Add(Convert.ToInt64(row.ItemArray[4]));
                         }
                         if (item.ToString() == "Portal向AC发送REQ_CHALLENGE次数")
                         {
-                            Portal3.Add(Convert.ToInt64(((System.Data.DataRow)row).ItemArray[4]));
+                            Portal3.Add(Convert.ToInt64(row.ItemArray[4]));
                         }
                         if (item.ToString() == "Portal收到AC回应ACK_CHALLENGE成功次数")
                         {
-                            Portal4.Add(Convert.ToInt64(((System.Data.DataRow)row).ItemArray[4]));
+                            Portal4.Add(Convert.ToInt64(row.ItemArray[4]));
                         }
                         if (item.ToString() == "Portal向AC发出的REQ_AUTH请求的数目CMCC")
                         {
-                            Portal5.Add(Convert.ToInt64(((System.Data.DataRow)row).ItemArray[4]));
+                            Portal5.Add(Convert.ToInt64(row.ItemArray[4]));
                         }
                         if (item.ToString() == "Portal收到AC的ACK_AUTH成功的数目CMCC")
                         {
-                            Portal6.Add(Convert.ToInt64(((System.Data.DataRow)row).ItemArray[4]));
+                            Portal6.Add(Convert.ToInt64(row.ItemArray[4]));
                         }
                         if (item.ToString() == "端口接收的总字节数")
                         {
-                            portReceivedBytes.Add(Convert.ToInt64(((System.Data.DataRow)row).ItemArray[4]));
+                            portReceivedBytes.Add(Convert.ToInt64(row.ItemArray[4]));
                         }
                         if (item.ToString() == "端口发送的总字节数")
                         {
-                            portFlow2.Add(Convert.ToInt64(((System.Data.DataRow)row).ItemArray[4]));
+                            portFlow2.Add(Convert.ToInt64(row.ItemArray[4]));
                         }
                         if (item.ToString() == "端口发送的总字节数")
                         {
-                            portFlow2.Add(Convert.ToInt64(((System.Data.DataRow)row).ItemArray[4]));
+                            portFlow2.Add(Convert.ToInt64(row.ItemArray[4]));
                         }
                         if (item.ToString() == "当前与AP关联的终端数")
                         {
-                            onlineAP.Add(Convert.ToInt64(((System.Data.DataRow)row).ItemArray[4]));
+                            onlineAP.Add(Convert.ToInt64(row.ItemArray[4]));
                         }
                         if (item.ToString() == "当前AP下在线的终端数")
                         {
-                            onlineAPUser.Add(Convert.ToInt64(((System.Data.DataRow)row).ItemArray[4]));
+                            onlineAPUser.Add(Convert.ToInt64(row.ItemArray[4]));
                         }
                     }
                 }
@@ -653,9 +635,7 @@ namespace zenvelin.FuncWindow.MIB
                 {
                     if (associateNumAll[i] != 0)
                     {
-                        double ma = ((associateNumAll[i] - associateNumFault[i]) / associateNumAll[i]);
-                       
-                        associateSuccessRate.Add(ma);
+                        associateSuccessRate.Add((associateNumAll[i] - associateNumFault[i]) / associateNumAll[i]);
                     }
                     else
                     {
@@ -670,8 +650,7 @@ namespace zenvelin.FuncWindow.MIB
                 {
                     if (RequestNum[i] != 0)
                     {
-                        double mb = ((double)RequesSucNum[i] / RequestNum[i]);
-                        dhcpSuccessRate.Add(mb);
+                        dhcpSuccessRate.Add((double)RequesSucNum[i] / RequestNum[i]);
                     }
                     else
                     {
@@ -685,8 +664,7 @@ namespace zenvelin.FuncWindow.MIB
                         // Congestion rate: resource rejections over total associations, e.g. 4 of
                         // 200 gives 0.02. The denominator is a double, so the division is not
                         // integral.
-                        double mc = (rejectedAssociateNum[i] / associateNumAll[i]);
-                        associateCongestionRate.Add(mc);
+                        associateCongestionRate.Add(rejectedAssociateNum[i] / associateNumAll[i]);
                     }
                     else
                     {
@@ -698,8 +676,7 @@ namespace zenvelin.FuncWindow.MIB
                 {
                     if (authTotalNum[i] != 0)
                     {
-                        double md = ((double)ReceptAuthNumSuccess[i] / authTotalNum[i]);
-                        authSuccessRate.Add(md);
+                        authSuccessRate.Add((double)ReceptAuthNumSuccess[i] / authTotalNum[i]);
                     }
                     else
                     {
@@ -711,8 +688,7 @@ namespace zenvelin.FuncWindow.MIB
                 {
                     if (maxApNum[i] != 0)
                     {
-                        double mg = ((double)connectedApNum[i] / maxApNum[i]);
-                        apConnectRate.Add(mg);
+                        apConnectRate.Add((double)connectedApNum[i] / maxApNum[i]);
                     }
                     else
                     {
@@ -724,8 +700,7 @@ namespace zenvelin.FuncWindow.MIB
                 {
                     if (authTotalNum[i] != 0)
                     {
-                        double mf = ((double)DisconnectWireless[i] / authTotalNum[i]);
-                        disconnectRate.Add(mf);
+                        disconnectRate.Add((double)DisconnectWireless[i] / authTotalNum[i]);
                     }
                     else
                     {
@@ -738,8 +713,7 @@ namespace zenvelin.FuncWindow.MIB
                 {
                     if (associateNumAll[i] - associateNumFault[i] != 0)
                     {
-                        double me = (ErrorDownuserNum[i] / (associateNumAll[i] - associateNumFault[i]));
-                        abnormalDropRate.Add(me);
+                        abnormalDropRate.Add(ErrorDownuserNum[i] / (associateNumAll[i] - associateNumFault[i]));
                     }
                     else
                     {
@@ -751,8 +725,7 @@ namespace zenvelin.FuncWindow.MIB
                 {
                     if (Portal2[i] != 0)
                     {
-                        double mh = ((double)Portal1[i] / Portal2[i]);
-                        portalUrlRate.Add(mh);
+                        portalUrlRate.Add((double)Portal1[i] / Portal2[i]);
                     }
                     else
                     {
@@ -763,8 +736,7 @@ namespace zenvelin.FuncWindow.MIB
                 {
                     if (Portal3[i] != 0)
                     {
-                        double md = ((double)Portal4[i] / Portal3[i]);
-                        portalChallengeSuccessRate.Add(md);
+                        portalChallengeSuccessRate.Add((double)Portal4[i] / Portal3[i]);
                     }
                     else
                     {
@@ -799,13 +771,12 @@ namespace zenvelin.FuncWindow.MIB
 
         private void nocomparArray(System.Collections.Generic.List<double> array1, string array2, string zb)
         {
-            System.Data.DataRow row1 = total.NewRow();
             for (int k = 0; k < array1.Count; k++)
             {
-                row1 = total.NewRow();
+                System.Data.DataRow row1 = total.NewRow();
                 row1["指标"] = zb;
                 row1["名称"] = "";
-                row1["第" + (this.timercount + 1) + "次读取值"] = Convert.ToDouble(array1[k]);
+                row1["第" + (this.timercount + 1) + "次读取值"] = array1[k];
 
                 total.Rows.Add(row1);
             }
@@ -813,7 +784,6 @@ namespace zenvelin.FuncWindow.MIB
 
         private void compareArray(System.Collections.Generic.List<double> array1, System.Collections.Generic.List<string> array2, string zb)
         {
-            System.Data.DataRow row1 = total.NewRow();
             double tempus = 0;
             string temprouterss = "";
             // array2 is copied because apNames serves several indicators and must keep its
@@ -842,10 +812,10 @@ namespace zenvelin.FuncWindow.MIB
             }
             for (int k = 0; k < array1.Count; k++)
             {
-                row1 = total.NewRow();
+                System.Data.DataRow row1 = total.NewRow();
                 row1["指标"] = zb;
                 row1["名称"] = array2[k];
-                row1["第" + (this.timercount+1) + "次读取值"] = Convert.ToDouble(array1[k]);
+                row1["第" + (this.timercount+1) + "次读取值"] = array1[k];
 
                 total.Rows.Add(row1);
                 
@@ -854,7 +824,6 @@ namespace zenvelin.FuncWindow.MIB
         }
         private void compareInt64Array(System.Collections.Generic.List<Int64> array1, System.Collections.Generic.List<string> array2, string zb)
         {
-            System.Data.DataRow row1 = total.NewRow();
             Int64 tempus = 0;
             string temprouterss = "";
             array2 = new System.Collections.Generic.List<string>(array2);
@@ -877,7 +846,7 @@ namespace zenvelin.FuncWindow.MIB
             }
             for (int k = 0; k < array1.Count; k++)
             {
-                row1 = total.NewRow();
+                System.Data.DataRow row1 = total.NewRow();
                 row1["指标"] = zb;
                 row1["名称"] = array2[k];
                 row1["第" + (this.timercount + 1) + "次读取值"] = Convert.ToDouble(array1[k]);
@@ -894,10 +863,9 @@ namespace zenvelin.FuncWindow.MIB
             // result folder for its output.
             AssessHelper ah = new AssessHelper();
 
-            string strFoler = string.Format("{0}", str_result_folder);
-            FileHelper.CreateFolder(strFoler);
+            FileHelper.CreateFolder(str_result_folder);
             ThreadHelper.Sleep(1000);
-            ah.NetAssessConnectionCoreOperation(this.dataInfo, _cmd, null, null, strFoler);
+            ah.NetAssessConnectionCoreOperation(this.dataInfo, _cmd, null, null, str_result_folder);
             // Polls once per second, with no upper limit, until the session file can be accessed,
             // and only then deletes it. If the file never becomes accessible, this call does not
             // return.
