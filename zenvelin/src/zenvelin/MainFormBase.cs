@@ -16,7 +16,7 @@ namespace zenvelin
         /// About two seconds after construction; ThreadTimerClockTickCoreOperation checks this to
         /// run the version instruction check a single time.
         /// </summary>
-        private DateTime verInstrucTime = DateTime.Now.AddSeconds(2);
+        private DateTime verInstrucTime = DateTime.Now.AddSeconds(Setting.VersionInstructionTimeDelaySeconds);
         /// <summary>
         /// 函数名称：ReleaseCapture()
         /// </summary>
@@ -113,7 +113,7 @@ namespace zenvelin
             var dateTime = DateTime.Now;
 
             // This holds on every tick of the 1st and 15th, not only the first one.
-            if ((dateTime.Day != 1 && DateTime.Now.Day != 15) == true)
+            if (dateTime.Day != 1 && dateTime.Day != 15)
             {
                 return;
             }
@@ -137,7 +137,6 @@ namespace zenvelin
         public virtual void InitCloseButton()
         {
             PictureBox m_closeBtn = new PictureBox();
-            m_closeBtn.Size = zenvelin.Properties.Resources.close.Size;
             m_closeBtn.BackColor = System.Drawing.Color.Transparent;
             m_closeBtn.Size = zenvelin.Properties.Resources.close.Size;
             // The button sits 8 pixels from the right edge. For a 300-wide form and a 30-wide
@@ -146,7 +145,7 @@ namespace zenvelin
             m_closeBtn.Top = -2;
             m_closeBtn.AutoSize = true;//自动大小
             m_closeBtn.Image = zenvelin.Properties.Resources.close;
-            m_closeBtn.Name = "PictureBox" + Convert.ToString(1);
+            m_closeBtn.Name = "PictureBox1";
 
             m_closeBtn.Click += (object obj, EventArgs arg) =>
             {
@@ -186,7 +185,7 @@ namespace zenvelin
         private void MainFormBase_FormClosing(object sender, FormClosingEventArgs e)
         {
             //系统关机或注销时直接关闭，否则最小化到托盘
-            if (isExitAppFlag == false)
+            if (!isExitAppFlag)
             {
                 e.Cancel = true;//取消关闭窗体
                 this.NormalToMinimized();
@@ -273,7 +272,7 @@ namespace zenvelin
             m_minBtn.Top = -2;
             m_minBtn.AutoSize = true;
             m_minBtn.Image = zenvelin.Properties.Resources.min;
-            m_minBtn.Name = "PictureBox" + Convert.ToString(0);
+            m_minBtn.Name = "PictureBox0";
 
             m_minBtn.Click += (object obj, EventArgs arg) =>
             {

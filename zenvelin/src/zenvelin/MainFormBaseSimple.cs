@@ -41,7 +41,6 @@ namespace zenvelin
         public virtual void InitCloseButton()
         {
             PictureBox m_closeBtn = new PictureBox();
-            m_closeBtn.Size = Resources.close.Size;
             m_closeBtn.BackColor = Color.Transparent;
             m_closeBtn.Size = Resources.close.Size;
             m_closeBtn.Left = this.Size.Width - Resources.close.Size.Width-8;
@@ -49,8 +48,7 @@ namespace zenvelin
             // With AutoSize on, the box follows the size of each swapped image.
             m_closeBtn.AutoSize = true;
             m_closeBtn.Image = Resources.close;
-            // This gives the name "PictureBox1". The minimize button gets "PictureBox0".
-            m_closeBtn.Name = "PictureBox" + Convert.ToString(1 % 4);
+            m_closeBtn.Name = "PictureBox1";
             m_closeBtn.Click += (obj, arg) =>
             {
                 Close();
@@ -93,7 +91,7 @@ namespace zenvelin
             m_minBtn.Top = -2;
             m_minBtn.AutoSize = true;
             m_minBtn.Image = Resources.min;
-            m_minBtn.Name = "PictureBox" + Convert.ToString(0 % 4);
+            m_minBtn.Name = "PictureBox0";
             m_minBtn.Click += (obj, arg) =>
             {
                 this.WindowState = FormWindowState.Minimized;

@@ -49,7 +49,7 @@ namespace zenvelin
             {
                 req = WebRequest.Create(ruleUpdateXmlPath) as HttpWebRequest;
                 req.Timeout = 2000;
-                using (var reader = new StreamReader(req.GetResponse().GetResponseStream())) { }
+                using (new StreamReader(req.GetResponse().GetResponseStream())) { }
             }
             catch (Exception)
             {
@@ -59,7 +59,7 @@ namespace zenvelin
                 {
                     req = WebRequest.Create(ruleUpdateXmlPath) as HttpWebRequest;
                     req.Timeout = 2000;
-                    using (var reader = new StreamReader(req.GetResponse().GetResponseStream())) { }
+                    using (new StreamReader(req.GetResponse().GetResponseStream())) { }
                 }
                 catch (Exception)
                 {
@@ -92,16 +92,11 @@ namespace zenvelin
                 string localPath = GetLocalPath(fileName);
                 var MyWebClient = new WebClient();
                 byte[] pageData = MyWebClient.DownloadData(Path.Combine(serverRootPath, fileName));
-                if (
-                    Directory.Exists(
-                        Path.GetDirectoryName(localPath)) ==
-                    false)
+                if (!Directory.Exists(Path.GetDirectoryName(localPath)))
                 {
-                    Directory.CreateDirectory(
-                        Path.GetDirectoryName(localPath));
+                    Directory.CreateDirectory(Path.GetDirectoryName(localPath));
                 }
-                using (FileStream fs = new FileStream(localPath,
-                    FileMode.Create))
+                using (FileStream fs = new FileStream(localPath, FileMode.Create))
                 {
                     using (var write = new BinaryWriter(fs, System.Text.Encoding.Default))
                     {

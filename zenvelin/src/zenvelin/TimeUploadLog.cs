@@ -55,7 +55,7 @@ namespace zenvelin
                return;
            }
            SetNextTime();
-           if (IsRightCustomer() == false)
+           if (!IsRightCustomer())
            {
                return;
            }

@@ -25,7 +25,7 @@ namespace zenvelin
             m_treeView = treeView;
             // Each helper adds its own handler, so two helpers built on the same control fire both
             // callbacks.
-            m_treeView.ClickCallBack += new TreeViewControl.TreeViewOnlyTitleClickCallBack(callback.Invoke);
+            m_treeView.ClickCallBack += callback;
         }
 
         /// <summary>
@@ -104,7 +104,7 @@ namespace zenvelin
                     m_treeView.BeginUpdate();
 
                     TreeNode[] nodeDetail = findNode[0].Nodes.Find(titleName, false);
-                    string strTitle = string.Format("{0}", container.GetFalseView().RealSubTitle2(titleName));
+                    string strTitle = container.GetFalseView().RealSubTitle2(titleName);
                     //没有找到
                     if (nodeDetail.Length <= 0)
                     {

@@ -97,7 +97,7 @@ namespace zenvelin.FuncWindow.FileUpload
                     // True for every file except the last index, so only the final entry in the
                     // batch is marked as having no follow-up. Example: three files give true,
                     // true, false.
-                    isHasNextFile = ((files.Length - 1) == i) ? false : true;
+                    isHasNextFile = i != files.Length - 1;
                     TimeUploadLog.Instance().InitBatchDataInfo(files[i], isHasNextFile, _userName, _phone, _finnalName,
                     _customType, _fileNum, isTrueUpload, false, _uploadType,_province,_email,_customer,_telphone,_role,m_IsIgnoreReport);
                 }

@@ -129,9 +129,7 @@ namespace zenvelin.FuncWindow.Monitor
         {
             lock (m_writeLogLock)
             {
-                // The null argument formats as empty text, so each line is a space followed by the
-                // content.
-                this.listview_right.Items.Add(string.Format("{0} {1}", null, content));
+                this.listview_right.Items.Add(" " + content);
             }
         }
 
