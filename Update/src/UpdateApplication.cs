@@ -84,7 +84,7 @@ namespace Update
                 count++;
                 try
                 {
-                    isOK = DownloadFormServer(fileNode.Attributes["name"].Value, serverRootPath);
+                    isOK = DownloadFromServer(fileNode.Attributes["name"].Value, serverRootPath);
                 }
                 catch (Exception ex)
                 {
@@ -99,7 +99,7 @@ namespace Update
             return isAllOk;
         }
 
-        private bool DownloadFormServer(string fileName, string serverRootPath)
+        private bool DownloadFromServer(string fileName, string serverRootPath)
         {
             bool isOK = false;
             try
@@ -144,7 +144,7 @@ namespace Update
             return fullPath;
         }
 
-        private void RestartMainProgress()
+        private void RestartMainProgram()
         {
             string mainProgramName = "网络健康检查.exe";
             if (m_mainProgramName != null && m_mainProgramName.Length > 0)
@@ -192,13 +192,13 @@ namespace Update
                     }
                     if (m_isAutoUpdate || MessageBox.Show("恭喜您升级成功,启动新程序?", "信息", MessageBoxButtons.OKCancel, MessageBoxIcon.Information) == DialogResult.OK)
                     {
-                        RestartMainProgress();
+                        RestartMainProgram();
                         return;
                     }
                 }
                 else if(m_isAutoUpdate || (!m_isShowNewVersion || (m_isShowNewVersion && MessageBox.Show("当前已经是最新版本！", "恭喜", MessageBoxButtons.OK, MessageBoxIcon.Asterisk) == DialogResult.OK)))
                 {
-                    RestartMainProgress();
+                    RestartMainProgram();
                 }
             }
             else
@@ -213,7 +213,7 @@ namespace Update
                 }
                 lblMsg.AppendText(ErrMsg);
                 Thread.Sleep(1000);
-                RestartMainProgress();
+                RestartMainProgram();
             }
         }
 
