@@ -47,13 +47,13 @@ namespace zenvelin.FuncWindow.FileCompare
 
         private void btn_check_Click(object sender, EventArgs e)
         {
-            bool isDirectory = false;
-            if (StringHelper.IsNullOrWhiteSpace(m_oldFileNamePath) || !FileHelper.IsExist(m_oldFileNamePath, ref isDirectory))
+            bool isFullPath = false;
+            if (StringHelper.IsNullOrWhiteSpace(m_oldFileNamePath) || !FileHelper.IsExist(m_oldFileNamePath, ref isFullPath))
             {
                 MessageBox.Show("网络调整/升级前LOG不是有效的文件，请重新选择", "提示");
                 return;
             }
-            if (StringHelper.IsNullOrWhiteSpace(m_newFileNamePath) || !FileHelper.IsExist(m_newFileNamePath, ref isDirectory))
+            if (StringHelper.IsNullOrWhiteSpace(m_newFileNamePath) || !FileHelper.IsExist(m_newFileNamePath, ref isFullPath))
             {
                 MessageBox.Show("网络调整/升级后LOG不是有效的文件，请重新选择", "提示");
                 return;
