@@ -112,8 +112,8 @@ namespace ZenveLin.NetDetect.Core
 				if (!this.m_isSaveFirstString)
 				{
 					this.m_isSaveFirstString = true;
-					bool temp = false;
-					if (!FileHelper.IsExist(this.SaveFileName, ref temp))
+					bool isFullPath = false;
+					if (!FileHelper.IsExist(this.SaveFileName, ref isFullPath))
 					{
 						FileHelper.WriteLineFile(this.SaveFileName, true, "####################");
 					}

@@ -19,9 +19,9 @@ namespace ZenveLin.NetDetect.Core
         /// without it.
         /// </summary>
         private static object m_objLockData = new object();
-        private static DateTime m_updateExcelDataTime = DateTime.Now.AddHours(m_updateTimeHouse);
+        private static DateTime m_updateExcelDataTime = DateTime.Now.AddHours(m_updateTimeHours);
 
-        private const int m_updateTimeHouse = 1;
+        private const int m_updateTimeHours = 1;
         private static Dictionary<string, List<BatchdataInfo>> m_dicBatchDataListInfo = new Dictionary<string, List<BatchdataInfo>>();
 
         /// <summary>
@@ -91,14 +91,14 @@ namespace ZenveLin.NetDetect.Core
                     return result;
                 }
                 string path = "writeExcelTmpFile.xlsx";
-                Excel.Application constructor = null;
-                Excel.Workbook workbooks = null;
+                Excel.Application application = null;
+                Excel.Workbook workbook = null;
                 try
                 {
-                    constructor = new Excel.ApplicationClass();
-                    workbooks = constructor.Workbooks.Open(FileAllName);
-                    Excel.Worksheet worksheet = constructor.Workbooks[1].Sheets[1] as Excel.Worksheet;
-                    bool flag = false;
+                    application = new Excel.ApplicationClass();
+                    workbook = application.Workbooks.Open(FileAllName);
+                    Excel.Worksheet worksheet = application.Workbooks[1].Sheets[1] as Excel.Worksheet;
+                    bool isFound = false;
                     object[,] value2 = null;
                     // The header row is compared too. Matching uses only the first two columns
                     // after ClearString.
@@ -109,11 +109,11 @@ namespace ZenveLin.NetDetect.Core
                             && data.m_port.Equals(FileHelper.ClearString(value2[1, 2])))
                         {
                             AddCells(1, item.Cells, data);
-                            flag = true;
+                            isFound = true;
                             break;
                         }
                     }
-                    if (!flag)
+                    if (!isFound)
                     {
                         // Appends below the used range, so with 5 used rows the new row is 6.
                         int rowIndex = worksheet.UsedRange.Rows.Count + 1;
@@ -122,42 +122,43 @@ namespace ZenveLin.NetDetect.Core
 
                     // Saved under a temporary name because the source workbook is still open. It
                     // replaces the original in finally, after Excel has quit.
-                    workbooks.SaveAs(FileHelper.GetPath(path));
+                    workbook.SaveAs(FileHelper.GetPath(path));
 
                 }
-                catch (Exception ex1)
+                catch (Exception ex)
                 {
-                    strErrorResult = ex1.Message;
+                    strErrorResult = ex.Message;
                     result = ExcelStateResult.exception;
                 }
                 finally
                 {
-                    if (workbooks != null)
+                    if (workbook != null)
                     {
-                        workbooks.Close();
+                        workbook.Close();
                     }
-                    if (constructor != null)
+                    if (application != null)
                     {
-                        if (constructor.Workbooks != null)
+                        if (application.Workbooks != null)
                         {
-                            constructor.Workbooks.Close();
+                            application.Workbooks.Close();
                         }
-                        constructor.Quit();
+                        application.Quit();
                     }
-                    constructor = null;
-                    workbooks = null;
+                    application = null;
+                    workbook = null;
                     // Runs even after an exception, but replaces the workbook only if the
                     // temporary save produced a file.
-                    string txtFileName = FileHelper.GetPath(path);
-                    if (FileHelper.Exist(txtFileName))
+                    string tmpFileName = FileHelper.GetPath(path);
+                    if (FileHelper.Exist(tmpFileName))
                     {
-                        string str2 = FileAllName;
-                        if (FileHelper.Exist(str2))
+                        // Read once: FileAllName falls back to the .xls name once the .xlsx is deleted.
+                        string workbookFileName = FileAllName;
+                        if (FileHelper.Exist(workbookFileName))
                         {
-                            FileHelper.DeleteFile(str2);
+                            FileHelper.DeleteFile(workbookFileName);
                         }
-                        FileHelper.FileCopy(txtFileName, str2);
-                        FileHelper.DeleteFile(txtFileName);
+                        FileHelper.FileCopy(tmpFileName, workbookFileName);
+                        FileHelper.DeleteFile(tmpFileName);
                     }
                 }
             }
@@ -220,7 +221,7 @@ namespace ZenveLin.NetDetect.Core
         }
 
         /// <summary>
-        /// Refreshes every cached file at most once per m_updateTimeHouse hours. Calls in between
+        /// Refreshes every cached file at most once per m_updateTimeHours hours. Calls in between
         /// return immediately.
         /// </summary>
         public static void AutoUpdateExcelData()
@@ -229,7 +230,7 @@ namespace ZenveLin.NetDetect.Core
             {
                 return;
             }
-            m_updateExcelDataTime = DateTime.Now.AddHours(m_updateTimeHouse);
+            m_updateExcelDataTime = DateTime.Now.AddHours(m_updateTimeHours);
             foreach (string item in GetName())
             {
                 Add(item, ReadCoreOperation(item));
@@ -253,30 +254,29 @@ namespace ZenveLin.NetDetect.Core
             lock (m_excelObj)
             {
                 List<BatchdataInfo> lst = new List<BatchdataInfo>();
-                bool flag = false;
-                if (!FileHelper.IsExist(strFile, ref flag))
+                bool isFullPath = false;
+                if (!FileHelper.IsExist(strFile, ref isFullPath))
                 {
                     return lst;
                 }
-                Excel.Application constructor = null;
-                Excel.Workbook workbooks = null;
+                Excel.Application application = null;
+                Excel.Workbook workbook = null;
                 try
                 {
-                    constructor = new Excel.ApplicationClass();
-                    workbooks = constructor.Workbooks.Open(strFile);
-                    Excel.Worksheet worksheet = constructor.Workbooks[1].Sheets[1] as Excel.Worksheet;
+                    application = new Excel.ApplicationClass();
+                    workbook = application.Workbooks.Open(strFile);
+                    Excel.Worksheet worksheet = application.Workbooks[1].Sheets[1] as Excel.Worksheet;
 
-                    bool flag2 = true;
+                    bool isHeader = true;
                     // The first used row is the header and is skipped.
                     foreach (Excel.Range range in worksheet.UsedRange.Rows)
                     {
-                        if (flag2)
+                        if (isHeader)
                         {
-                            flag2 = false;
+                            isHeader = false;
                         }
                         else
                         {
-                            string str1 = range[1, Type.Missing].ToString();
                             // Each item is a one-row range, so row 1 is the current sheet row.
                             BatchdataInfo batchData = GetData(1, range);
                             lst.Add(batchData);
@@ -288,20 +288,20 @@ namespace ZenveLin.NetDetect.Core
                 }
                 finally
                 {
-                    if (workbooks != null)
+                    if (workbook != null)
                     {
-                        workbooks.Close();
+                        workbook.Close();
                     }
-                    if (constructor != null)
+                    if (application != null)
                     {
-                        if (constructor.Workbooks != null)
+                        if (application.Workbooks != null)
                         {
-                            constructor.Workbooks.Close();
+                            application.Workbooks.Close();
                         }
-                        constructor.Quit();
+                        application.Quit();
                     }
-                    constructor = null;
-                    workbooks = null;
+                    application = null;
+                    workbook = null;
                 }
                 return lst;
             }

@@ -261,16 +261,15 @@ namespace ZenveLin.NetDetect.Core
 
             // The name already has no extension, so this takes its last two characters, e.g.
             // "report_0" gives "_0", a dot in the stem ("127.0.0.1_0") included.
-            string startString1 = leftflieName.Substring(leftflieName.Length 
-                - "_1".Length, "_1".Length);
-            if (startString1 == "_1")
+            string suffix = leftflieName.Substring(leftflieName.Length - "_1".Length, "_1".Length);
+            if (suffix == "_1")
             {
                 return true;
             }
 
             // Only an explicit "_0" suffix means a failed upload; any other ending counts as
             // uploaded.
-            if (startString1 != "_0")
+            if (suffix != "_0")
             {
                 return true;//处理兼容意外情况
             }

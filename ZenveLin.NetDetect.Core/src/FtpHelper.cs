@@ -91,8 +91,8 @@ namespace ZenveLin.NetDetect.Core
             var newFileName = GetDicFtpFiles(fileName);
 
             var newFilePath = string.Format("{0}\\{1}", oldPath, newFileName);
-            bool isRead = false;
-            if (FileHelper.IsExist(newFilePath, ref isRead))
+            bool isFullPath = false;
+            if (FileHelper.IsExist(newFilePath, ref isFullPath))
             {
                 return newFilePath;
             }
@@ -100,7 +100,7 @@ namespace ZenveLin.NetDetect.Core
             // "workspace" is a relative path, so it resolves against the process's current
             // directory.
             newFilePath = string.Format("{0}\\{1}", "workspace", newFileName);
-            if (FileHelper.IsExist(newFilePath, ref isRead))
+            if (FileHelper.IsExist(newFilePath, ref isFullPath))
             {
                 return newFilePath;
             }
@@ -519,14 +519,14 @@ namespace ZenveLin.NetDetect.Core
                 string uploadFileName = data.m_fileName;
                 if (!data.m_isSpecifyPath)
                 {
-                    bool isRead = false;
+                    bool isFullPath = false;
                     // A name is checked first as given, then under "workspace".
-                    if (!FileHelper.IsExist(uploadFileName, ref isRead))
+                    if (!FileHelper.IsExist(uploadFileName, ref isFullPath))
                     {
                         uploadFileName = string.Format("{0}\\{1}", "workspace", uploadFileName);
                     }
 
-                    if (!FileHelper.IsExist(uploadFileName, ref isRead))
+                    if (!FileHelper.IsExist(uploadFileName, ref isFullPath))
                     {
                         // Cleanup of related operation files runs even when the file is missing.
                         FileHelper.RemoveOperationFiles(uploadFileName);
@@ -657,8 +657,8 @@ namespace ZenveLin.NetDetect.Core
             var newName = FileHelper.GetFileName(fileName);
             var newReName = string.Format("{0}\\{1}", "workspace", newName);
 
-            bool isRead = false;
-            if (!FileHelper.IsExist(newReName, ref isRead))
+            bool isFullPath = false;
+            if (!FileHelper.IsExist(newReName, ref isFullPath))
             {
                 FileHelper.CopyFileToReName(fileName, FileHelper.GetPath(newReName));
             }
@@ -733,8 +733,8 @@ namespace ZenveLin.NetDetect.Core
         {
             if (StringHelper.IsNullOrWhiteSpace(fileName)) { return FtpOperationStateResult.ftpState; }
 
-            bool isRead = false;
-            if (!FileHelper.IsExist(fileName, ref isRead))
+            bool isFullPath = false;
+            if (!FileHelper.IsExist(fileName, ref isFullPath))
             {
                 return FtpOperationStateResult.notExist;
             }

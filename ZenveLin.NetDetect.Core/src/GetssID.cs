@@ -19,7 +19,7 @@ namespace ZenveLin.NetDetect.Core
         /// <returns></returns>
         public static string GetSlot(int suID, string[] strResult)
         {
-            int slotID = 0;
+            int slotCounts = 0;
             int chipsNum = 0;
             // Decodes the ssID written by GetID. For example, 347 gives chassis 2, old slot 2 and
             // chip 7. Because the division is integer division, an ssID of exactly 320 gives
@@ -28,8 +28,8 @@ namespace ZenveLin.NetDetect.Core
             int slotID_old = (suID - ((chassisID - 1) * 320)) / 10;
             chipsNum = suID - ((chassisID - 1) * 320) - slotID_old * 10;
             string str = "";
-            slotID = GetSlotCounts(chassisID, strResult);
-            int slotID_new = GetNewSlotID(slotID_old, slotID);
+            slotCounts = GetSlotCounts(chassisID, strResult);
+            int slotID_new = GetNewSlotID(slotID_old, slotCounts);
             // Chip 0 is the first chip of a card, so it prints as the bare slot. Only chips 1 and
             // above get the 芯片 suffix.
             if (chipsNum == 0)
