@@ -45,8 +45,8 @@ namespace ZenveLin.NetDetect.Core
             {
                 // This is true for every command except the final one. Those commands get a null
                 // callback, so only the final command carries monitCallBack.
-                var isLastCmd = iIndex < cmds.Length - 1 ? true : false;
-                this.SendResponse(cmds[iIndex], baseSymbol, expiredTimeSeconds, isAuthCheck, isLastCmd, isLastCmd ? null : monitCallBack,isEnter, isSpecialSymbol);
+                var isSendArrayCmd = iIndex < cmds.Length - 1;
+                this.SendResponse(cmds[iIndex], baseSymbol, expiredTimeSeconds, isAuthCheck, isSendArrayCmd, isSendArrayCmd ? null : monitCallBack,isEnter, isSpecialSymbol);
                 // Every command waits for "#" before the next is sent, whatever baseSymbol was
                 // passed.
                 this.WaitForString("#", 0);

@@ -52,7 +52,7 @@ namespace ZenveLin.NetDetect.Core
                     // Any M76 or M78 card, or an M86 card on the 10.3 software, skips the whole
                     // sequence.
                     if (slotResults[iIndex].IndexOf("M76") >= 0 || slotResults[iIndex].IndexOf("M78") >= 0
-                        || (slotResults[iIndex].IndexOf("M86") >= 0 && bolIsSV650 != false))
+                        || (slotResults[iIndex].IndexOf("M86") >= 0 && bolIsSV650))
                         return;
                 }
                 //获取槽位号，获取CPU的槽位号
@@ -178,7 +178,7 @@ namespace ZenveLin.NetDetect.Core
                 for (int iIndex = 0; iIndex < slotResults.Length; iIndex++)
                 {
                     if (slotResults[iIndex].IndexOf("M76") >= 0 || slotResults[iIndex].IndexOf("M78") >= 0
-                        || (slotResults[iIndex].IndexOf("M86") >= 0 && bolIsSV650 != false))
+                        || (slotResults[iIndex].IndexOf("M86") >= 0 && bolIsSV650))
                         return;
                 }
                 var spaecialCmds = new List<HightSwitchTime>();

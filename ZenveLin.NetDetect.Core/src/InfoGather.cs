@@ -184,12 +184,12 @@ namespace ZenveLin.NetDetect.Core
         public virtual void SendSpecailResponse(List<HightSwitchTime> cmds, TimeMonitorSendCMdCallBack monitCallBack = null)
         {
             int cmdsCount = 0;
-            bool isAuthCheck;
+            bool isSendArrayCmd;
             foreach (var hightTimeCmd in cmds)
             {
                 cmdsCount++;
-                isAuthCheck = cmdsCount < cmds.Count ? true : false;
-                this.SendResponse(hightTimeCmd.cmd, "#", hightTimeCmd.seconds > 0 ? hightTimeCmd.seconds : 0, false, isAuthCheck, cmdsCount == cmds.Count ? monitCallBack : null, true, hightTimeCmd.seconds > 0 ? true : false);
+                isSendArrayCmd = cmdsCount < cmds.Count;
+                this.SendResponse(hightTimeCmd.cmd, "#", hightTimeCmd.seconds > 0 ? hightTimeCmd.seconds : 0, false, isSendArrayCmd, cmdsCount == cmds.Count ? monitCallBack : null, true, hightTimeCmd.seconds > 0);
                 this.WaitForString();
                 if (hightTimeCmd.seconds > 0)
                 {

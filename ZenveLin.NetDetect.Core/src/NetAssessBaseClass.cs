@@ -84,13 +84,13 @@ namespace ZenveLin.NetDetect.Core
             {
                 // The array flag is the opposite of the string[] overload: only the last command
                 // is sent in array mode. The callback still goes only to the last command.
-                var isSendNoWaitResult = i < cmds.Count - 1 ? false : true;
+                var isSendArrayCmd = i >= cmds.Count - 1;
                 var ts = cmds[i].seconds > 0 ? cmds[i].seconds : 0;
                 // A positive time marks a timed command. It ends only on an extended symbol, and
                 // its wait is set to that many seconds.
-                var isSpecialSymbol = cmds[i].seconds > 0 ? true : false;
+                var isSpecialSymbol = cmds[i].seconds > 0;
                 var callBack = i >= cmds.Count - 1 ? monitCallBack : null;
-                SendResponse(cmds[i].cmd, "#", ts, false, isSendNoWaitResult, callBack, true, isSpecialSymbol);
+                SendResponse(cmds[i].cmd, "#", ts, false, isSendArrayCmd, callBack, true, isSpecialSymbol);
                 WaitForString();
                 if (!StringHelper.IsNullOrWhiteSpace(cmds[i].endCmd))
                 {
@@ -181,7 +181,7 @@ namespace ZenveLin.NetDetect.Core
                 {
                     return true;
                 }
-                return strRecieve.IndexOf(m_baseSymbol) >= 0 ? true : strRecieve.ToLower().IndexOf(m_baseSymbol.ToLower()) < 0 ? false : true;
+                return strRecieve.IndexOf(m_baseSymbol) >= 0 || strRecieve.ToLower().IndexOf(m_baseSymbol.ToLower()) >= 0;
             }
             if (strRecieve.IndexOf(m_endString) >= 0)
             {

@@ -97,8 +97,8 @@ namespace ZenveLin.NetDetect.Core
         {
             for (int i = 0; i < cmds.Length; i++)
             {
-                var isSendNoWaitResult = i >= cmds.Length - 1 ? false : true;
-                SendResponse(cmds[i], baseSymbol, expiredTimeSeconds, isAuthCheck, isSendNoWaitResult, isSendNoWaitResult ? null : monitCallBack, isEnter, isSpecialSymbol);
+                var isSendArrayCmd = i < cmds.Length - 1;
+                SendResponse(cmds[i], baseSymbol, expiredTimeSeconds, isAuthCheck, isSendArrayCmd, isSendArrayCmd ? null : monitCallBack, isEnter, isSpecialSymbol);
                 // The wait result is ignored, so a timed-out command does not stop the rest of the
                 // array.
                 WaitForString();
@@ -502,9 +502,8 @@ namespace ZenveLin.NetDetect.Core
                     {
                         return true;
                     }
-                    // Both sides of this expression come out the same, so it amounts to a check of
-                    // whether the output contains the base symbol.
-                    return strRecieve.IndexOf(m_baseSymbol) >= 0 ? true : strRecieve.ToLower().IndexOf(m_baseSymbol.ToLower()) < 0 ? false : true;
+                    // Whether the output contains the base symbol, in any letter case.
+                    return strRecieve.IndexOf(m_baseSymbol) >= 0 || strRecieve.ToLower().IndexOf(m_baseSymbol.ToLower()) >= 0;
                 }
                 // The learned prompt has to be the last thing in the output once newlines are
                 // removed. This way a prompt echoed in the middle of the output does not end the
