@@ -77,18 +77,18 @@ namespace ZenveLin.NetDetect.Core
             {
                 // The slot name is looked up in the saved listing, not in the queue output.
                 this.Slot = GetssID.GetSlot(int.Parse(GetssID.SuIDList[j]), slotStr);
-                List<HightSwitchTime> list1 = new List<HightSwitchTime>();
-                list1.Add(new HightSwitchTime("debug ssp enable slot all", 0, ""));
-                list1.Add(new HightSwitchTime("sd", 0, ""));
-                list1.Add(new HightSwitchTime("su " + GetssID.SuIDList[j], 0, ""));
-                list1.Add(new HightSwitchTime("cons on", 0, ""));
-                list1.Add(new HightSwitchTime("show queue", 0, ""));
-                list1.Add(new HightSwitchTime("cons off", 0, ""));
-                list1.Add(new HightSwitchTime("dexit", 0, ""));
-                list1.Add(new HightSwitchTime("no debug ssp enable slot all", 0, ""));
+                List<HightSwitchTime> cardList = new List<HightSwitchTime>();
+                cardList.Add(new HightSwitchTime("debug ssp enable slot all", 0, ""));
+                cardList.Add(new HightSwitchTime("sd", 0, ""));
+                cardList.Add(new HightSwitchTime("su " + GetssID.SuIDList[j], 0, ""));
+                cardList.Add(new HightSwitchTime("cons on", 0, ""));
+                cardList.Add(new HightSwitchTime("show queue", 0, ""));
+                cardList.Add(new HightSwitchTime("cons off", 0, ""));
+                cardList.Add(new HightSwitchTime("dexit", 0, ""));
+                cardList.Add(new HightSwitchTime("no debug ssp enable slot all", 0, ""));
                 // Cleared for each card, so the loop below waits for this card's reply.
                 isCanSend = false;
-                this.SendSpecial(list1, callbackCard);
+                this.SendSpecial(cardList, callbackCard);
                 // The loop waits, polling once a second, until callbackCard sets isCanSend.
                 while (!isCanSend)
                 {
